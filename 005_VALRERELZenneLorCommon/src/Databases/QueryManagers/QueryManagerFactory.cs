@@ -1,0 +1,158 @@
+using System;
+using System.Data;
+using System.Data.OleDb;
+using System.Data.SqlClient;
+using VALREREL.ZenneLor.Common.Core.Databases;
+using System.Reflection;
+using System.Data.Odbc;
+
+namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
+{
+	public sealed class QueryManagerFactory
+	{
+		#region Constructors
+		private QueryManagerFactory()
+		{
+
+		}
+		#endregion
+
+		#region Factory Methods
+		public static IDbConnection GetConnection(DataProviderType providerType)
+		{
+			IDbConnection retval = null;
+
+			switch (providerType)
+			{
+				case DataProviderType.SqlServer:
+					retval = new SqlConnection();
+					break;
+				case DataProviderType.Teradata:
+
+					System.Reflection.Assembly ass = System.Reflection.Assembly.LoadFile("Teradata.Client.Provider");
+					retval = (IDbConnection)ass.CreateInstance("TdConnection");
+					break;
+				case DataProviderType.OleDb:
+					retval = new OleDbConnection();
+					break;
+				case DataProviderType.Odbc:
+				case DataProviderType.ESRI:
+					retval = new OdbcConnection();
+					break;
+				case DataProviderType.MySql:
+					System.Reflection.Assembly ass1 = System.Reflection.Assembly.LoadFile("MySql.Data");
+					retval = (IDbConnection)ass1.CreateInstance("MySqlConnection");
+					break;
+				case DataProviderType.Oracle:
+					break;
+
+				default:{
+					return null;
+				}
+			}
+			return retval;
+		}
+
+		public static IDbCommand GetCommand(DataProviderType providerType)
+		{
+			switch (providerType)
+			{
+				case DataProviderType.SqlServer:
+					return new SqlCommand();
+				case DataProviderType.Teradata:
+					System.Reflection.Assembly ass = System.Reflection.Assembly.LoadFile("Teradata.Client.Provider");
+					IDbCommand factory = (IDbCommand)ass.CreateInstance("TdCommand");
+					return factory;
+				case DataProviderType.OleDb:
+					return new OleDbCommand();
+				case DataProviderType.Odbc:
+				case DataProviderType.ESRI:
+					return new OdbcCommand();
+				case DataProviderType.MySql:
+					System.Reflection.Assembly ass1 = System.Reflection.Assembly.LoadFile("MySql.Data");
+					IDbCommand factory1 = (IDbCommand)ass1.CreateInstance("MySqlCommand");
+					return factory1;
+				default:
+					return null;
+			}
+		}
+
+		public static IDbDataAdapter GetDataAdapter(DataProviderType providerType)
+		{
+			switch (providerType)
+			{
+				case DataProviderType.SqlServer:
+					return new SqlDataAdapter();
+				case DataProviderType.Teradata:
+					System.Reflection.Assembly ass = System.Reflection.Assembly.LoadFile("Teradata.Client.Provider");
+					IDbDataAdapter factory = (IDbDataAdapter)ass.CreateInstance("TdDataAdapter");
+					return factory;
+				case DataProviderType.OleDb:
+					return new OleDbDataAdapter();
+				case DataProviderType.Odbc:
+				case DataProviderType.ESRI:
+					return new OdbcDataAdapter();
+				case DataProviderType.MySql:
+					System.Reflection.Assembly ass1 = System.Reflection.Assembly.LoadFile("MySql.Data");
+					IDbDataAdapter factory1 = (IDbDataAdapter)ass1.CreateInstance("MySqlDataAdapter");
+					return factory1;
+				default:
+					return null;
+			}
+		}
+
+		public static IDbTransaction GetTransaction(DataProviderType providerType)
+		{
+			IDbConnection conn = GetConnection(providerType);
+			IDbTransaction transaction = conn.BeginTransaction();
+			return transaction;
+		}
+
+		public static IDbDataParameter[] GetParameters(DataProviderType providerType, int paramsCount)
+		{
+			IDbDataParameter[] iDbParams = new IDbDataParameter[paramsCount];
+			for (int i = 0; i < paramsCount; i++)
+			{
+				iDbParams[i] = GetParameter(providerType);
+			}
+
+			return iDbParams;
+
+		}
+		public static IDbDataParameter GetParameter(DataProviderType providerType)
+		{
+			IDbDataParameter retval = null;
+
+			switch (providerType)
+			{
+				case DataProviderType.SqlServer:
+					retval = new SqlParameter();
+					break;
+				case DataProviderType.Teradata:
+					System.Reflection.Assembly ass = System.Reflection.Assembly.LoadFile("Teradata.Client.Provider");
+					retval = (IDbDataParameter)ass.CreateInstance("TdParameter");
+					break;
+				case DataProviderType.OleDb:
+					retval = new OleDbParameter();
+					break;
+				case DataProviderType.Odbc:
+				case DataProviderType.ESRI:
+					retval = new OdbcParameter();
+					break;
+				case DataProviderType.MySql:
+					System.Reflection.Assembly ass1 = System.Reflection.Assembly.LoadFile("MySql.Data");
+					retval = (IDbDataParameter)ass1.CreateInstance("MySqlParameter");
+					break;
+				case DataProviderType.Oracle:
+					break;
+				default:
+					throw new Exception("Unexpected DataPtoviderType: " + providerType);
+			}
+			return retval;
+		}
+
+
+
+		#endregion
+	}
+}

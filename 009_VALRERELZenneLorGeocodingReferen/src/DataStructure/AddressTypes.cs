@@ -1,0 +1,13 @@
+namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
+{
+    
+    /// <summary>
+    /// Selects which row type the importer builds for each worker slot.
+    /// </summary>
+    public enum AddressTypes
+    {
+        SingleAddress,
+        RangeAddressDime,
+        RangeAddressNickle,
+    }
+}

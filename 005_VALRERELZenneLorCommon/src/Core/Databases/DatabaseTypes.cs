@@ -1,6 +1,5 @@
 using System;
 
-using VALREREL.ZenneLor.Common.Databases.QueryFormatters;
 
 
 namespace VALREREL.ZenneLor.Common.Core.Databases

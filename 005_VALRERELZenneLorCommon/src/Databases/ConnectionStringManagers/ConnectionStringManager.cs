@@ -73,6 +73,11 @@ namespace VALREREL.ZenneLor.Common.Databases.ConnectionStringManagers
 		}
 
 
+		public ConnectionStringManager(string pathToDatabaseDLLs, DatabaseType databaseType, string location, string defaultDatabase, string userName, string password)
+			: this(pathToDatabaseDLLs, databaseType, location, defaultDatabase, userName, password, null)
+		{
+		}
+
 		public ConnectionStringManager(string pathToDatabaseDLLs, DatabaseType databaseType, string location, string defaultDatabase, string userName, string password, string[] parameters)
 		{
 			this.DatabaseType = databaseType;

@@ -19,6 +19,20 @@ namespace VALREREL.ZenneLor.Common.Databases.ConnectionStringManagers
         {
         }
 
+        /// <summary>
+        /// For a file database without credentials: location is its folder, defaultDatabase its
+        /// file.
+        /// </summary>
+        public static IConnectionStringManager GetConnectionStringManager(DatabaseType databaseType, string location, string defaultDatabase)
+        {
+            return GetConnectionStringManager(databaseType, location, defaultDatabase, null, null, null);
+        }
+
+        public static IConnectionStringManager GetConnectionStringManager(string pathToDatabaseDLLs, DatabaseType databaseType, string location, string defaultDatabase)
+        {
+            return GetConnectionStringManager(pathToDatabaseDLLs, databaseType, location, defaultDatabase, null, null, null);
+        }
+
         public static IConnectionStringManager GetConnectionStringManager(DatabaseType databaseType, string location, string defaultDatabase, string userName, string password, string[] parameters)
         {
             // Passes a null DLL path, so only SqlServer, Dbf, Shapefile and Text work here; the

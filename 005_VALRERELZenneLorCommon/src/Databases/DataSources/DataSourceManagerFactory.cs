@@ -17,7 +17,7 @@ namespace VALREREL.ZenneLor.Common.Databases.DataSources
 
         public static IDataSourceManager GetDataSourceManager(DataProviderType providerType, string location, string defaultDatabase, string userName, string password, string[] parameters)
         {
-            return GetDataSourceManager(null, providerType, location, defaultDatabase, userName, password, parameters);
+            return GetDataSourceManager(AppDomain.CurrentDomain.BaseDirectory, providerType, location, defaultDatabase, userName, password, parameters);
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace VALREREL.ZenneLor.Common.Databases.DataSources
                     // LoadFile takes the exact path, so the MySql assembly must sit directly in
                     // pathToDatabaseDLLs.
                     System.Reflection.Assembly tempAssembly1 = System.Reflection.Assembly.LoadFile(Path.Combine(pathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
-                    ret = (IDataSourceManager)tempAssembly1.CreateInstance("MySqlDataSourceManager");
+                    ret = (IDataSourceManager)tempAssembly1.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager");
                     break;
 
                 
@@ -57,7 +57,7 @@ namespace VALREREL.ZenneLor.Common.Databases.DataSources
                     break;
                 case DataProviderType.Teradata:
                     Assembly tempAssembly3 = Assembly.LoadFile(Path.Combine(pathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.TeraData.dll"));
-                    ret = (IDataSourceManager)tempAssembly3.CreateInstance("TeradataDataSourceManager");
+                    ret = (IDataSourceManager)tempAssembly3.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.TeraData.TeradataDataSourceManager");
                     break;
                 case DataProviderType.ESRI:
                     ret = new Databases.Shapefiles.ShapefileDataSourceManager(pathToDatabaseDLLs, location, defaultDatabase, userName, password, parameters);

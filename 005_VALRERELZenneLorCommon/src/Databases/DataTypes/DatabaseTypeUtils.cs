@@ -1,11 +1,9 @@
 using System;
 using VALREREL.ZenneLor.Common.Databases.TypeConverters;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Common.Utils.Files;
 using VALREREL.ZenneLor.Common.Utils.Strings;
 using VALREREL.ZenneLor.Common.Utils.Types;
-using VALREREL.ZenneLor.Common.Core.Attributes;
 
 namespace VALREREL.ZenneLor.Common.Databases.DataTypes
 {

@@ -1,7 +1,6 @@
 using VALREREL.ZenneLor.Common.Databases.TypeConverters.DatabaseTypeConverters;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases.QueryManagers;
-using VALREREL.ZenneLor.Common.Databases.ConnectionManagers;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
 
 namespace VALREREL.ZenneLor.Common.Databases.Dbf

@@ -59,17 +59,17 @@ namespace VALREREL.ZenneLor.Common.Databases.Odbc
                 case DatabaseType.Access:
                 case DatabaseType.Access2007:
                     // Assembly.LoadFile takes an absolute path, so PathToDatabaseDLLs must be
-                    // rooted. The type name given has no namespace, so CreateInstance looks it up
-                    // by that name exactly, ignoring case. It returns null if nothing matches, and
-                    // then no database is created and no error is raised.
+                    // rooted. CreateInstance looks the type up by its full name, ignoring case. It
+                    // returns null if nothing matches, and then no database is created and no
+                    // error is raised.
                     Assembly assemblyA = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.Access.dll"));
-                    dataSourceManager = (IDataSourceManager)assemblyA.CreateInstance("AccessDataSourceManager", true, System.Reflection.BindingFlags.Default, null, new object[] { Location, DefaultDatabase, UserName, Password, Parameters }, null, null);
+                    dataSourceManager = (IDataSourceManager)assemblyA.CreateInstance("VALREREL.ZenneLor.Common.Databases.Access.AccessDataSourceManager", true, System.Reflection.BindingFlags.Default, null, new object[] { Location, DefaultDatabase, UserName, Password, Parameters }, null, null);
                     break;
                 case DatabaseType.MySql:
                     Assembly assemblyM = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
                     // The MySQL handler is built with its parameterless constructor, so Location,
                     // credentials and parameters are not passed to it.
-                    dataSourceManager = (IDataSourceManager)assemblyM.CreateInstance("MySqlDataSourceManager");
+                    dataSourceManager = (IDataSourceManager)assemblyM.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager");
                     break;
                 case DatabaseType.SqlServer:
                     dataSourceManager = new SqlServerDataSourceManager(Location, DefaultDatabase, UserName, Password, Parameters);
@@ -99,11 +99,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Odbc
                 case DatabaseType.Access:
                 case DatabaseType.Access2007:
                     Assembly assemblyA = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.Access.dll"));
-                    dataSourceManager = (IDataSourceManager)assemblyA.CreateInstance("AccessDataSourceManager", true, System.Reflection.BindingFlags.Default, null, new object[] { Location, DefaultDatabase, UserName, Password, Parameters }, null, null);
+                    dataSourceManager = (IDataSourceManager)assemblyA.CreateInstance("VALREREL.ZenneLor.Common.Databases.Access.AccessDataSourceManager", true, System.Reflection.BindingFlags.Default, null, new object[] { Location, DefaultDatabase, UserName, Password, Parameters }, null, null);
                     break;
                 case DatabaseType.MySql:
                     Assembly assemblyM = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
-                    dataSourceManager = (IDataSourceManager)assemblyM.CreateInstance("MySqlDataSourceManager");
+                    dataSourceManager = (IDataSourceManager)assemblyM.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager");
                     break;
                 case DatabaseType.SqlServer:
                     dataSourceManager = new SqlServerDataSourceManager(Location, DefaultDatabase, UserName, Password, Parameters);

@@ -8,6 +8,7 @@ using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases.QueryManagers;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Common.Databases.SqlServer;
+using VALREREL.ZenneLor.Common.Databases.TypeConverters;
 using VALREREL.ZenneLor.Common.Databases.Text;
 using VALREREL.ZenneLor.Common.Databases.TypeConverters.DataProviderTypeConverters;
 using VALREREL.ZenneLor.Common.Databases.TypeConverters.DatabaseTypeConverters;
@@ -79,8 +80,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Odbc
                 case DatabaseType.MySql:
                     // The MySQL manager is created through its parameterless constructor, so it
                     // gets no connection string from here.
-                    Assembly assyMySql = Assembly.LoadFile("VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll");
-                    sm = (ISchemaManager)assyMySql.CreateInstance("MySqlSchemaManager");
+                    Assembly assyMySql = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
+                    sm = (ISchemaManager)assyMySql.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlSchemaManager");
                     // The delegate is switched to the MySql provider type rather than keeping
                     // Odbc.
                     sm.DataProviderType = DataProviderType.MySql;
@@ -350,8 +351,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Odbc
 
 
                 case DatabaseType.MySql:
-                    Assembly assyMySql = Assembly.LoadFile("VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll");
-                    ISchemaManager smMySql = (ISchemaManager)assyMySql.CreateInstance("MySqlSchemaManager");
+                    Assembly assyMySql = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
+                    ISchemaManager smMySql = (ISchemaManager)assyMySql.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlSchemaManager");
                     ret = smMySql.BuildCreateTableStatement(tableDefinition);
                     break;
                 case DatabaseType.SqlServer:
@@ -392,8 +393,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Odbc
                     sm = new TextSchemaManager(DataProviderType.Odbc, Connection.ConnectionString);
                     break;
                 case DatabaseType.MySql:
-                    Assembly assyMySql = Assembly.LoadFile("VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll");
-                    sm = (ISchemaManager)assyMySql.CreateInstance("MySqlSchemaManager");
+                    Assembly assyMySql = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
+                    sm = (ISchemaManager)assyMySql.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlSchemaManager");
                     sm.DataProviderType = DataProviderType.MySql;
                     break;
                 case DatabaseType.SqlServer:
@@ -447,8 +448,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Odbc
                         sm = new TextSchemaManager(DataProviderType.Odbc, Connection.ConnectionString);
                         break;
                     case DatabaseType.MySql:
-                        Assembly assyMySql = Assembly.LoadFile("VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll");
-                        sm = (ISchemaManager)assyMySql.CreateInstance("MySqlSchemaManager");
+                        Assembly assyMySql = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
+                        sm = (ISchemaManager)assyMySql.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlSchemaManager");
                         sm.DataProviderType = DataProviderType.MySql;
                         break;
                     case DatabaseType.SqlServer:
@@ -606,8 +607,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Odbc
             }
             else if (String.Compare(driverName, Drivers.MySQL, true) == 0 || String.Compare(driverName, Drivers.MySQL2, true) == 0)
             {
-                Assembly assyMySql = Assembly.LoadFile("VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll");
-                ISchemaManager smMySql = (ISchemaManager)assyMySql.CreateInstance("MySqlSchemaManager");
+                Assembly assyMySql = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
+                ISchemaManager smMySql = (ISchemaManager)assyMySql.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlSchemaManager");
                 smMySql.RemoveTableFromDatabase(tableName);
 
             }
@@ -635,8 +636,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Odbc
             }
             else if (String.Compare(driverName, Drivers.MySQL, true) == 0 || String.Compare(driverName, Drivers.MySQL2, true) == 0)
             {
-                Assembly assyMySql = Assembly.LoadFile("VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll");
-                ISchemaManager smMySql = (ISchemaManager)assyMySql.CreateInstance("MySqlSchemaManager");
+                Assembly assyMySql = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
+                ISchemaManager smMySql = (ISchemaManager)assyMySql.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlSchemaManager");
                 smMySql.RemoveIndexFromTable(tableName, indexName);
 
             }
@@ -665,10 +666,10 @@ namespace VALREREL.ZenneLor.Common.Databases.Odbc
             }
             else if (String.Compare(driverName, Drivers.MySQL, true) == 0 || String.Compare(driverName, Drivers.MySQL2, true) == 0)
             {
-                Assembly assyMySql = Assembly.LoadFile("VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll");
+                Assembly assyMySql = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
                 // Unlike the other MySQL branches, this one passes the connection string as a
                 // constructor argument.
-                ISchemaManager smMySql = (ISchemaManager)assyMySql.CreateInstance("MySqlSchemaManager", true, BindingFlags.CreateInstance, null, new object[] { Connection.ConnectionString }, null, null);
+                ISchemaManager smMySql = (ISchemaManager)assyMySql.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlSchemaManager", true, BindingFlags.CreateInstance, null, new object[] { Connection.ConnectionString }, null, null);
                 smMySql.RemoveSpatialIndexFromTable(tableName, indexName);
 
             }
@@ -699,8 +700,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Odbc
             }
             else if (String.Compare(driverName, Drivers.MySQL, true) == 0 || String.Compare(driverName, Drivers.MySQL2, true) == 0)
             {
-                Assembly assyMySql = Assembly.LoadFile("VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll");
-                ISchemaManager smMySql = (ISchemaManager)assyMySql.CreateInstance("MySqlSchemaManager");
+                Assembly assyMySql = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
+                ISchemaManager smMySql = (ISchemaManager)assyMySql.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlSchemaManager");
                 smMySql.RemoveConstraintFromTable(tableName, constraintName);
 
             }

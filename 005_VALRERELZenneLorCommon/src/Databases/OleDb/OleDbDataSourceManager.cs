@@ -77,7 +77,7 @@ namespace VALREREL.ZenneLor.Common.Databases.OleDb
                     break;
                 case DatabaseType.MySql:
                     tempAssembly = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
-                    dataSourceManager = (IDataSourceManager)tempAssembly.CreateInstance("MySqlDataSourceManager");
+                    dataSourceManager = (IDataSourceManager)tempAssembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager");
                     break;
                 case DatabaseType.SqlServer:
                     dataSourceManager = new Databases.SqlServer.SqlServerDataSourceManager(Location, DefaultDatabase, UserName, Password, Parameters);
@@ -114,7 +114,7 @@ namespace VALREREL.ZenneLor.Common.Databases.OleDb
                     break;
                 case DatabaseType.MySql:
                     tempAssembly = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
-                    dataSourceManager = (IDataSourceManager)tempAssembly.CreateInstance("MySqlDataSourceManager");
+                    dataSourceManager = (IDataSourceManager)tempAssembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager");
                     break;
                 case DatabaseType.SqlServer:
                     dataSourceManager = new Databases.SqlServer.SqlServerDataSourceManager(Location, DefaultDatabase, UserName, Password, Parameters);

@@ -1,7 +1,6 @@
 using System;
 using VALREREL.ZenneLor.Common.Databases.TypeConverters;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
-using VALREREL.ZenneLor.Common.Databases.QueryStatements;
 using VALREREL.ZenneLor.Common.Core.Databases;
 
 namespace VALREREL.ZenneLor.Common.Databases.Oracle

@@ -4,13 +4,10 @@ using System.Data;
 using VALREREL.ZenneLor.Common.Utils.Strings;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Common.Databases.QueryManagers;
-using VALREREL.ZenneLor.Common.Core.QueryManagers;
 using VALREREL.ZenneLor.Common.Core.Databases;
-using VALREREL.ZenneLor.Common.Databases.BulkCopys;
 using VALREREL.ZenneLor.Common.Utils.Numbers;
 using VALREREL.ZenneLor.Common.Core.Databases.BulkCopys;
 using VALREREL.ZenneLor.Common.Core.Utils.Booleans;
-using VALREREL.ZenneLor.Common.Core.Utils.Files;
 using System.Data.SqlClient;
 
 namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
@@ -207,7 +204,7 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
         public void BeginTransaction()
         {
             if (Transaction == null)
-                Transaction = QueryManagerFactory.GetTransaction(ProviderType);
+                Transaction = Connection.BeginTransaction();
 
             this.Command.Transaction = this._IDbTransaction;
 

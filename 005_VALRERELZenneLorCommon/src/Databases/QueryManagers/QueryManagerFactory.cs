@@ -29,8 +29,8 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 					break;
 				case DataProviderType.Teradata:
 
-					System.Reflection.Assembly ass = System.Reflection.Assembly.LoadFile("Teradata.Client.Provider");
-					retval = (IDbConnection)ass.CreateInstance("TdConnection");
+					System.Reflection.Assembly ass = System.Reflection.Assembly.Load("Teradata.Client.Provider");
+					retval = (IDbConnection)ass.CreateInstance("Teradata.Client.Provider.TdConnection");
 					break;
 				case DataProviderType.OleDb:
 					retval = new OleDbConnection();
@@ -40,8 +40,8 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 					retval = new OdbcConnection();
 					break;
 				case DataProviderType.MySql:
-					System.Reflection.Assembly ass1 = System.Reflection.Assembly.LoadFile("MySql.Data");
-					retval = (IDbConnection)ass1.CreateInstance("MySqlConnection");
+					System.Reflection.Assembly ass1 = System.Reflection.Assembly.Load("MySql.Data");
+					retval = (IDbConnection)ass1.CreateInstance("MySql.Data.MySqlClient.MySqlConnection");
 					break;
 				case DataProviderType.Oracle:
 					break;
@@ -60,8 +60,8 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 				case DataProviderType.SqlServer:
 					return new SqlCommand();
 				case DataProviderType.Teradata:
-					System.Reflection.Assembly ass = System.Reflection.Assembly.LoadFile("Teradata.Client.Provider");
-					IDbCommand factory = (IDbCommand)ass.CreateInstance("TdCommand");
+					System.Reflection.Assembly ass = System.Reflection.Assembly.Load("Teradata.Client.Provider");
+					IDbCommand factory = (IDbCommand)ass.CreateInstance("Teradata.Client.Provider.TdCommand");
 					return factory;
 				case DataProviderType.OleDb:
 					return new OleDbCommand();
@@ -69,8 +69,8 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 				case DataProviderType.ESRI:
 					return new OdbcCommand();
 				case DataProviderType.MySql:
-					System.Reflection.Assembly ass1 = System.Reflection.Assembly.LoadFile("MySql.Data");
-					IDbCommand factory1 = (IDbCommand)ass1.CreateInstance("MySqlCommand");
+					System.Reflection.Assembly ass1 = System.Reflection.Assembly.Load("MySql.Data");
+					IDbCommand factory1 = (IDbCommand)ass1.CreateInstance("MySql.Data.MySqlClient.MySqlCommand");
 					return factory1;
 				default:
 					return null;
@@ -84,8 +84,8 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 				case DataProviderType.SqlServer:
 					return new SqlDataAdapter();
 				case DataProviderType.Teradata:
-					System.Reflection.Assembly ass = System.Reflection.Assembly.LoadFile("Teradata.Client.Provider");
-					IDbDataAdapter factory = (IDbDataAdapter)ass.CreateInstance("TdDataAdapter");
+					System.Reflection.Assembly ass = System.Reflection.Assembly.Load("Teradata.Client.Provider");
+					IDbDataAdapter factory = (IDbDataAdapter)ass.CreateInstance("Teradata.Client.Provider.TdDataAdapter");
 					return factory;
 				case DataProviderType.OleDb:
 					return new OleDbDataAdapter();
@@ -93,8 +93,8 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 				case DataProviderType.ESRI:
 					return new OdbcDataAdapter();
 				case DataProviderType.MySql:
-					System.Reflection.Assembly ass1 = System.Reflection.Assembly.LoadFile("MySql.Data");
-					IDbDataAdapter factory1 = (IDbDataAdapter)ass1.CreateInstance("MySqlDataAdapter");
+					System.Reflection.Assembly ass1 = System.Reflection.Assembly.Load("MySql.Data");
+					IDbDataAdapter factory1 = (IDbDataAdapter)ass1.CreateInstance("MySql.Data.MySqlClient.MySqlDataAdapter");
 					return factory1;
 				default:
 					return null;
@@ -129,8 +129,8 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 					retval = new SqlParameter();
 					break;
 				case DataProviderType.Teradata:
-					System.Reflection.Assembly ass = System.Reflection.Assembly.LoadFile("Teradata.Client.Provider");
-					retval = (IDbDataParameter)ass.CreateInstance("TdParameter");
+					System.Reflection.Assembly ass = System.Reflection.Assembly.Load("Teradata.Client.Provider");
+					retval = (IDbDataParameter)ass.CreateInstance("Teradata.Client.Provider.TdParameter");
 					break;
 				case DataProviderType.OleDb:
 					retval = new OleDbParameter();
@@ -140,8 +140,8 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 					retval = new OdbcParameter();
 					break;
 				case DataProviderType.MySql:
-					System.Reflection.Assembly ass1 = System.Reflection.Assembly.LoadFile("MySql.Data");
-					retval = (IDbDataParameter)ass1.CreateInstance("MySqlParameter");
+					System.Reflection.Assembly ass1 = System.Reflection.Assembly.Load("MySql.Data");
+					retval = (IDbDataParameter)ass1.CreateInstance("MySql.Data.MySqlClient.MySqlParameter");
 					break;
 				case DataProviderType.Oracle:
 					break;

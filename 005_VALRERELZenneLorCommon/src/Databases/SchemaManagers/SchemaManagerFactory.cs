@@ -39,7 +39,7 @@ namespace VALREREL.ZenneLor.Common.Databases.SchemaManagers
 
         public static ISchemaManager GetSchemaManager(DataProviderType providerType, string connectionString)
         {
-            return GetSchemaManager("", providerType, connectionString);
+            return GetSchemaManager(AppDomain.CurrentDomain.BaseDirectory, providerType, connectionString);
         }
 
 
@@ -75,9 +75,8 @@ namespace VALREREL.ZenneLor.Common.Databases.SchemaManagers
                     Assembly TeradataAssembly = Assembly.LoadFile(System.IO.Path.Combine(pathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.TeraData.dll"));
                     // CreateInstance matches the name case-sensitively and returns null, rather
                     // than throwing, when the assembly has no such type; the cast then passes that
-                    // null through. The name carries no namespace, so it matches only a type
-                    // declared in the global namespace.
-                    sm = (ISchemaManager)TeradataAssembly.CreateInstance("TeradataSchemaManager");
+                    // null through.
+                    sm = (ISchemaManager)TeradataAssembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.TeraData.TeradataSchemaManager");
                     break;
                 case DataProviderType.OleDb:
                     sm = new OleDbSchemaManager(pathToDatabaseDLLs, connectionString);

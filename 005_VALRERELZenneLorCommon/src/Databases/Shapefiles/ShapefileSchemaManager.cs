@@ -7,15 +7,11 @@ using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Common.Databases.Odbc;
 using VALREREL.ZenneLor.Common.Databases.SqlServer;
 using VALREREL.ZenneLor.Common.Databases.QueryManagers;
-using VALREREL.ZenneLor.Common.Core.Databases.SqlStatements.Creates;
-using VALREREL.ZenneLor.Common.Core.Databases.SqlStatements.Selects;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Common.Utils.Strings;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Databases.TypeConverters;
 using VALREREL.ZenneLor.Common.Utils.Databases.TableDefinitions;
-using VALREREL.ZenneLor.Common.Core.Monitors;
 using VALREREL.ZenneLor.Common.Databases.ConnectionStringManagers;
 using VALREREL.ZenneLor.Common.Core.Utils.Arrays;
 

@@ -15,7 +15,7 @@ namespace VALREREL.ZenneLor.Common.Databases.SqlServer
 			DatabaseType =DatabaseType.SqlServer;
 		}
 
-		public SqlServerConnectionStringManager(string location, string defualtDatabase, string userName, string password, string[] parameters)
+		public SqlServerConnectionStringManager(string location, string defualtDatabase, string userName, string password, string[] parameters) : this()
 		{
 			this.Location = location;
 			this.DefaultDatabase = defualtDatabase;

@@ -6,12 +6,10 @@ using System.IO;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Common.Databases.QueryManagers;
-using VALREREL.ZenneLor.Common.Databases.ConnectionManagers;
 using VALREREL.ZenneLor.Common.Databases.Text;
 using VALREREL.ZenneLor.Common.Databases.SqlServer;
 using VALREREL.ZenneLor.Common.Databases.TypeConverters;
 using VALREREL.ZenneLor.Common.Utils.Databases;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Common.Utils.Databases.TableDefinitions;
 
 namespace VALREREL.ZenneLor.Common.Databases.Text

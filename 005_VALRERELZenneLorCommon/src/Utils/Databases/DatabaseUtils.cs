@@ -13,7 +13,6 @@ using VALREREL.ZenneLor.Common.Databases;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases.DatabaseHelpers;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 
 
 

@@ -5,16 +5,18 @@ using VALREREL.ZenneLor.Common.Databases.QueryManagers;
 
 namespace VALREREL.ZenneLor.Common.Core.Databases.Odbc
 {
-    public class OdbcBulkCopy : AbstractBulkCopy
+    /// <summary>
+    /// Writes rows with one parameterised INSERT each, as OleDbBulkCopy does, over ODBC.
+    /// </summary>
+    public class OdbcBulkCopy : OleDb.OleDbBulkCopy
     {
         public OdbcBulkCopy(DatabaseType databaseType, OdbcConnection conn)
         {
 
             DatabaseType = databaseType;
             Connection = conn;
-            // The query manager is built for the OleDb provider even though the connection is
-            // ODBC; it reads Connection, so Connection must be assigned first.
-            QueryManager = new QueryManager(DataProviderType.OleDb, DatabaseType, Connection.ConnectionString);
+            // The query manager reads Connection, so Connection must be assigned first.
+            QueryManager = new QueryManager(DataProviderType.Odbc, DatabaseType, Connection.ConnectionString);
         }
     }
 }

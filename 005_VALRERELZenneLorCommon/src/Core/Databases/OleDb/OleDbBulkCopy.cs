@@ -14,6 +14,11 @@ namespace VALREREL.ZenneLor.Common.Core.Databases.OleDb
 
 		#region Constructors
 
+		protected OleDbBulkCopy()
+			: base()
+		{
+		}
+
 		public OleDbBulkCopy(DatabaseType databaseType, OleDbConnection conn)
 			: base()
 		{
@@ -159,9 +164,9 @@ namespace VALREREL.ZenneLor.Common.Core.Databases.OleDb
 
 		public override void WriteToServer(DataTable dataTable, DataRowState dataRowState)
 		{
-			DataRow[] rows = new DataRow[dataTable.Rows.Count];
-			dataTable.Rows.CopyTo(rows, 0);
-			WriteToServer(rows);
+			// DataViewRowState gives Unchanged, Added, Deleted and Modified (current) the values
+			// DataRowState gives them, so only rows in that state are written.
+			WriteToServer(dataTable.Select(null, null, (DataViewRowState)dataRowState));
 		}
 
 		public override void WriteToServer(IDataReader dataReader)
@@ -192,7 +197,6 @@ namespace VALREREL.ZenneLor.Common.Core.Databases.OleDb
 								v += ",";
 							}
 
-							c += "[" + dataReader.GetName(i) + "]";
 							string colName = dataReader.GetName(i);
 							colName = DatabaseUtils.AsDbColumnName(colName);
 
@@ -210,6 +214,7 @@ namespace VALREREL.ZenneLor.Common.Core.Databases.OleDb
 						sql += " VALUES";
 						sql += " (" + v + ")";
 
+						QueryManager.ExecuteNonQuery(CommandType.Text, sql, false);
 					}
 				}
 

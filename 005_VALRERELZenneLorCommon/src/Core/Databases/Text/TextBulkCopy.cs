@@ -81,10 +81,55 @@ namespace VALREREL.ZenneLor.Common.Core.Databases.Text
             ColumnMappings = null;
         }
 
+        /// <summary>
+        /// Each write opens and closes its own file, so only a connection given to the
+        /// constructor is left to close.
+        /// </summary>
+        public override void Close()
+        {
+            if (Connection != null && Connection.State != ConnectionState.Closed)
+            {
+                Connection.Close();
+            }
+        }
+
 #endregion
 
 
         #region Exposed Methods
+        /// <summary>
+        /// The rows are written as a table of their own table's columns; no rows give an empty
+        /// file.
+        /// </summary>
+        public override void WriteToServer(DataRow[] rows)
+        {
+            DataTable dataTable = rows.Length > 0 ? rows[0].Table.Clone() : new DataTable();
+            foreach (DataRow row in rows)
+            {
+                dataTable.ImportRow(row);
+            }
+            WriteToServer(dataTable);
+        }
+
+        public override void WriteToServer(DataTable dataTable, DataRowState dataRowState)
+        {
+            // DataViewRowState gives Unchanged, Added, Deleted and Modified (current) the values
+            // DataRowState gives them, so only rows in that state are written.
+            DataTable selected = dataTable.Clone();
+            foreach (DataRow row in dataTable.Select(null, null, (DataViewRowState)dataRowState))
+            {
+                selected.ImportRow(row);
+            }
+            WriteToServer(selected);
+        }
+
+        public override void WriteToServer(IDataReader dataReader)
+        {
+            DataTable dataTable = new DataTable();
+            dataTable.Load(dataReader);
+            WriteToServer(dataTable);
+        }
+
         public override void WriteToServer(DataTable dataTable)
         {
             try

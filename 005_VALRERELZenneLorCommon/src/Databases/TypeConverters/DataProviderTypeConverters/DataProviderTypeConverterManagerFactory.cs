@@ -51,7 +51,7 @@ namespace VALREREL.ZenneLor.Common.Databases.TypeConverters.DataProviderTypeConv
                         // CreateInstance returns null when no type with this exact name, namespace
                         // included, is found, so the method can return null and callers then fail
                         // on first use.
-                        ret = (IDataProviderTypeConverterManager)a.CreateInstance("MySqlTypeConverter");
+                        ret = (IDataProviderTypeConverterManager)a.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlTypeConverter");
                         break;
                     }
                 case DataProviderType.Odbc:
@@ -77,7 +77,7 @@ namespace VALREREL.ZenneLor.Common.Databases.TypeConverters.DataProviderTypeConv
                 case DataProviderType.Teradata:
                     {
                         Assembly a = Assembly.LoadFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "VALREREL.ZenneLor.Common.Utils.Databases.TeraData.dll"));
-                        ret = (IDataProviderTypeConverterManager)a.CreateInstance("TeradataTypeConverter");
+                        ret = (IDataProviderTypeConverterManager)a.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.TeraData.TeradataTypeConverter");
                         break;
                     }
                 default:

@@ -1,7 +1,5 @@
 using System.Xml.Serialization;
-using VALREREL.ZenneLor.Common.Databases.Queries;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
-using VALREREL.ZenneLor.Common.Utils.Databases.DataTables;
 using VALREREL.ZenneLor.Common.Core.Databases;
 
 namespace VALREREL.ZenneLor.Common.Utils.Databases.TableDefinitions

@@ -2,13 +2,13 @@ using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Utils.Files;
 
-namespace VALREREL.ZenneLor.Common.Databases.Odbc
+namespace VALREREL.ZenneLor.Common.Databases.Text
 {
-    class OdbcConnectionStringManager : Common.Databases.ConnectionStringManagers.AbstractConnectionStringManager
+    public class TextConnectionStringManager : Common.Databases.ConnectionStringManagers.AbstractConnectionStringManager
     {
         #region Constructors
 
-        public OdbcConnectionStringManager(string location, string defualtDatabase, string userName, string password, string[] parameters)
+        public TextConnectionStringManager(string location, string defualtDatabase, string userName, string password, string[] parameters)
         {
             Location = location;
             DefaultDatabase = defualtDatabase;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Odbc;
 using System.IO;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Core.Databases.Odbc;
 using VALREREL.ZenneLor.Common.Core.Databases.Text;
@@ -65,42 +63,25 @@ namespace VALREREL.ZenneLor.Tests.Common
         [Fact]
         public void OdbcBulkCopyRunsOneInsertPerReaderRow()
         {
-            RecordingQueryManager recorder = new RecordingQueryManager();
+            List<string> statements = new List<string>();
+            OdbcConnection connection = new OdbcConnection();
+            Fake<IQueryManager> recorder = new Fake<IQueryManager>((member, args) =>
+            {
+                if (member == "ExecuteNonQuery")
+                {
+                    statements.Add((string)args[1]);
+                    return 1;
+                }
+                return member == "get_Connection" ? connection : null;
+            });
             OdbcBulkCopy copy = new OdbcBulkCopy(DatabaseType.SqlServer, new OdbcConnection("Driver={SQL Server};Server=srv"));
             Assert.Equal(DataProviderType.Odbc, copy.QueryManager.ProviderType);
-            copy.QueryManager = (IQueryManager)recorder.GetTransparentProxy();
+            copy.QueryManager = recorder.Instance;
             copy.DestinationTableName = "people";
 
             copy.WriteToServer(People().CreateDataReader());
 
-            Assert.Equal(new[] { " INSERT INTO [people] (id,name) VALUES (@id,@name)", " INSERT INTO [people] (id,name) VALUES (@id,@name)" }, recorder.Statements);
-        }
-
-        /// <summary>
-        /// An IQueryManager that records the statements it is asked to run.
-        /// </summary>
-        private class RecordingQueryManager : RealProxy
-        {
-            public List<string> Statements = new List<string>();
-            private readonly OdbcConnection _Connection = new OdbcConnection();
-
-            public RecordingQueryManager() : base(typeof(IQueryManager)) { }
-
-            public override IMessage Invoke(IMessage msg)
-            {
-                IMethodCallMessage call = (IMethodCallMessage)msg;
-                object result = null;
-                if (call.MethodName == "ExecuteNonQuery")
-                {
-                    Statements.Add((string)call.Args[1]);
-                    result = 1;
-                }
-                else if (call.MethodName == "get_Connection")
-                {
-                    result = _Connection;
-                }
-                return new ReturnMessage(result, null, 0, call.LogicalCallContext, call);
-            }
+            Assert.Equal(new[] { " INSERT INTO [people] (id,name) VALUES (@id,@name)", " INSERT INTO [people] (id,name) VALUES (@id,@name)" }, statements);
         }
     }
 }

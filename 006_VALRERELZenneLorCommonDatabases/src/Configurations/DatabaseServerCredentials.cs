@@ -96,7 +96,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Configurations
         
         public string GetConnectionString()
         {
-            ConnectionStringManager csm = ConnectionStringManagerFactory.GetConnectionStringManager(DatabaseType, DatabaseServer, DatabaseName, DatabaseUserName, DatabasePassword, null);
+            IConnectionStringManager csm = ConnectionStringManagerFactory.GetConnectionStringManager(DatabaseType, DatabaseServer, DatabaseName, DatabaseUserName, DatabasePassword, null);
 
             return csm.GetConnectionString(DataProviderType);
         }

@@ -4,10 +4,8 @@ using System.Diagnostics;
 using VALREREL.ZenneLor.Common.Databases.Runners.Interfaces;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
-using VALREREL.ZenneLor.Common.Exceptions.ExceptionManagers;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
-using VALREREL.ZenneLor.Common.Core.Databases.QueryStringModifiers;
 
 
 namespace VALREREL.ZenneLor.Common.Databases.Runners.AbstractClasses

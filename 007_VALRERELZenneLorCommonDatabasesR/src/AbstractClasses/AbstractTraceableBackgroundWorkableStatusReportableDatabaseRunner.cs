@@ -7,7 +7,6 @@ using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
-using VALREREL.ZenneLor.Common.Core.Databases.QueryStringModifiers;
 using VALREREL.ZenneLor.Common.Threading.ProgressStates;
 using VALREREL.ZenneLor.Common.Exceptions.ProcessExceptionModules;
 

@@ -8,9 +8,6 @@ using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
-using VALREREL.ZenneLor.Common.Core.Databases.QueryStringModifiers;
-using VALREREL.ZenneLor.Common.Databases.QueryBuilder;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 
 
 namespace VALREREL.ZenneLor.Common.Databases.Runners.AbstractClasses

@@ -89,7 +89,6 @@ namespace VALREREL.ZenneLor.Common.Databases.TypeConverters
         Xml,
         Year,
         BOOLEAN = Boolean,
-        DATETIME = DateTime,
         STRING = String,
         TEXT = Text,
         T = String,

@@ -9,7 +9,6 @@ using System.Xml.Serialization;
 using System.Security.Cryptography;
 using System.Text;
 using System.Diagnostics;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 
 namespace VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows.Forms;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Common.Utils.Files;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Utils.Strings;
@@ -14,7 +13,6 @@ using VALREREL.ZenneLor.Common.Databases.ConnectionStringManagers;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases;
 using VALREREL.ZenneLor.Common.Core.Configurations.ConfigurationPanels.Interfaces;
-using VALREREL.ZenneLor.Common.Databases.SchemaManagers.Selectors;
 using VALREREL.ZenneLor.Common.Utils.FileBrowsers;
 
 namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Reflection;
 using System.Windows.Forms;
-using VALREREL.ZenneLor.Common.Core.Forms;
+using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces;
 
 namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
@@ -354,18 +354,14 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                 schemaManager = VALREREL.ZenneLor.Common.Databases.SchemaManagers.SchemaManagerFactory.GetSchemaManager(((Databases.Configurations.Interfaces.DatabaseChooserConfiguration)DatabaseChooserConfiguration).PathToDatabaseDLLs, DataProviderType, ConnectionString);
 
                 // When checked, the list comes from the factory's schema manager without options.
-                // Otherwise a separately loaded schema manager is asked with
-                // DatabasesCurrentUserCanAccess.
+                // Otherwise the same manager is asked with DatabasesCurrentUserCanAccess.
                 if (chkOwnDB.Checked)
                 {
                     databases = schemaManager.GetDatabases();
                 }
                 else
                 {
-                    Assembly assembly = Assembly.LoadFile("VALREREL.ZenneLor.Common.Utils.Databases.TeraData.dll");
-                    VALREREL.ZenneLor.Common.Databases.SchemaManagers.ISchemaManager schemaManagerFiltered = (VALREREL.ZenneLor.Common.Databases.SchemaManagers.ISchemaManager)assembly.CreateInstance("TeraDataSchemaManager");
-
-                    databases = schemaManagerFiltered.GetDatabases(VALREREL.ZenneLor.Common.Databases.SqlServer.DatabaseNameListingOptions.DatabasesCurrentUserCanAccess);
+                    databases = schemaManager.GetDatabases(VALREREL.ZenneLor.Common.Databases.SqlServer.DatabaseNameListingOptions.DatabasesCurrentUserCanAccess);
                 }
 
             }

@@ -362,6 +362,27 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
 
         #region Tables
 
+        /// <summary>
+        /// The databases on the configured server, only those the user owns when chkOwnDB is
+        /// checked. Returns null when the lookup failed; the error has already been shown.
+        /// </summary>
+        public string[] GetDatabases()
+        {
+            ISchemaManager schemaManager = null;
+            string[] databases = null;
+            try
+            {
+                schemaManager = SchemaManagerFactory.GetSchemaManager(((DatabaseChooserConfiguration)DatabaseChooserConfiguration).PathToDatabaseDLLs, DataProviderType, ConnectionString);
+                databases = schemaManager.GetDatabases(chkOwnDB.Checked ? SqlServer.DatabaseNameListingOptions.DatabasesIOwnerOnly : SqlServer.DatabaseNameListingOptions.DatabasesCurrentUserCanAccess);
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show("An exception occurred getting databases: " + exc.Message);
+            }
+
+            return databases;
+        }
+
         public string[] GetTables()
         {
             ISchemaManager dsProvider = null;

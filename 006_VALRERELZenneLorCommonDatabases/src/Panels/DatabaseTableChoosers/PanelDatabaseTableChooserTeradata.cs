@@ -29,6 +29,12 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
 
         public IDatabaseTableChooserConfiguration DatabaseChooserConfiguration { get; set; }
 
+        object IDatabaseChooserPanel.DatabaseChooserConfiguration
+        {
+            get { return DatabaseChooserConfiguration; }
+            set { DatabaseChooserConfiguration = (IDatabaseTableChooserConfiguration)value; }
+        }
+
         public TraceSource MyTraceSource { get; set; }
 
         public string MyName { get; set; }

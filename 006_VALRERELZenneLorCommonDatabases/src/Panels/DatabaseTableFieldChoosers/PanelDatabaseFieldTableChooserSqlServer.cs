@@ -9,7 +9,6 @@ using VALREREL.ZenneLor.Common.Databases.DataSources;
 using VALREREL.ZenneLor.Common.Databases.Panels;
 using VALREREL.ZenneLor.Common.Databases.Panels.Interfaces;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
-using VALREREL.ZenneLor.Common.Core.Forms;
 using VALREREL.ZenneLor.Common.Databases.ConnectionStringManagers;
 using System.Diagnostics;
 using VALREREL.ZenneLor.Common.Databases;
@@ -45,7 +44,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableFieldChoosers
                 return connectionStringManager.GetConnectionString(DataProviderType);
             }
         }
-        public DataProviderType DataProviderType
+        public virtual DataProviderType DataProviderType
         {
             get
             {
@@ -53,7 +52,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableFieldChoosers
             }
 
         }
-        public DatabaseType DatabaseType
+        public virtual DatabaseType DatabaseType
         {
             get
             {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases.Configurations;
 using VALREREL.ZenneLor.Common.Databases.ConnectionStringManagers;
-using VALREREL.ZenneLor.Common.Core.Databases.CoreParameters.Configurations.Interfaces;
 using VALREREL.ZenneLor.Common.Databases.DataSources;
 using VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;

@@ -9,8 +9,6 @@ using System.Diagnostics;
 
 using VALREREL.ZenneLor.Common.Databases.Panels.Interfaces;
 using VALREREL.ZenneLor.Common.Core.Databases;
-using VALREREL.ZenneLor.Common.Core.Networks;
-using VALREREL.ZenneLor.Common.Core.Databases.Panels;
 using VALREREL.ZenneLor.Common.Core.Configurations.ConfigurationPanels.Interfaces;
 using VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces;
 

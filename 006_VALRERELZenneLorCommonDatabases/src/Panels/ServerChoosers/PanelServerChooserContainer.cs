@@ -7,7 +7,6 @@ using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Utils.Strings;
 using VALREREL.ZenneLor.Common.Utils.Files;
 using VALREREL.ZenneLor.Common.Utils.Databases;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces;

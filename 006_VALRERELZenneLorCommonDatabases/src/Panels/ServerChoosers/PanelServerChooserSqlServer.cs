@@ -5,20 +5,10 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
 
     using VALREREL.ZenneLor.Common.Utils.Databases;
     using VALREREL.ZenneLor.Common.Utils.Strings;
-    using VALREREL.ZenneLor.Common.Utils.Directories;
     using VALREREL.ZenneLor.Common.Utils.Files;
-    using VALREREL.ZenneLor.Common.Utils.Security;
     using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
-    using VALREREL.ZenneLor.Common.Databases.Schemas;
-    using VALREREL.ZenneLor.Common.Databases.Schemas.Types;
-    using VALREREL.ZenneLor.Common.Databases.Queries;
-    using VALREREL.ZenneLor.Common.Databases.Schemas.Databases;
-    using VALREREL.ZenneLor.Common.Databases.Schemas.Tables;
-    using VALREREL.ZenneLor.Common.Databases.SchemaManagers.Types;
-    using VALREREL.ZenneLor.Common.Utils.Networks;
     using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
     using VALREREL.ZenneLor.Common.Core.Databases;
-    using VALREREL.ZenneLor.Common.Databases.QueryBuilders;
     using VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces;
     using VALREREL.ZenneLor.Common.Databases.ConnectionStringManagers;
     using VALREREL.ZenneLor.Common.Databases.DataSources;
@@ -27,10 +17,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
     using VALREREL.ZenneLor.Common.Databases.Panels.Interfaces;
 
     using VALREREL.ZenneLor.Common.Core.Configurations.ConfigurationPanels.Interfaces;
-    using VALREREL.ZenneLor.Common.Utils.Encryption.Encryptors;
     using System.Diagnostics;
     using VALREREL.ZenneLor.Common.Core.Configurations;
-    using VALREREL.ZenneLor.Common.Utils.Databases.Panels;
 
     public partial class PanelServerChooserSqlServer : Form, IServerChooserPanel
     {

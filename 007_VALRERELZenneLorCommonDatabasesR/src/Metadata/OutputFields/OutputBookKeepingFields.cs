@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using VALREREL.ZenneLor.Common.Databases.FieldMappings;
-using VALREREL.ZenneLor.Common.Core.Databases.QueryStringModifiers;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Common.Databases.TypeConverters;
 using VALREREL.ZenneLor.Common.Utils.Databases;
@@ -33,8 +32,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Runners.Metadata.OutputFields
             // others. The order of the fields is fixed.
             List<DatabaseFieldMapping> output = new List<DatabaseFieldMapping>();
 
-            output.Add(new DatabaseFieldMapping(prefix + "TimeTaken", DatabaseSuperDataType.BOOLEAN));
-            output.Add(new DatabaseFieldMapping(prefix + "Processed", DatabaseSuperDataType.DATETIME));
+            output.Add(new DatabaseFieldMapping(prefix + "TimeTaken", DatabaseSuperDataType.Decimal));
+            output.Add(new DatabaseFieldMapping(prefix + "Processed", DatabaseSuperDataType.BOOLEAN));
             // The third argument is the column width. A prefix of "In_" gives "In_Source" with a
             // width of 50.
             output.Add(new DatabaseFieldMapping(prefix + "Source", DatabaseSuperDataType.STRING, 50));

@@ -1,0 +1,73 @@
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using VALREREL.ZenneLor.Common.Core.Configurations.ConfigurationPanels.Interfaces;
+using VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces;
+using VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers;
+using VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers;
+using VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableFieldChoosers;
+using VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers;
+using Xunit;
+
+namespace VALREREL.ZenneLor.Tests.CommonDatabases
+{
+    public class ChooserContainerTests
+    {
+        private static T Defaults<T>(T configuration) where T : IServerChooserConfiguration
+        {
+            configuration.SetToDefault();
+            return configuration;
+        }
+
+        private static T Field<T>(Form container, string name)
+        {
+            return (T)container.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(container);
+        }
+
+        /// <summary>
+        /// Binds the container, then picks each database type in its list and returns, per pick,
+        /// the names of the hosted panels left visible.
+        /// </summary>
+        private static string[][] SwitchThroughTypes(Form container, out string[] types)
+        {
+            Form host = new Form();
+            host.Controls.Add(container);
+            host.Show();
+            container.Show();
+            ((IConfigurationPanel)container).BindToConfiguration();
+
+            ComboBox combo = Field<ComboBox>(container, "cboDatabaseType");
+            Panel panels = Field<Panel>(container, "databasePanel");
+            types = combo.Items.Cast<string>().ToArray();
+            string[][] visible = new string[types.Length][];
+            for (int i = 0; i < types.Length; i++)
+            {
+                combo.SelectedIndex = i;
+                visible[i] = panels.Controls.Cast<Control>().Where(c => c.Visible).Select(c => ((IConfigurationPanel)c).MyName).ToArray();
+            }
+            host.Close();
+            return visible;
+        }
+
+        [Fact]
+        public void EachContainerShowsOnlyThePanelOfTheChosenType()
+        {
+            string[] types;
+
+            string[][] visible = SwitchThroughTypes(new PanelServerChooserContainer(Defaults(new ServerChooserConfiguration())), out types);
+            Assert.Equal(new[] { "SqlServer", "Teradata" }, types);
+            Assert.Equal(new[] { new[] { "SqlServer" }, new[] { "Teradata" } }, visible);
+
+            visible = SwitchThroughTypes(new PanelDatabaseChooserContainer(Defaults(new DatabaseTableChooserConfiguration())), out types);
+            Assert.Equal(types.Select(t => new[] { t }).ToArray(), visible);
+            Assert.Contains("Access", types);
+
+            visible = SwitchThroughTypes(new PanelDatabaseTableChooserContainer(Defaults(new DatabaseTableChooserConfiguration())), out types);
+            Assert.Equal(types.Select(t => new[] { t }).ToArray(), visible);
+
+            visible = SwitchThroughTypes(new PanelDatabaseTableFieldChooserContainer(Defaults(new DatabaseTableFieldChooserConfiguration())), out types);
+            Assert.Equal(new[] { "Access", "MySql", "SqlServer", "Teradata" }, types);
+            Assert.Equal(types.Select(t => new[] { t }).ToArray(), visible);
+        }
+    }
+}

@@ -56,15 +56,15 @@ namespace VALREREL.ZenneLor.Common.Databases.ConnectionStringManagers
                 // ArgumentNullException when pathToDatabaseDLLs is null.
                 Assembly assembly = Assembly.LoadFile(Path.Combine(pathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.TeraData.dll"));
                 // CreateInstance returns null if the type name is not found, which surfaces as a
-                // NullReferenceException at line 68.
-                connectionStringManager = (IConnectionStringManager)assembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.TeraData.TeradataConnectionStringManager");
+                // NullReferenceException below.
+                connectionStringManager = (IConnectionStringManager)assembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.TeraData.TeradataConnectionStringManager", false, BindingFlags.CreateInstance | BindingFlags.Instance | BindingFlags.Public, null, new object[] { location, defaultDatabase, userName, password, parameters }, null, null);
             }
             else if (databaseType == DatabaseType.Access || databaseType == DatabaseType.Access2007)
             {
                 Assembly assembly = Assembly.LoadFile(Path.Combine(pathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.Access.dll"));
 
-                // Unlike the Teradata and MySql branches, this passes the connection arguments to
-                // the constructor, ignoring case in the type name.
+                // Like the Teradata and MySql branches, this passes the connection arguments to the
+                // constructor; the type name is matched ignoring case.
                 connectionStringManager = (IConnectionStringManager)assembly.CreateInstance("VALREREL.ZenneLor.Common.Databases.Access.AccessConnectionStringManager", true, BindingFlags.CreateInstance | BindingFlags.Instance | BindingFlags.Public, null, new object[] { location, defaultDatabase, userName, password, parameters }, null, null);
             }
             else if (databaseType == DatabaseType.Dbf)
@@ -74,7 +74,7 @@ namespace VALREREL.ZenneLor.Common.Databases.ConnectionStringManagers
             else if (databaseType == DatabaseType.MySql)
             {
                 Assembly assembly = Assembly.LoadFile(Path.Combine(pathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
-                connectionStringManager = (IConnectionStringManager)assembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlConnectionStringManager");
+                connectionStringManager = (IConnectionStringManager)assembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlConnectionStringManager", false, BindingFlags.CreateInstance | BindingFlags.Instance | BindingFlags.Public, null, new object[] { location, defaultDatabase, userName, password, parameters }, null, null);
             }
             else if (databaseType == DatabaseType.Shapefile)
             {

@@ -47,7 +47,7 @@ namespace VALREREL.ZenneLor.Common.Databases.DataSources
                     // LoadFile takes the exact path, so the MySql assembly must sit directly in
                     // pathToDatabaseDLLs.
                     System.Reflection.Assembly tempAssembly1 = System.Reflection.Assembly.LoadFile(Path.Combine(pathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
-                    ret = (IDataSourceManager)tempAssembly1.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager");
+                    ret = (IDataSourceManager)tempAssembly1.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager", false, BindingFlags.CreateInstance | BindingFlags.Instance | BindingFlags.Public, null, new object[] { location, defaultDatabase, userName, password, parameters }, null, null);
                     break;
 
                 
@@ -57,7 +57,7 @@ namespace VALREREL.ZenneLor.Common.Databases.DataSources
                     break;
                 case DataProviderType.Teradata:
                     Assembly tempAssembly3 = Assembly.LoadFile(Path.Combine(pathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.TeraData.dll"));
-                    ret = (IDataSourceManager)tempAssembly3.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.TeraData.TeradataDataSourceManager");
+                    ret = (IDataSourceManager)tempAssembly3.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.TeraData.TeradataDataSourceManager", false, BindingFlags.CreateInstance | BindingFlags.Instance | BindingFlags.Public, null, new object[] { location, defaultDatabase, userName, password, parameters }, null, null);
                     break;
                 case DataProviderType.ESRI:
                     ret = new Databases.Shapefiles.ShapefileDataSourceManager(pathToDatabaseDLLs, location, defaultDatabase, userName, password, parameters);

@@ -67,9 +67,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Odbc
                     break;
                 case DatabaseType.MySql:
                     Assembly assemblyM = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
-                    // The MySQL handler is built with its parameterless constructor, so Location,
-                    // credentials and parameters are not passed to it.
-                    dataSourceManager = (IDataSourceManager)assemblyM.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager");
+                    // The connection settings are passed in constructor order, as for Access.
+                    dataSourceManager = (IDataSourceManager)assemblyM.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager", false, System.Reflection.BindingFlags.CreateInstance | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public, null, new object[] { Location, DefaultDatabase, UserName, Password, Parameters }, null, null);
                     break;
                 case DatabaseType.SqlServer:
                     dataSourceManager = new SqlServerDataSourceManager(Location, DefaultDatabase, UserName, Password, Parameters);
@@ -103,7 +102,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Odbc
                     break;
                 case DatabaseType.MySql:
                     Assembly assemblyM = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
-                    dataSourceManager = (IDataSourceManager)assemblyM.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager");
+                    dataSourceManager = (IDataSourceManager)assemblyM.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager", false, System.Reflection.BindingFlags.CreateInstance | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public, null, new object[] { Location, DefaultDatabase, UserName, Password, Parameters }, null, null);
                     break;
                 case DatabaseType.SqlServer:
                     dataSourceManager = new SqlServerDataSourceManager(Location, DefaultDatabase, UserName, Password, Parameters);

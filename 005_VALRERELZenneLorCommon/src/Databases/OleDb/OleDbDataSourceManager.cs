@@ -77,7 +77,7 @@ namespace VALREREL.ZenneLor.Common.Databases.OleDb
                     break;
                 case DatabaseType.MySql:
                     tempAssembly = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
-                    dataSourceManager = (IDataSourceManager)tempAssembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager");
+                    dataSourceManager = (IDataSourceManager)tempAssembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager", false, System.Reflection.BindingFlags.CreateInstance | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public, null, new object[] { Location, DefaultDatabase, UserName, Password, Parameters }, null, null);
                     break;
                 case DatabaseType.SqlServer:
                     dataSourceManager = new Databases.SqlServer.SqlServerDataSourceManager(Location, DefaultDatabase, UserName, Password, Parameters);
@@ -114,7 +114,7 @@ namespace VALREREL.ZenneLor.Common.Databases.OleDb
                     break;
                 case DatabaseType.MySql:
                     tempAssembly = Assembly.LoadFile(Path.Combine(PathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
-                    dataSourceManager = (IDataSourceManager)tempAssembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager");
+                    dataSourceManager = (IDataSourceManager)tempAssembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager", false, System.Reflection.BindingFlags.CreateInstance | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public, null, new object[] { Location, DefaultDatabase, UserName, Password, Parameters }, null, null);
                     break;
                 case DatabaseType.SqlServer:
                     dataSourceManager = new Databases.SqlServer.SqlServerDataSourceManager(Location, DefaultDatabase, UserName, Password, Parameters);

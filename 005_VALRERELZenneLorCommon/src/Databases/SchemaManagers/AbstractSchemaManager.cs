@@ -605,6 +605,52 @@ namespace VALREREL.ZenneLor.Common.Databases.SchemaManagers
             return false;
         }
 
+        /// <summary>
+        /// Runs a SELECT with the named parameters on the shared connection and returns its rows,
+        /// never null. The parameters are cleared afterwards so no later command resends them.
+        /// </summary>
+        protected DataTable Query(string sql, string[] parameterNames, object[] parameterValues)
+        {
+            bool opened = OpenIfClosed();
+            try
+            {
+                QueryManager.Parameters = null;
+                if (parameterNames != null && parameterNames.Length > 0)
+                {
+                    QueryManager.CreateParameters(parameterNames.Length);
+                    for (int i = 0; i < parameterNames.Length; i++)
+                    {
+                        QueryManager.AddParameters(i, QueryManager.BuildQueryParameterText(parameterNames[i], "@" + parameterNames[i]), parameterValues[i] ?? DBNull.Value);
+                    }
+                }
+                DataTable dataTable = QueryManager.ExecuteDataTable(CommandType.Text, sql, false);
+                return dataTable ?? new DataTable();
+            }
+            finally
+            {
+                QueryManager.Parameters = null;
+                if (opened)
+                {
+                    Close();
+                }
+            }
+        }
+
+
+        protected static string[] FirstColumn(DataTable dataTable)
+        {
+            List<string> values = new List<string>();
+            foreach (DataRow row in dataTable.Rows)
+            {
+                if (row[0] != DBNull.Value)
+                {
+                    values.Add(Convert.ToString(row[0]));
+                }
+            }
+            return values.ToArray();
+        }
+
+
         protected static DataTable AsDataTable(string tableName, string columnName, string[] values)
         {
             DataTable dataTable = new DataTable(tableName);

@@ -76,7 +76,7 @@ namespace VALREREL.ZenneLor.Common.Databases.SchemaManagers
                     // CreateInstance matches the name case-sensitively and returns null, rather
                     // than throwing, when the assembly has no such type; the cast then passes that
                     // null through.
-                    sm = (ISchemaManager)TeradataAssembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.TeraData.TeradataSchemaManager");
+                    sm = (ISchemaManager)TeradataAssembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.TeraData.TeradataSchemaManager", false, BindingFlags.CreateInstance | BindingFlags.Instance | BindingFlags.Public, null, new object[] { connectionString }, null, null);
                     break;
                 case DataProviderType.OleDb:
                     sm = new OleDbSchemaManager(pathToDatabaseDLLs, connectionString);
@@ -88,7 +88,7 @@ namespace VALREREL.ZenneLor.Common.Databases.SchemaManagers
                     Assembly MySqlAssembly = Assembly.LoadFile(System.IO.Path.Combine(pathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
                     // This is the full type name including its namespace. CreateInstance returns
                     // null if that type is not found in the loaded assembly.
-                    sm = (ISchemaManager)MySqlAssembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlSchemaManager");
+                    sm = (ISchemaManager)MySqlAssembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlSchemaManager", false, BindingFlags.CreateInstance | BindingFlags.Instance | BindingFlags.Public, null, new object[] { connectionString }, null, null);
                     break;
                 // The wrapper methods below dereference the result inside their try blocks, so a
                 // null here comes back as a wrapped NullReferenceException.
@@ -191,12 +191,12 @@ namespace VALREREL.ZenneLor.Common.Databases.SchemaManagers
             try
             {
 
-                // IntPtr.Size is 4 only in a 32-bit process and 8 in a 64-bit one, so the route is
-                // chosen by process bitness, not by providerType. In a 32-bit process the schema
-                // manager reads the columns. In a 64-bit process no manager is created at all: the
-                // columns come from a text file whose first line holds the names and whose second
-                // line is a sample row used to guess each type.
-                if (IntPtr.Size == 4)
+                // IntPtr.Size is 4 only in a 32-bit process and 8 in a 64-bit one. The schema
+                // manager reads the columns, except for a text-driver (DBQ=) connection in a 64-bit
+                // process, where the 32-bit text driver can't be loaded: then the columns come from
+                // a text file whose first line holds the names and whose second line is a sample
+                // row used to guess each type.
+                if (IntPtr.Size == 4 || connectionString.IndexOf("DBQ=") < 0)
                 {
                     sm = GetSchemaManager(providerType, connectionString);
                     columns = sm.GetColumns(tableName, shouldOpenAndClose);
@@ -295,7 +295,7 @@ namespace VALREREL.ZenneLor.Common.Databases.SchemaManagers
             try
             {
 
-                if (IntPtr.Size == 4)
+                if (IntPtr.Size == 4 || connectionString.IndexOf("DBQ=") < 0)
                 {
                     sm = GetSchemaManager(providerType, connectionString);
                     columns = sm.GetColumns(databaseName, tableName, shouldOpenAndClose);

@@ -464,50 +464,6 @@ namespace VALREREL.ZenneLor.Common.Databases.SqlServer
         }
 
         /// <summary>
-        /// Runs a SELECT with the named parameters on the shared connection and returns its rows,
-        /// never null. The parameters are cleared afterwards so no later command resends them.
-        /// </summary>
-        private DataTable Query(string sql, string[] parameterNames, object[] parameterValues)
-        {
-            bool opened = OpenIfClosed();
-            try
-            {
-                QueryManager.Parameters = null;
-                if (parameterNames != null && parameterNames.Length > 0)
-                {
-                    QueryManager.CreateParameters(parameterNames.Length);
-                    for (int i = 0; i < parameterNames.Length; i++)
-                    {
-                        QueryManager.AddParameters(i, QueryManager.BuildQueryParameterText(parameterNames[i], "@" + parameterNames[i]), parameterValues[i] ?? DBNull.Value);
-                    }
-                }
-                DataTable dataTable = QueryManager.ExecuteDataTable(CommandType.Text, sql, false);
-                return dataTable ?? new DataTable();
-            }
-            finally
-            {
-                QueryManager.Parameters = null;
-                if (opened)
-                {
-                    Close();
-                }
-            }
-        }
-
-        private static string[] FirstColumn(DataTable dataTable)
-        {
-            List<string> values = new List<string>();
-            foreach (DataRow row in dataTable.Rows)
-            {
-                if (row[0] != DBNull.Value)
-                {
-                    values.Add(Convert.ToString(row[0]));
-                }
-            }
-            return values.ToArray();
-        }
-
-        /// <summary>
         /// SqlClient takes ODBC's Server, Database, Uid, Pwd and Trusted_Connection as synonyms, so
         /// an ODBC string needs only its Driver and ODBC-only keywords dropped; a DSN, which only
         /// ODBC can resolve, is refused. Any string without a Driver is kept as given.

@@ -35,9 +35,8 @@ namespace VALREREL.ZenneLor.Common.Databases.ConnectionStringManagers
 
         public static IConnectionStringManager GetConnectionStringManager(DatabaseType databaseType, string location, string defaultDatabase, string userName, string password, string[] parameters)
         {
-            // Passes a null DLL path, so only SqlServer, Dbf, Shapefile and Text work here; the
-            // add-on kinds need the path to combine.
-            return GetConnectionStringManager(null, databaseType, location, defaultDatabase, userName, password, parameters);
+            // The add-on kinds are looked for in the program's own folder.
+            return GetConnectionStringManager(AppDomain.CurrentDomain.BaseDirectory, databaseType, location, defaultDatabase, userName, password, parameters);
         }
 
         public static IConnectionStringManager GetConnectionStringManager(string pathToDatabaseDLLs, DatabaseType databaseType, string location, string defaultDatabase, string userName, string password, string[] parameters)

@@ -761,9 +761,9 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
 
         public VALREREL.ZenneLor.Common.Core.Databases.DataProviderType DataProviderType
         {
-            // Fixed to Ado. SetSelectedServer writes it into the configuration, and it selects the
-            // provider for connection strings and schema managers.
-            get { return VALREREL.ZenneLor.Common.Core.Databases.DataProviderType.Ado; }
+            // Fixed to Teradata. SetSelectedServer writes it into the configuration, and it selects
+            // the provider for connection strings and schema managers.
+            get { return VALREREL.ZenneLor.Common.Core.Databases.DataProviderType.Teradata; }
         }
 
         public VALREREL.ZenneLor.Common.Core.Databases.DatabaseType DatabaseType

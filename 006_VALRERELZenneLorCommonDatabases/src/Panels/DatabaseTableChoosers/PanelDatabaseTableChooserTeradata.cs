@@ -60,7 +60,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
         {
             get
             {
-                return DataProviderType.OleDb;
+                return DataProviderType.Teradata;
             }
         }
 

@@ -40,7 +40,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
 
         public DataProviderType DataProviderType
         {
-            get { return DataProviderType.OleDb; }
+            get { return DataProviderType.Teradata; }
         }
 
         public DatabaseType DatabaseType

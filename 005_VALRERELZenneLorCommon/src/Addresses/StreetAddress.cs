@@ -170,7 +170,7 @@ namespace VALREREL.ZenneLor.Common.Addresses
         /// <summary>
         /// Copies every part of source into this address, the original input parts as a copy.
         /// </summary>
-        protected void CopyFrom(StreetAddress source)
+        public void CopyFrom(StreetAddress source)
         {
             AddressFormatType = source.AddressFormatType;
             NonParsedStreetAddress = source.NonParsedStreetAddress;

@@ -6,7 +6,7 @@ using VALREREL.ZenneLor.Common.Addresses;
 namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParserManagers.Factories
 {
     /// <summary>
-    /// Maps a parser type to its manager; only TokenBased is handled.
+    /// Maps a parser type to its manager; every type is served by the token-based parsers.
     /// </summary>
     public class AddressParserManagerFactory
     {
@@ -18,12 +18,21 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParserManagers
             switch (addressFormatType)
             {
 
+                // The token-based parsers read every kind of input callers name.
                 case AddressParserType.TokenBased:
+                case AddressParserType.Default:
+                case AddressParserType.standard:
+                case AddressParserType.VALREREL:
+                case AddressParserType.Hybrid:
+                case AddressParserType.Regex:
+                case AddressParserType.RegularExpression:
+                case AddressParserType.Shapefile:
+                case AddressParserType.Dime_Left:
                     ret = new TokenBasedAddressParserManager();
                     break;
 
                 default:
-                    // Every other value throws rather than returning null.
+                    // Any other value throws rather than returning null.
                     throw new Exception("Unexpected or unimplemented AddressParserType: " + addressFormatType);
             }
 

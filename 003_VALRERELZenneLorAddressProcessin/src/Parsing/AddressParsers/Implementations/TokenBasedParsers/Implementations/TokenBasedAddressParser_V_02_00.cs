@@ -13,11 +13,8 @@ using VALREREL.ZenneLor.Common.Utils.Numbers;
 using VALREREL.ZenneLor.Common.Utils.Strings;
 using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implementations.TokenBasedParsers.AbstractClasses;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PreQualifiers;
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PreDirectionals;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PreTypes;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PostQualifiers;
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PostDirectionals;
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.Types;
 
 
 #endregion
@@ -36,7 +33,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
         /// post-directional, unit type and unit number, then copies city, ZIP and state. Any
         /// failure is rethrown wrapped, with the original as inner exception.
         /// </summary>
-        public StreetAddress NormalizeAddress(string streetAddress, string city, string state, string zip)
+        public override StreetAddress NormalizeAddress(string streetAddress, string city, string state, string zip)
         {
             StreetAddress s = new StreetAddress();
             try

@@ -35,7 +35,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
         /// stay as empty strings, and the original line is always kept unchanged. Null or empty
         /// city, state or zip inputs leave those fields untouched.
         /// </summary>
-        public StreetAddress NormalizeAddress(string streetAddress, string city, string state, string zip)
+        public override StreetAddress NormalizeAddress(string streetAddress, string city, string state, string zip)
         {
 
             StreetAddress ret = new StreetAddress();

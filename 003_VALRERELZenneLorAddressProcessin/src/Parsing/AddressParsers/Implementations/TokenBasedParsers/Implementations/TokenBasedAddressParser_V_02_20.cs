@@ -9,7 +9,6 @@ using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddress
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PostOfficeBoxes;
 using VALREREL.ZenneLor.Common.Utils.Numbers;
 using VALREREL.ZenneLor.Common.Core.Databases;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implementations.TokenBasedParsers.AbstractClasses;
 
 namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implementations.TokenBasedParsers.Implementations
@@ -30,7 +29,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
         /// Returns a StreetAddress whose unparsed original is always set, even when the line is
         /// null or empty; any failure is rethrown wrapped with the inner exception kept.
         /// </summary>
-        public StreetAddress NormalizeAddress(string streetAddress, string city, string state, string zip)
+        public override StreetAddress NormalizeAddress(string streetAddress, string city, string state, string zip)
         {
             StreetAddress ret = new StreetAddress();
 

@@ -135,7 +135,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
 
                     if (highwayContractRoute != null)
                     {
-                        normalizedAddress.HasRuralRoute = true;
+                        normalizedAddress.HasHighwayContractRoute = true;
                         normalizedAddress.HighwayContractRouteType = highwayContractRoute.OfficialAbbreviation;
                         normalizedAddress.HighwayContractRouteNumber = highwayContractRoute.HighwayContractRouteNumber;
 
@@ -174,10 +174,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
 
                         if (highwayContractRouteBox != null)
                         {
-                            normalizedAddress.HasRuralRouteBox = true;
+                            normalizedAddress.HasHighwayContractRouteBox = true;
                             normalizedAddress.HighwayContractRouteBoxType = highwayContractRouteBox.OfficialAbbreviation;
                             normalizedAddress.HighwayContractRouteBoxNumber = highwayContractRouteBox.HighwayContractRouteBoxNumber;
-                            normalizedAddress.RuralRouteBoxType = normalizedAddress.HighwayContractRouteBoxType;
+                            normalizedAddress.PostOfficeBoxNumber = normalizedAddress.HighwayContractRouteBoxType;
 
                             if (highwayContractRouteBox.HasHighwayContractRouteBoxNumber == true)
                             {
@@ -223,7 +223,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
 
                     if (starRoute != null)
                     {
-                        normalizedAddress.HasRuralRoute = true;
+                        normalizedAddress.HasStarRoute = true;
                         normalizedAddress.StarRouteType = starRoute.OfficialAbbreviation;
                         normalizedAddress.StarRouteNumber = starRoute.StarRouteNumber;
 
@@ -253,10 +253,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
 
                         if (starRouteBox != null)
                         {
-                            normalizedAddress.HasRuralRouteBox = true;
+                            normalizedAddress.HasStarRouteBox = true;
                             normalizedAddress.StarRouteBoxType = starRouteBox.OfficialAbbreviation;
                             normalizedAddress.StarRouteBoxNumber = starRouteBox.StarRouteBoxNumber;
-                            normalizedAddress.RuralRouteBoxType = normalizedAddress.StarRouteBoxType;
+                            normalizedAddress.PostOfficeBoxNumber = normalizedAddress.StarRouteBoxType;
 
                             if (starRouteBox.HasStarRouteBoxNumber == true)
                             {

@@ -28,7 +28,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
         /// when the street line is null or empty. Any exception is rethrown wrapped, with the
         /// message prefixed.
         /// </summary>
-        public StreetAddress NormalizeAddress(string streetAddress, string city, string state, string zip)
+        public override StreetAddress NormalizeAddress(string streetAddress, string city, string state, string zip)
         {
             StreetAddress returnAddress = new StreetAddress();
 
@@ -148,7 +148,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                     // NumberOfTokens equalling SourceEndPosition − SourceStartPosition + 1.
                     if (highwayContractRouteNumber != null)
                     {
-                        returnAddress.HasRuralRoute = true;
+                        returnAddress.HasHighwayContractRoute = true;
                         returnAddress.HighwayContractRouteType = highwayContractRouteNumber.OfficialAbbreviation;
                         returnAddress.HighwayContractRouteNumber = highwayContractRouteNumber.HighwayContractRouteNumber;
                         // The route type, plus its number when present, is also written into
@@ -184,10 +184,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
 
                         if (highwayContractRouteBoxNumber != null)
                         {
-                            returnAddress.HasRuralRouteBox = true;
+                            returnAddress.HasHighwayContractRouteBox = true;
                             returnAddress.HighwayContractRouteBoxType = highwayContractRouteBoxNumber.OfficialAbbreviation;
                             returnAddress.HighwayContractRouteBoxNumber = highwayContractRouteBoxNumber.HighwayContractRouteBoxNumber;
-                            returnAddress.RuralRouteBoxType = returnAddress.HighwayContractRouteBoxType;
+                            returnAddress.PostOfficeBoxNumber = returnAddress.HighwayContractRouteBoxType;
 
                             if (highwayContractRouteBoxNumber.HasHighwayContractRouteBoxNumber)
                             {
@@ -242,7 +242,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                     // the line begins with it.
                     if (starRouteNumber != null)
                     {
-                        returnAddress.HasRuralRoute = true;
+                        returnAddress.HasStarRoute = true;
                         returnAddress.StarRouteType = starRouteNumber.OfficialAbbreviation;
                         returnAddress.StarRouteNumber = starRouteNumber.StarRouteNumber;
                         returnAddress.PostOfficeBoxType = returnAddress.StarRouteType;
@@ -272,10 +272,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
 
                         if (StarRouteBoxNumber != null)
                         {
-                            returnAddress.HasRuralRouteBox = true;
+                            returnAddress.HasStarRouteBox = true;
                             returnAddress.StarRouteBoxType = StarRouteBoxNumber.OfficialAbbreviation;
                             returnAddress.StarRouteBoxNumber = StarRouteBoxNumber.StarRouteBoxNumber;
-                            returnAddress.RuralRouteBoxType = returnAddress.StarRouteBoxType;
+                            returnAddress.PostOfficeBoxNumber = returnAddress.StarRouteBoxType;
 
                             if (StarRouteBoxNumber.HasStarRouteBoxNumber)
                             {

@@ -169,7 +169,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                     HighwayContractRoute highwayContractRoute = HighwayContractRouteMatcher.GetHighwayContractRouteWithNumber(leftOver);
                     if (highwayContractRoute != null)
                     {
-                        ret.HasRuralRoute = true;
+                        ret.HasHighwayContractRoute = true;
 
                         ret.HighwayContractRouteType = highwayContractRoute.OfficialAbbreviation;
                         ret.HighwayContractRouteNumber = highwayContractRoute.HighwayContractRouteNumber;
@@ -200,11 +200,11 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         HighwayContractRouteBox highwayContractRouteBox = HighwayContractRouteBoxMatcher.GetHighwayContractRouteBoxWithNumber(leftOver);
                         if (highwayContractRouteBox != null)
                         {
-                            ret.HasRuralRouteBox = true;
+                            ret.HasHighwayContractRouteBox = true;
 
                             ret.HighwayContractRouteBoxType = highwayContractRouteBox.OfficialAbbreviation;
                             ret.HighwayContractRouteBoxNumber = highwayContractRouteBox.HighwayContractRouteBoxNumber;
-                            ret.RuralRouteBoxType = ret.HighwayContractRouteBoxType;
+                            ret.PostOfficeBoxNumber = ret.HighwayContractRouteBoxType;
                             if (highwayContractRouteBox.HasHighwayContractRouteBoxNumber)
                             {
                                 ret.PostOfficeBoxNumber += " " + ret.HighwayContractRouteBoxNumber;
@@ -252,7 +252,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
 
                     if (starRoute != null)
                     {
-                        ret.HasRuralRoute = true;
+                        ret.HasStarRoute = true;
 
                         ret.StarRouteType = starRoute.OfficialAbbreviation;
                         ret.StarRouteNumber = starRoute.StarRouteNumber;
@@ -279,11 +279,11 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         StarRouteBox starRouteBox = StarRouteBoxMatcher.GetStarRouteBoxWithNumber(leftOver);
                         if (starRouteBox != null)
                         {
-                            ret.HasRuralRouteBox = true;
+                            ret.HasStarRouteBox = true;
 
                             ret.StarRouteBoxType = starRouteBox.OfficialAbbreviation;
                             ret.StarRouteBoxNumber = starRouteBox.StarRouteBoxNumber;
-                            ret.RuralRouteBoxType = ret.StarRouteBoxType;
+                            ret.PostOfficeBoxNumber = ret.StarRouteBoxType;
                             if (starRouteBox.HasStarRouteBoxNumber)
                             {
                                 ret.PostOfficeBoxNumber += " " + ret.StarRouteBoxNumber;

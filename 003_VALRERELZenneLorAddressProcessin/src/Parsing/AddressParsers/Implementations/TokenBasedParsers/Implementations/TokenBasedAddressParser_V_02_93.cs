@@ -1,14 +1,8 @@
 using System;
 using System.Collections;
-using VALREREL.ZenneLor.Common.Databases.QueryBuilders;
 using VALREREL.ZenneLor.Common.Core.Databases;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
-using VALREREL.ZenneLor.Common.Core.Schemas;
-using VALREREL.ZenneLor.Common.Databases.SchemaManagers.CensusTigerLine;
-using VALREREL.ZenneLor.Common.Census;
-using VALREREL.ZenneLor.Common.Core.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Common.Utils.Strings;
 using VALREREL.ZenneLor.Common.Addresses;
 using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressComponentMatching.MatchableAddressComponents.MultiTokenMatchers.AbstractClasses;
@@ -22,7 +16,6 @@ using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddress
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PrimaryStreetAddresses;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.Directionals;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PreArticles;
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PostOfficeBoxes.AbstractClasses;
 using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implementations.TokenBasedParsers.AbstractClasses;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.CommonNameSubstitutions;
 
@@ -210,7 +203,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                     if (highwayContractRoute != null)
                     {
                         // lets keep this info
-                        add.HasRuralRoute = true;
+                        add.HasHighwayContractRoute = true;
                         add.HighwayContractRouteType = highwayContractRoute.OfficialAbbreviation;
                         add.HighwayContractRouteNumber = highwayContractRoute.HighwayContractRouteNumber;
 
@@ -245,12 +238,12 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         if (highwayContractRouteBox != null)
                         {
                             // lets keep this info
-                            add.HasRuralRouteBox = true;
+                            add.HasHighwayContractRouteBox = true;
                             add.HighwayContractRouteBoxType = highwayContractRouteBox.OfficialAbbreviation;
                             add.HighwayContractRouteBoxNumber = highwayContractRouteBox.HighwayContractRouteBoxNumber;
 
                             // for back compatibily
-                            add.RuralRouteBoxType = add.HighwayContractRouteBoxType;
+                            add.PostOfficeBoxNumber = add.HighwayContractRouteBoxType;
                             if (highwayContractRouteBox.HasHighwayContractRouteBoxNumber)
                             {
                                 add.PostOfficeBoxNumber = add.PostOfficeBoxNumber + " " + add.HighwayContractRouteBoxNumber;
@@ -304,7 +297,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                     if (starRoute != null)
                     {
                         // lets keep this info
-                        add.HasRuralRoute = true;
+                        add.HasStarRoute = true;
                         add.StarRouteType = starRoute.OfficialAbbreviation;
                         add.StarRouteNumber = starRoute.StarRouteNumber;
 
@@ -336,12 +329,12 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         if (starRouteBox != null)
                         {
                             // lets keep this info
-                            add.HasRuralRouteBox = true;
+                            add.HasStarRouteBox = true;
                             add.StarRouteBoxType = starRouteBox.OfficialAbbreviation;
                             add.StarRouteBoxNumber = starRouteBox.StarRouteBoxNumber;
 
                             // for back compatibily
-                            add.RuralRouteBoxType = add.StarRouteBoxType;
+                            add.PostOfficeBoxNumber = add.StarRouteBoxType;
                             if (starRouteBox.HasStarRouteBoxNumber)
                             {
                                 add.PostOfficeBoxNumber = add.PostOfficeBoxNumber + " " + add.StarRouteBoxNumber;
@@ -706,7 +699,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                 // pretype
                                 if (!processed && !saidPreType && preTypeMatcher.HasMatchStartingAt(currentFullStreetTokenCount, tokensReverse))
                                 {
-                                    MultiTokenMatchedComponent match = preTypeMatcher.GetLongestMatchWithName(currentFullStreetTokenCount, tokensReverse);
+                                    MultiTokenMatchedComponent match = (MultiTokenMatchedComponent)preTypeMatcher.GetLongestMatchWithName(currentFullStreetTokenCount, tokensReverse);
 
                                     if (addressStreetNameArrayList.Count > 0)
                                     {
@@ -840,7 +833,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                 // is left for the later rules.
                                 if (!processed && !saidPreArticle && preArticleMatcher.HasMatchStartingAt(currentFullStreetTokenCount, tokensReverse))
                                 {
-                                    MultiTokenMatchedComponent match = preArticleMatcher.GetLongestMatchWithName(currentFullStreetTokenCount, tokensReverse);
+                                    MultiTokenMatchedComponent match = (MultiTokenMatchedComponent)preArticleMatcher.GetLongestMatchWithName(currentFullStreetTokenCount, tokensReverse);
                                     if (addressStreetNameArrayList.Count > 0)
                                     {
                                         if (StreetSuffixUtils.isStreetSuffix(c))
@@ -1015,7 +1008,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                         }
                                         else if (preQualifierMatcher.HasMatchStartingAt(currentFullStreetTokenCount, tokensReverse))
                                         {
-                                            MultiTokenMatchedComponent match = preQualifierMatcher.GetLongestMatch(currentFullStreetTokenCount, tokensReverse);
+                                            MultiTokenMatchedComponent match = (MultiTokenMatchedComponent)preQualifierMatcher.GetLongestMatch(currentFullStreetTokenCount, tokensReverse);
                                             if (addressStreetNameArrayList.Count > 0)
                                             {
                                                 addressStreetNameArrayList.Add(match.OfficialFullName);
@@ -1092,7 +1085,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                             // the other multi-token matches.
                                             if (commonNameSubstitutionMatcher.HasMatchStartingAt(currentFullStreetTokenCount, tokensReverse))
                                             {
-                                                MultiTokenMatchedComponent match = commonNameSubstitutionMatcher.GetLongestMatchWithName(currentFullStreetTokenCount, tokensReverse);
+                                                MultiTokenMatchedComponent match = (MultiTokenMatchedComponent)commonNameSubstitutionMatcher.GetLongestMatchWithName(currentFullStreetTokenCount, tokensReverse);
                                                 addressStreetNameArrayList.Add(match.OfficialFullName);
                                                 if (match.NumberOfMatchTokens > 1)
                                                 {
@@ -1492,7 +1485,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                             {
                                                 if (commonNameSubstitutionMatcher.HasMatchStartingAt(currentFullStreetTokenCount, tokensReverse))
                                                 {
-                                                    MultiTokenMatchedComponent match = commonNameSubstitutionMatcher.GetLongestMatchWithName(currentFullStreetTokenCount, tokensReverse);
+                                                    MultiTokenMatchedComponent match = (MultiTokenMatchedComponent)commonNameSubstitutionMatcher.GetLongestMatchWithName(currentFullStreetTokenCount, tokensReverse);
                                                     addressStreetNameArrayList.Add(match.OfficialFullName);
                                                     if (match.NumberOfMatchTokens > 1)
                                                     {
@@ -1529,7 +1522,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                             }
                                             else if (postQualifierMatcher.HasMatchStartingAt(currentFullStreetTokenCount, tokensReverse))
                                             {
-                                                MultiTokenMatchedComponent match = postQualifierMatcher.GetLongestMatchWithName(currentFullStreetTokenCount, tokensReverse);
+                                                MultiTokenMatchedComponent match = (MultiTokenMatchedComponent)postQualifierMatcher.GetLongestMatchWithName(currentFullStreetTokenCount, tokensReverse);
                                                 addressPostQualifierArrayList.Add(match.OfficialAbbreviation);
                                                 if (match.NumberOfMatchTokens > 1)
                                                 {

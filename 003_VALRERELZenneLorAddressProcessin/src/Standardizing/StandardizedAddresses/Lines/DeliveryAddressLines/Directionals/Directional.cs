@@ -1,8 +1,5 @@
-using VALREREL.ZenneLor.Common.Core.Databases.LabelValues;
-using VALREREL.ZenneLor.Common.Databases.DatabaseObjects.Interfaces;
 using VALREREL.ZenneLor.Common.TemplateObjects.SingleValueObjects;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.MatchableAddressComponents;
-using VALREREL.ZenneLor.Common.Core.Directionals;
 
 namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.Directionals
 {

@@ -179,6 +179,15 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         }
 
         /// <summary>
+        /// The object a match is returned in, named by the matched words and the official form;
+        /// a MultiTokenMatchedComponent unless a matcher needs its own type.
+        /// </summary>
+        protected virtual AbstractMultiTokenMatchableAddressComponent CreateMatchedComponent(string matchedWords, string officialAbbreviation)
+        {
+            return new MultiTokenMatchedComponent(matchedWords, officialAbbreviation);
+        }
+
+        /// <summary>
         /// Scans every match set and every n-gram synonym set, keeping the longest one that starts
         /// at startPosition; on equal lengths the later set wins because the comparison is &gt;=.
         /// </summary>
@@ -240,7 +249,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
                                                     outputBuilder.Append(amp.OfficialAbbrv[ii]);
                                                 }
 
-                                                MultiTokenMatchedComponent mc = new MultiTokenMatchedComponent(inputBuilder.ToString(), outputBuilder.ToString());
+                                                AbstractMultiTokenMatchableAddressComponent mc = CreateMatchedComponent(inputBuilder.ToString(), outputBuilder.ToString());
 
                                                 mc.OfficialFullName = amp.OfficialFullName;
                                                 mc.NumberOfMatchTokens = nGramSynonymSet.Length;

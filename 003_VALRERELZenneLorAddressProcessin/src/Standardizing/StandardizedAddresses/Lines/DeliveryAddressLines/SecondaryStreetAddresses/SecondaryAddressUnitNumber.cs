@@ -1,4 +1,3 @@
-using VALREREL.ZenneLor.Common.Databases.DatabaseObjects.Interfaces;
 using VALREREL.ZenneLor.Common.TemplateObjects.SingleValueObjects;
 
 namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.SecondaryStreetAddresses

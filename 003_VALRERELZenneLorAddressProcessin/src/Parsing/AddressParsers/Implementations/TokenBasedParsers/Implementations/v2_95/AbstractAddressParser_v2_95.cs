@@ -1,6 +1,5 @@
 using System;
 using VALREREL.ZenneLor.Common.Addresses;
-using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.Common.Core.Addresses.Interfaces;
 using VALREREL.ZenneLor.Common.Databases.QueryManagers;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;

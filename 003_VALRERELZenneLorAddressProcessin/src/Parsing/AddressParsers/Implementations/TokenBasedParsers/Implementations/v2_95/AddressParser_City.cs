@@ -2,9 +2,7 @@ using System;
 
 using VALREREL.ZenneLor.Common.Addresses;
 using VALREREL.ZenneLor.Common.Core.Addresses.Interfaces;
-using VALREREL.ZenneLor.Common.Core.Directionals;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
-using VALREREL.ZenneLor.Common.Databases.SchemaManages;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.LastLines.CommonNameSubstitutions;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.MatchableAddressComponents;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.Directionals;

@@ -1,12 +1,9 @@
 using System;
-using VALREREL.ZenneLor.AddressProcessing.Core.Controllers.Addresses;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.LastLines;
 using VALREREL.ZenneLor.Common.Addresses;
-using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.Common.Core.Addresses.Interfaces;
 using VALREREL.ZenneLor.Common.Databases.QueryManagers;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
-using VALREREL.ZenneLor.Common.Diagnostics.StackTraces;
 
 namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implementations.TokenBasedParsers.Implementations.v2_95
 {

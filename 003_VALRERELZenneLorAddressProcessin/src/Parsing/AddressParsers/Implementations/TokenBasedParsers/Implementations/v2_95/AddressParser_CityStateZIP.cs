@@ -248,7 +248,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                     add.State = state;
                     add.City = parsedCity.City;
                     add.ZIP = parsedZip.ZIP;
+                    add.ZIPPlus2 = parsedZip.ZIPPlus2;
+                    add.ZIPPlus3 = parsedZip.ZIPPlus3;
                     add.ZIPPlus4 = parsedZip.ZIPPlus4;
+                    add.ZIPPlus5 = parsedZip.ZIPPlus5;
                 }
 
             }

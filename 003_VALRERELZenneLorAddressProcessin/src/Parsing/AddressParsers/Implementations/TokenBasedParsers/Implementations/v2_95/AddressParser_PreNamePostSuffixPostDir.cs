@@ -170,7 +170,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                     HighwayContractRoute highwayContractRoute = HighwayContractRouteMatcher.GetHighwayContractRouteWithNumber(originalToks);
                     if (highwayContractRoute != null)
                     {
-                        add.HasRuralRoute = true;
+                        add.HasHighwayContractRoute = true;
                         add.HighwayContractRouteType = highwayContractRoute.OfficialAbbreviation;
                         add.HighwayContractRouteNumber = highwayContractRoute.HighwayContractRouteNumber;
                         add.PostOfficeBoxType = add.HighwayContractRouteType;
@@ -203,10 +203,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         HighwayContractRouteBox highwayContractRouteBox = HighwayContractRouteBoxMatcher.GetHighwayContractRouteBoxWithNumber(originalToks);
                         if (highwayContractRouteBox != null)
                         {
-                            add.HasRuralRouteBox = true;
+                            add.HasHighwayContractRouteBox = true;
                             add.HighwayContractRouteBoxType = highwayContractRouteBox.OfficialAbbreviation;
                             add.HighwayContractRouteBoxNumber = highwayContractRouteBox.HighwayContractRouteBoxNumber;
-                            add.RuralRouteBoxType = add.HighwayContractRouteBoxType;
+                            add.PostOfficeBoxNumber = add.HighwayContractRouteBoxType;
                             if (highwayContractRouteBox.HasHighwayContractRouteBoxNumber)
                             {
                                 // The box number is appended to whatever PostOfficeBoxNumber
@@ -262,7 +262,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                     StarRoute starRoute = StarRouteMatcher.GetStarRouteWithNumber(starRouteToks);
                     if (starRoute != null)
                     {
-                        add.HasRuralRoute = true;
+                        add.HasStarRoute = true;
                         add.StarRouteType = starRoute.OfficialAbbreviation;
                         add.StarRouteNumber = starRoute.StarRouteNumber;
                         add.PostOfficeBoxType = add.StarRouteType;
@@ -290,10 +290,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         StarRouteBox starRouteBox = StarRouteBoxMatcher.GetStarRouteBoxWithNumber(starRouteToks);
                         if (starRouteBox != null)
                         {
-                            add.HasRuralRouteBox = true;
+                            add.HasStarRouteBox = true;
                             add.StarRouteBoxType = starRouteBox.OfficialAbbreviation;
                             add.StarRouteBoxNumber = starRouteBox.StarRouteBoxNumber;
-                            add.RuralRouteBoxType = add.StarRouteBoxType;
+                            add.PostOfficeBoxNumber = add.StarRouteBoxType;
                             if (starRouteBox.HasStarRouteBoxNumber)
                             {
                                 add.PostOfficeBoxNumber = add.PostOfficeBoxNumber + " " + add.StarRouteBoxNumber;

@@ -6,28 +6,19 @@ using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Utils.Strings;
 using VALREREL.ZenneLor.Common.Utils.Numbers;
 using VALREREL.ZenneLor.Common.Core.Databases;
-using VALREREL.ZenneLor.Common.Addresses.Core;
 using VALREREL.ZenneLor.Common.Databases.QueryManagers;
-using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.CommonNameSubstitutions;
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.CompoundNamedDirectionals;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.Directionals;
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.TrailingDirectionals;
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PostTypes;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PreArticles;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PostOfficeBoxes;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PostQualifiers;
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PreDirectionals;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PreQualifiers;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PreTypes;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PrimaryStreetAddresses;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.SecondaryStreetAddresses;
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.LastLines.SecondaryLastLines;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.LastLines;
-using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implementations.TokenBasedParsers.Implementations.Abstract.v2_95;
 using VALREREL.ZenneLor.Common.Core.Addresses.Interfaces;
 using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressComponentMatching.MatchableAddressComponents.MultiTokenMatchers.AbstractClasses;
-using VALREREL.ZenneLor.AddressProcessing.Core.Matching.MatchCollections;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Common.Addresses;
 using VALREREL.ZenneLor.Common.Addresses.AbstractClasses;
@@ -215,7 +206,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                     HighwayContractRoute hwyCtrRoute = HighwayContractRouteMatcher.GetHighwayContractRouteWithNumber(tokensX);
                     if (hwyCtrRoute != null)
                     {
-                        add.HasRuralRoute = true;
+                        add.HasHighwayContractRoute = true;
                         add.HighwayContractRouteType = hwyCtrRoute.OfficialAbbreviation;
                         add.HighwayContractRouteNumber = hwyCtrRoute.HighwayContractRouteNumber;
                         // The route type and number are copied into the box fields as well, so
@@ -257,10 +248,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                             HighwayContractRouteBoxMatcher.GetHighwayContractRouteBoxWithNumber(tokensX);
                         if (hwyCtrRouteBox != null)
                         {
-                            add.HasRuralRouteBox = true;
+                            add.HasHighwayContractRouteBox = true;
                             add.HighwayContractRouteBoxType = hwyCtrRouteBox.OfficialAbbreviation;
                             add.HighwayContractRouteBoxNumber = hwyCtrRouteBox.HighwayContractRouteBoxNumber;
-                            add.RuralRouteBoxType = add.HighwayContractRouteBoxType;
+                            add.PostOfficeBoxNumber = add.HighwayContractRouteBoxType;
                             if (hwyCtrRouteBox.HasHighwayContractRouteBoxNumber)
                             {
                                 add.PostOfficeBoxNumber += " " + add.HighwayContractRouteBoxNumber;
@@ -315,7 +306,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                     StarRoute starRoute = StarRouteMatcher.GetStarRouteWithNumber(tokensX2);
                     if (starRoute != null)
                     {
-                        add.HasRuralRoute = true;
+                        add.HasStarRoute = true;
                         add.StarRouteType = starRoute.OfficialAbbreviation;
                         add.StarRouteNumber = starRoute.StarRouteNumber;
                         add.PostOfficeBoxType = add.StarRouteType;
@@ -348,10 +339,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                             StarRouteBoxMatcher.GetStarRouteBoxWithNumber(tokensX2);
                         if (starRouteBox != null)
                         {
-                            add.HasRuralRouteBox = true;
+                            add.HasStarRouteBox = true;
                             add.StarRouteBoxType = starRouteBox.OfficialAbbreviation;
                             add.StarRouteBoxNumber = starRouteBox.StarRouteBoxNumber;
-                            add.RuralRouteBoxType = add.StarRouteBoxType;
+                            add.PostOfficeBoxNumber = add.StarRouteBoxType;
                             if (starRouteBox.HasStarRouteBoxNumber)
                             {
                                 add.PostOfficeBoxNumber += " " + add.StarRouteBoxNumber;

@@ -1,5 +1,4 @@
 using System;
-using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implementations.TokenBasedParsers.AbstractClasses.v2_95;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.LastLines;
 using VALREREL.ZenneLor.Common.Addresses;
 using VALREREL.ZenneLor.Common.Core.Addresses.Interfaces;

@@ -1,9 +1,6 @@
-using VALREREL.ZenneLor.Common.Databases.NNADatabaseTables;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Common.Utils.Strings;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
-using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.NamePreQualifiers.AbstractClasses;
 
 namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.NamePreQualifiers.Implementations

@@ -1,10 +1,8 @@
 using VALREREL.ZenneLor.Common.Core.Databases;
-using VALREREL.ZenneLor.Common.Dictionaries;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Common.Utils.Strings;
 
-using VALREREL.ZenneLor.AddressProcessing.Core.Elements.StreetLines.StreetNames;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.NamePreQualifiers.AbstractClasses;
 
 

@@ -1,4 +1,3 @@
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedElements.NamePreQualifiers;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.NamePreQualifiers.AbstractClasses;
 
 using VALREREL.ZenneLor.Common.Core.Databases;
@@ -11,8 +10,6 @@ using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Databases;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 
-using VALREREL.ZenneLor.Common.Core.Databases.StatusLogs;
-using VALREREL.ZenneLor.AddressProcessing.Core.Control;
 using VALREREL.ZenneLor.Common.Utils.Strings;
 
 namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.NamePreQualifiers.Implementations

@@ -1,5 +1,4 @@
 using VALREREL.ZenneLor.Common.Synonyms;
-using VALREREL.ZenneLor.Common.Core.Directionals;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.LastLines;
 using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressComponentMatching.MatchableAddressComponents.MultiTokenMatchers.AbstractClasses;
 

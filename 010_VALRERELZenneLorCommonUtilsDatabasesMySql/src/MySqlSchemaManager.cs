@@ -157,31 +157,6 @@ namespace VALREREL.ZenneLor.Common.Utils.Databases.MySql
             return columns.ToArray();
         }
 
-        public override void AddColumnsToTable(string tableName, string[] columnNames, DatabaseSuperDataType[] dataTypes)
-        {
-            for (int i = 0; i < columnNames.Length; i++)
-            {
-                AddColumnToTable(tableName, columnNames[i], dataTypes[i]);
-            }
-        }
-
-        public override void AddColumnToTable(string tableName, string columnName, DatabaseSuperDataType dataType)
-        {
-            AddColumnToTable(tableName, columnName, dataType, true, -1, -1);
-        }
-
-        public override void AddColumnToTable(string tableName, string columnName, DatabaseSuperDataType dataType, bool nullable, int maxLength, int precision)
-        {
-            try
-            {
-                ExecuteNonQuery("ALTER TABLE " + QuoteName(tableName) + " ADD COLUMN " + BuildColumnDefinition(columnName, dataType, nullable, maxLength, precision));
-            }
-            catch (Exception e)
-            {
-                throw new Exception("Error adding column to table: " + e.Message, e);
-            }
-        }
-
         #endregion
 
         #region Indexes
@@ -208,6 +183,14 @@ namespace VALREREL.ZenneLor.Common.Utils.Databases.MySql
         #endregion
 
         #region Helpers
+
+        /// <summary>
+        /// This database's ALTER TABLE clause that adds a column.
+        /// </summary>
+        protected override string AddColumnKeyword
+        {
+            get { return "ADD COLUMN"; }
+        }
 
         protected override string QuoteName(string name)
         {

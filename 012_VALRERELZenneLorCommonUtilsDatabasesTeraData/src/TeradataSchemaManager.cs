@@ -269,48 +269,6 @@ namespace VALREREL.ZenneLor.Common.Utils.Databases.TeraData
             }
         }
 
-        public override void AddColumnsToTable(string tableName, string[] columnNames, DatabaseSuperDataType[] dataTypes)
-        {
-            bool opened = OpenIfClosed();
-            try
-            {
-                for (int i = 0; i < columnNames.Length; i++)
-                {
-                    AddColumnToTable(tableName, columnNames[i], dataTypes[i]);
-                }
-            }
-            finally
-            {
-                if (opened)
-                {
-                    Close();
-                }
-            }
-        }
-
-        /// <summary>
-        /// A nullable column with Teradata's default length and precision for the type.
-        /// </summary>
-        public override void AddColumnToTable(string tableName, string columnName, DatabaseSuperDataType dataType)
-        {
-            AddColumnToTable(tableName, columnName, dataType, true, _TypeConverter.GetDefaultLength(dataType), _TypeConverter.GetDefaultPrecision(dataType));
-        }
-
-        /// <summary>
-        /// ALTER TABLE "table" ADD "column" type [NOT NULL].
-        /// </summary>
-        public override void AddColumnToTable(string tableName, string columnName, DatabaseSuperDataType dataType, bool nullable, int maxLength, int precision)
-        {
-            try
-            {
-                ExecuteNonQuery(BuildAddColumnStatement(tableName, columnName, dataType, nullable, maxLength, precision));
-            }
-            catch (Exception e)
-            {
-                throw new Exception("Error adding column to table: " + e.Message, e);
-            }
-        }
-
         #endregion
 
         #region Indexes
@@ -391,11 +349,6 @@ namespace VALREREL.ZenneLor.Common.Utils.Databases.TeraData
             values.Add(tableName);
             return "SELECT DISTINCT TRIM(i.IndexName) FROM DBC.IndicesV i WHERE " + condition
                 + " AND i.TableName = " + QueryManager.BuildQueryBodyParameterText("tableName") + " AND i.IndexName IS NOT NULL ORDER BY 1";
-        }
-
-        private string BuildAddColumnStatement(string tableName, string columnName, DatabaseSuperDataType dataType, bool nullable, int maxLength, int precision)
-        {
-            return "ALTER TABLE " + QuoteName(tableName) + " ADD " + BuildColumnDefinition(columnName, dataType, nullable, maxLength, precision);
         }
 
         /// <summary>

@@ -224,46 +224,6 @@ namespace VALREREL.ZenneLor.Common.Databases.OleDb
             }
         }
 
-        public override void AddColumnsToTable(string tableName, string[] columnNames, DatabaseSuperDataType[] dataTypes)
-        {
-            bool opened = OpenIfClosed();
-            try
-            {
-                for (int i = 0; i < columnNames.Length; i++)
-                {
-                    AddColumnToTable(tableName, columnNames[i], dataTypes[i]);
-                }
-            }
-            finally
-            {
-                if (opened)
-                {
-                    Close();
-                }
-            }
-        }
-
-        /// <summary>
-        /// A nullable column with Access's default length and precision for the type.
-        /// </summary>
-        public override void AddColumnToTable(string tableName, string columnName, DatabaseSuperDataType dataType)
-        {
-            IDatabaseTypeConverterManager converter = DatabaseTypeConverter;
-            AddColumnToTable(tableName, columnName, dataType, true, converter.GetDefaultLength(dataType), converter.GetDefaultPrecision(dataType));
-        }
-
-        public override void AddColumnToTable(string tableName, string columnName, DatabaseSuperDataType dataType, bool nullable, int maxLength, int precision)
-        {
-            try
-            {
-                ExecuteNonQuery("ALTER TABLE " + QuoteName(tableName) + " ADD COLUMN " + BuildColumnDefinition(columnName, dataType, nullable, maxLength, precision));
-            }
-            catch (Exception e)
-            {
-                throw new Exception("Error adding column to table: " + e.Message, e);
-            }
-        }
-
         #endregion
 
         #region Indexes
@@ -302,6 +262,14 @@ namespace VALREREL.ZenneLor.Common.Databases.OleDb
         #endregion
 
         #region Helpers
+
+        /// <summary>
+        /// This database's ALTER TABLE clause that adds a column.
+        /// </summary>
+        protected override string AddColumnKeyword
+        {
+            get { return "ADD COLUMN"; }
+        }
 
         private static DatabaseType GetDatabaseType(string connectionString)
         {

@@ -100,9 +100,6 @@ namespace VALREREL.ZenneLor.Common.Databases.SchemaManagers
         public abstract string[] GetTables(bool shouldOpenAndClose);
         public abstract DataTable GetTablesAsDataTable();
         public abstract DataTable GetTablesAsDataTable(bool shouldOpenAndClose);
-        public abstract void AddColumnsToTable(string tableName, string[] columnNames, DatabaseSuperDataType[] dataTypes);
-        public abstract void AddColumnToTable(string tableName, string columnName, DatabaseSuperDataType dataType);
-        public abstract void AddColumnToTable(string tableName, string columnName, DatabaseSuperDataType dataType, bool nullable, int maxLength, int precision);
 
         #endregion
 
@@ -180,6 +177,46 @@ namespace VALREREL.ZenneLor.Common.Databases.SchemaManagers
                 throw new Exception("The connection string names no database location: " + ConnectionString);
             }
             Directory.CreateDirectory(location);
+        }
+
+        public virtual void AddColumnsToTable(string tableName, string[] columnNames, DatabaseSuperDataType[] dataTypes)
+        {
+            bool opened = OpenIfClosed();
+            try
+            {
+                for (int i = 0; i < columnNames.Length; i++)
+                {
+                    AddColumnToTable(tableName, columnNames[i], dataTypes[i]);
+                }
+            }
+            finally
+            {
+                if (opened)
+                {
+                    Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// A nullable column with the database's default length and precision for the type.
+        /// </summary>
+        public virtual void AddColumnToTable(string tableName, string columnName, DatabaseSuperDataType dataType)
+        {
+            IDatabaseTypeConverterManager converter = DatabaseTypeConverter;
+            AddColumnToTable(tableName, columnName, dataType, true, converter.GetDefaultLength(dataType), converter.GetDefaultPrecision(dataType));
+        }
+
+        public virtual void AddColumnToTable(string tableName, string columnName, DatabaseSuperDataType dataType, bool nullable, int maxLength, int precision)
+        {
+            try
+            {
+                ExecuteNonQuery("ALTER TABLE " + QuoteName(tableName) + " " + AddColumnKeyword + " " + BuildColumnDefinition(columnName, dataType, nullable, maxLength, precision));
+            }
+            catch (Exception e)
+            {
+                throw new Exception("Error adding column to table: " + e.Message, e);
+            }
         }
 
         public virtual string[] GetDatabases(DatabaseNameListingOptions opt)
@@ -514,6 +551,14 @@ namespace VALREREL.ZenneLor.Common.Databases.SchemaManagers
         #endregion
 
         #region Helpers
+
+        /// <summary>
+        /// The ALTER TABLE clause that adds a column.
+        /// </summary>
+        protected virtual string AddColumnKeyword
+        {
+            get { return "ADD"; }
+        }
 
         /// <summary>
         /// Brackets an identifier, doubling any closing bracket: a]b becomes [a]]b].

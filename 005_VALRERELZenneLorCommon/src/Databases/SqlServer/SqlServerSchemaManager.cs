@@ -234,46 +234,6 @@ namespace VALREREL.ZenneLor.Common.Databases.SqlServer
             }
         }
 
-        public override void AddColumnsToTable(string tableName, string[] columnNames, DatabaseSuperDataType[] dataTypes)
-        {
-            bool opened = OpenIfClosed();
-            try
-            {
-                for (int i = 0; i < columnNames.Length; i++)
-                {
-                    AddColumnToTable(tableName, columnNames[i], dataTypes[i]);
-                }
-            }
-            finally
-            {
-                if (opened)
-                {
-                    Close();
-                }
-            }
-        }
-
-        /// <summary>
-        /// A nullable column with SQL Server's default length and precision for the type.
-        /// </summary>
-        public override void AddColumnToTable(string tableName, string columnName, DatabaseSuperDataType dataType)
-        {
-            IDatabaseTypeConverterManager converter = DatabaseTypeConverter;
-            AddColumnToTable(tableName, columnName, dataType, true, converter.GetDefaultLength(dataType), converter.GetDefaultPrecision(dataType));
-        }
-
-        public override void AddColumnToTable(string tableName, string columnName, DatabaseSuperDataType dataType, bool nullable, int maxLength, int precision)
-        {
-            try
-            {
-                ExecuteNonQuery("ALTER TABLE " + QuoteName(tableName) + " ADD " + BuildColumnDefinition(columnName, dataType, nullable, maxLength, precision));
-            }
-            catch (Exception e)
-            {
-                throw new Exception("Error adding column to table: " + e.Message, e);
-            }
-        }
-
         #endregion
 
         #region Indexes

@@ -11,7 +11,6 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Configurations
     using VALREREL.ZenneLor.AddressProcessing.Core.Configurations.OptimizationConfigurations;
     using VALREREL.ZenneLor.AddressProcessing.Core.Configurations.ServerConfigurations;
     using VALREREL.ZenneLor.Common.Core.Databases;
-    using VALREREL.ZenneLor.Common.Utils.Directories;
     using VALREREL.ZenneLor.Common.Utils.Files;
 
     [Serializable]

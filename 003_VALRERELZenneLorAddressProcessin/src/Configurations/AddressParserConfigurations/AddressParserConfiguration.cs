@@ -7,10 +7,8 @@ using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParserManagers.Fac
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.AddressStandardizingQueries.Options;
 using VALREREL.ZenneLor.Common.Addresses;
 using VALREREL.ZenneLor.Common.Core.Databases;
-using VALREREL.ZenneLor.Common.Core.Databases.QueryManagers;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Utils.Databases;
-using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressComponentMatching.MatchableAddressComponents.MultiTokenMatchers.Factories;
 
 #endregion
 
@@ -262,8 +260,9 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Configurations.AddressParserC
 
 
         /// <summary>
-        /// ORs the named parts into one flags value. Null or empty input gives NotSet. Names that
-        /// are not enum members raise an exception naming the bad entry.
+        /// ORs the named parts into one flags value. Null or empty input gives NotSet. Names are
+        /// matched without regard to case ("ZipPlus2" is ZIPPlus2); names that are not enum members
+        /// raise an exception naming the bad entry.
         /// </summary>
         public static AddressComponents BuildAddressComponentsFromStringList(List<string> strings)
         {
@@ -279,7 +278,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Configurations.AddressParserC
                         // nothing to the result.
                         if ((String.Compare(s, "SqlGeography", true) != 0) && (String.Compare(s, "SqlGeometry", true) != 0) && (String.Compare(s, "Latitude", true) != 0) && (String.Compare(s, "Longitude", true) != 0) && (String.Compare(s, "GeometryWKT", true) != 0))
                         {
-                            t = (AddressComponents)System.Enum.Parse(typeof(AddressComponents), s);
+                            t = (AddressComponents)System.Enum.Parse(typeof(AddressComponents), s, true);
                         }
 
                     }
@@ -312,8 +311,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Configurations.AddressParserC
 
 
         /// <summary>
-        /// Combines only the rows whose "value" is true. Every "name" must parse as an
-        /// AddressComponents member.
+        /// Combines only the rows whose "value" is true (an unset value counts as false). Every
+        /// "name" must parse as an AddressComponents member.
         /// </summary>
         public static AddressComponents GetAddressComponentsFromDataTable(DataTable dataTable)
         {
@@ -325,7 +324,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Configurations.AddressParserC
             foreach (DataRow dataRow in dataTable.Rows)
             {
                 name = Convert.ToString(dataRow["name"]);
-                value = Convert.ToBoolean(dataRow["value"]);
+                value = !(dataRow["value"] is DBNull) && Convert.ToBoolean(dataRow["value"]);
 
                 t = (AddressComponents)System.Enum.Parse(typeof(AddressComponents), name);
 

@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using VALREREL.ZenneLor.Common.Databases.FieldMappings;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Common.Databases.TypeConverters;
-using VALREREL.ZenneLor.Common.Databases.QueryBuilders.FieldValues;
-using VALREREL.ZenneLor.Common.Databases.QueryBuilders;
 using System;
 
 namespace VALREREL.ZenneLor.AddressProcessing.Core.Panels.OutputFieldPanels

@@ -6,10 +6,7 @@ using System.Collections.Generic;
 using VALREREL.ZenneLor.Common.Databases;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Common.Databases.TypeConverters;
-using VALREREL.ZenneLor.Common.Databases.QueryBuilders;
-using VALREREL.ZenneLor.Common.Databases.QueryBuilders.FieldValues;
 using VALREREL.ZenneLor.Common.FieldMappings;
-using VALREREL.ZenneLor.Common.Databases.Managers;
 
 namespace VALREREL.ZenneLor.AddressProcessing.Core.Panels.OutputFieldPanels
 {

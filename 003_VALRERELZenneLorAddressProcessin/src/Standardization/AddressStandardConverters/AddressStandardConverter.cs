@@ -8,8 +8,11 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardization.AddressStanda
     public class AddressStandardConverter
     {
         /// <summary>
-        /// Only USPS_PUB_28_TYPE_1 input goes through a standardizer chosen by outputFormat. A null
-        /// inputAddress throws NullReferenceException when the switch reads its format.
+        /// Only USPS_PUB_28_TYPE_1 input goes through a standardizer chosen by outputFormat; an
+        /// outputFormat that only tells how address text is laid out (USA, NoCommas, AddressOnly,
+        /// AddressLastLine, StreetCommaCityCommaState, lastline, ...) gives a copy with the parts
+        /// unchanged. A null inputAddress throws NullReferenceException when the switch reads its
+        /// format.
         /// </summary>
         public static StreetAddress Convert(StreetAddress inputAddress, AddressFormatType outputFormat)
         {
@@ -19,9 +22,21 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardization.AddressStanda
             {
                 case AddressFormatType.USPS_PUB_28_TYPE_1:
 
-                    IAddressStandardizer AddressStandardizer = AddressStandardizerFactory.GetAddressStandardizer(outputFormat);
+                    switch (outputFormat)
+                    {
+                        case AddressFormatType.USPostalService:
+                        case AddressFormatType.USCensusTiger:
+                        case AddressFormatType.LACounty:
+                        case AddressFormatType.forDatabase:
+                            IAddressStandardizer AddressStandardizer = AddressStandardizerFactory.GetAddressStandardizer(outputFormat);
 
-                    convertedAddress = AddressStandardizer.StandardizeStreetAddress(inputAddress);
+                            convertedAddress = AddressStandardizer.StandardizeStreetAddress(inputAddress);
+                            break;
+
+                        default:
+                            convertedAddress = inputAddress.Clone();
+                            break;
+                    }
                     break;
 
                 case AddressFormatType.USPS_PUB_28_TYPE_2:

@@ -1,5 +1,6 @@
 using System;
 using VALREREL.ZenneLor.Common.Addresses;
+using VALREREL.ZenneLor.AddressProcessing.Core.Standardization.Implementations.Databases;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardization.Implementations.USPSPublication28;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.Interfaces;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardization.AddressStandardizers.Implementations.USCensusTiger.Implementations;
@@ -28,8 +29,11 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardization.Implementatio
                 case AddressFormatType.LACounty:
                     addressStandardizer = new LACountyAddressStandardizer();
                     break;
+                case AddressFormatType.forDatabase:
+                    addressStandardizer = new DatabaseAddressStandardizer();
+                    break;
                 default:
-                    // Values outside the three handled cases, including undefined integers cast to
+                    // Values outside the four handled cases, including undefined integers cast to
                     // the enum, end here; the message carries the value so the caller sees which
                     // format was asked for.
                     throw new Exception("Unexpected or unimplemented addressFormatType: " + addressFormatType);

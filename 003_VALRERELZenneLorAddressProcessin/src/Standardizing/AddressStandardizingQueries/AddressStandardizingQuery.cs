@@ -1,5 +1,4 @@
 using System;
-using VALREREL.ZenneLor.Common.Databases.SelectQueries;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines;
 
 namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.AddressStandardizingQueries

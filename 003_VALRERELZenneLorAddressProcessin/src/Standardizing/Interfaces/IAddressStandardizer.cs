@@ -1,5 +1,4 @@
 using VALREREL.ZenneLor.Common.Addresses;
-using VALREREL.ZenneLor.Common.Core.Databases.LabelValues;
 using VALREREL.ZenneLor.Common.Core.Addresses;
 using VALREREL.ZenneLor.Common.Core.Addresses.Interfaces;
 

@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Data.Odbc;
 
 using VALREREL.ZenneLor.Common.Databases;
-using VALREREL.ZenneLor.Common.Databases.SelectQueries;
 using VALREREL.ZenneLor.Common.Databases.SqlServer;
 
 namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses
@@ -27,8 +26,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         }
 
         /// <summary>
-        /// The query's columns after the first map in order onto replacementChars, so a row needs
-        /// at least replacementChars.Length + 1 columns. On a SqlException the message goes to the
+        /// The query's columns map in order onto replacementChars, so a row needs at least
+        /// replacementChars.Length columns. On a SqlException the message goes to the
         /// console and the text built so far is returned, never an exception.
         /// </summary>
         public static string generateCode(string dsnName, string commonCode, string sql, string[] replacementChars, string comments)
@@ -61,11 +60,11 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
 
                 while (sqlDataReader.Read())
                 {
-                    // Column 0 is skipped, so token i comes from column i + 1.
+                    // Token i comes from column i.
                     ArrayList tok = new ArrayList();
                     for (int i = 0; i < replacementChars.Length; i++)
                     {
-                        tok.Add(sqlDataReader[i + 1].ToString());
+                        tok.Add(sqlDataReader[i].ToString());
                     }
 
                     string code = commonCode;
@@ -153,30 +152,28 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
                 sqlConnection = SqlServerUtils.GetConnection(dsnName);
                 sqlConnection.Open();
 
-                string sqlC = "SELECT commonname FROM 'street_suffixes_full' ORDER BY commonname";
+                string sqlC = "SELECT commonname FROM [street_suffixes_full] ORDER BY commonname";
                 sqlCommandCommon = new SqlCommand(sqlC, sqlConnection);
 
                 sqlDataReaderCommon = sqlCommandCommon.ExecuteReader();
 
                 while (sqlDataReaderCommon.Read())
                 {
-                    // Reads index 1 although the query selects one column; any change to the
-                    // SELECT list moves which value is read here.
-                    string common = sqlDataReaderCommon[1].ToString();
+                    string common = sqlDataReaderCommon[0].ToString();
                     if (!abbrv.Contains(common))
                     {
                         abbrv.Add(common);
                     }
                 }
 
-                string sqlO = "SELECT officialabbreviation FROM `street_suffixes_full` ORDER BY officialabbreviation";
+                string sqlO = "SELECT officialabbreviation FROM [street_suffixes_full] ORDER BY officialabbreviation";
                 sqlCommandOfficial = new SqlCommand(sqlO, sqlConnection);
 
                 sqlDataReaderOfficial = sqlCommandOfficial.ExecuteReader();
 
                 while (sqlDataReaderOfficial.Read())
                 {
-                    string official = sqlDataReaderOfficial[1].ToString();
+                    string official = sqlDataReaderOfficial[0].ToString();
                     if (!abbrv.Contains(official))
                     {
                         abbrv.Add(official);
@@ -268,15 +265,15 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
                 sqlConnection = SqlServerUtils.GetConnection(dsnName);
                 sqlConnection.Open();
 
-                string sqlOfficial = "SELECT DISTINCT(officialabbreviation), primaryname FROM 'street_suffixes_full' ORDER BY officialabbreviation";
+                string sqlOfficial = "SELECT DISTINCT(officialabbreviation), primaryname FROM [street_suffixes_full] ORDER BY officialabbreviation";
                 sqlCommandOfficial = new SqlCommand(sqlOfficial, sqlConnection);
 
                 sqlDataReaderOfficial = sqlCommandOfficial.ExecuteReader();
 
                 while (sqlDataReaderOfficial.Read())
                 {
-                    string official = sqlDataReaderOfficial[1].ToString();
-                    string primaryName = sqlDataReaderOfficial[2].ToString();
+                    string official = sqlDataReaderOfficial[0].ToString();
+                    string primaryName = sqlDataReaderOfficial[1].ToString();
 
                     string code = commonCode;
 
@@ -290,7 +287,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
                     // The inner query runs while the outer reader is still open on the same
                     // connection. That needs a connection that allows more than one active result
                     // set.
-                    string sql = "SELECT commonname FROM `street_suffixes_full` WHERE officialabbreviation=@officialabbreviation ORDER BY commonname";
+                    string sql = "SELECT commonname FROM [street_suffixes_full] WHERE officialabbreviation=@officialabbreviation ORDER BY commonname";
                     sqlCommand = new SqlCommand(sql, sqlConnection);
                     sqlCommand.Parameters.AddWithValue("@officialabbreviation", official);
 
@@ -301,7 +298,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
                     while (sqlDataReader.Read())
                     {
                         syns += "ABBRV_";
-                        syns += sqlDataReader[1].ToString();
+                        syns += sqlDataReader[0].ToString();
                         syns += ", ";
                     }
                     

@@ -1,5 +1,3 @@
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.Standardizers;
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.TokenMatchers;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.MatchableAddressComponents;
 using VALREREL.ZenneLor.Common.Utils.Strings;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.SecondaryStreetAddresses;

@@ -50,10 +50,17 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         /// </summary>
         public int NumberOfMatchTokens { get; set; }
 
+        private int? _NumberOfTokensIncludingName;
+
         /// <summary>
-        /// How many tokens the match takes up together with its Name.
+        /// How many tokens the match takes up together with its Name; with no Name found, the
+        /// matched words alone.
         /// </summary>
-        public int NumberOfTokensIncludingName { get; set; }
+        public int NumberOfTokensIncludingName
+        {
+            get { return _NumberOfTokensIncludingName ?? NumberOfMatchTokens; }
+            set { _NumberOfTokensIncludingName = value; }
+        }
 
         /// <summary>
         /// The source tokens that were matched.

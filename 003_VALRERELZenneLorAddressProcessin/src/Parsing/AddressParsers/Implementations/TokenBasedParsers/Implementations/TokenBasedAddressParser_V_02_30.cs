@@ -206,12 +206,12 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         }
                         else
                         {
-                            normalizedAddress.HasRuralRoute = false;
-                            normalizedAddress.HasRuralRouteBox = false;
-                            normalizedAddress.RuralRouteType = "";
-                            normalizedAddress.RuralRouteNumber = "";
-                            normalizedAddress.RuralRouteBoxType = "";
-                            normalizedAddress.RuralRouteBoxNumber = "";
+                            normalizedAddress.HasHighwayContractRoute = false;
+                            normalizedAddress.HasHighwayContractRouteBox = false;
+                            normalizedAddress.HighwayContractRouteType = "";
+                            normalizedAddress.HighwayContractRouteNumber = "";
+                            normalizedAddress.HighwayContractRouteBoxType = "";
+                            normalizedAddress.HighwayContractRouteBoxNumber = "";
                             normalizedAddress.PostOfficeBoxType = "";
                             normalizedAddress.PostOfficeBoxType = "";
                         }
@@ -284,12 +284,12 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         }
                         else
                         {
-                            normalizedAddress.HasRuralRoute = false;
-                            normalizedAddress.HasRuralRouteBox = false;
-                            normalizedAddress.RuralRouteType = "";
-                            normalizedAddress.RuralRouteNumber = "";
-                            normalizedAddress.RuralRouteBoxType = "";
-                            normalizedAddress.RuralRouteBoxNumber = "";
+                            normalizedAddress.HasStarRoute = false;
+                            normalizedAddress.HasStarRouteBox = false;
+                            normalizedAddress.StarRouteType = "";
+                            normalizedAddress.StarRouteNumber = "";
+                            normalizedAddress.StarRouteBoxType = "";
+                            normalizedAddress.StarRouteBoxNumber = "";
                             normalizedAddress.PostOfficeBoxType = "";
                             normalizedAddress.PostOfficeBoxType = "";
                         }

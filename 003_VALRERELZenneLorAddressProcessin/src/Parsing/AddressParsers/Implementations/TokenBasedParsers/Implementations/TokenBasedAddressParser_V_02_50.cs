@@ -394,10 +394,9 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         }
                         else
                         {
-                            // Rejecting a rural route clears HasPostOfficeBox and the shared box
-                            // fields, not the rural route flags. The strings themselves are
-                            // emptied.
-                            returnAddress.HasPostOfficeBox = false;
+                            // Rejecting a rural route clears its flags and the shared box fields.
+                            returnAddress.HasRuralRoute = false;
+                            returnAddress.HasRuralRouteBox = false;
                             returnAddress.RuralRouteType = "";
                             returnAddress.RuralRouteNumber = "";
 
@@ -436,6 +435,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         if (returnAddress.HasPostOfficeBoxNumber && NumberUtils.isAnyTypeOfNumber(returnAddress.PostOfficeBoxNumber))
                         {
                             tokenArray = newTokenArray;
+                            returnAddress.HasPostOfficeBox = true;
                         }
                         else
                         {

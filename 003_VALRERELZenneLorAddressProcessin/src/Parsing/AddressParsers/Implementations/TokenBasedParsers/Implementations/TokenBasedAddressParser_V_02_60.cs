@@ -388,7 +388,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         }
                         else
                         {
-                            ret.HasPostOfficeBox = false;
+                            ret.HasRuralRoute = false;
+                            ret.HasRuralRouteBox = false;
                             ret.RuralRouteType = "";
                             ret.RuralRouteNumber = "";
                             ret.RuralRouteBoxType = "";

@@ -453,7 +453,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         }
                         else
                         {
-                            add.HasPostOfficeBox = false;
+                            add.HasRuralRoute = false;
+                            add.HasRuralRouteBox = false;
 
                             // lets keep this info
                             add.RuralRouteType = "";

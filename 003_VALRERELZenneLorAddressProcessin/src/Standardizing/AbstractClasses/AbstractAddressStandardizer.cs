@@ -16,7 +16,16 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.AbstractClasses
             
         }
 
-        public abstract StreetAddress StandardizeStreetAddress(StreetAddress streetAddress);
+        /// <summary>
+        /// Works on a clone, of the same class as the given address, so the caller's address is
+        /// left unchanged.
+        /// </summary>
+        public virtual StreetAddress StandardizeStreetAddress(StreetAddress streetAddress)
+        {
+            StreetAddress ret = streetAddress.Clone();
+            StandardizeStreetAddress((IStreetAddressBase)ret);
+            return ret;
+        }
         public abstract void StandardizeStreetAddress(IStreetAddressBase output);
        
     }

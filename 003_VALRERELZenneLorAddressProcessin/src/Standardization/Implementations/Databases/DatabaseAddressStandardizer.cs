@@ -25,19 +25,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardization.Implementatio
         }
 
         /// <summary>
-        /// Works on a clone, of the same class as the given address, so the caller's address is
-        /// left unchanged.
-        /// </summary>
-        public override StreetAddress StandardizeStreetAddress(StreetAddress streetAddress)
-        {
-            StreetAddress ret = streetAddress.Clone();
-            StandardizeStreetAddress((IStreetAddressBase)ret);
-            return ret;
-        }
-
-        /// <summary>
-        /// Same rules as the cloning overload, but changes the given object directly; City, Number
-        /// and NumberFractional are standardized too when the object has them.
+        /// Changes the given object directly; City, Number and NumberFractional are standardized
+        /// too when the object has them.
         /// </summary>
         public override void StandardizeStreetAddress(IStreetAddressBase output)
         {

@@ -18,17 +18,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardization.AddressStanda
         }
 
         /// <summary>
-        /// Works on a clone so the caller's address is left unchanged.
-        /// </summary>
-        public override StreetAddress StandardizeStreetAddress(StreetAddress streetAddress)
-        {
-            StreetAddress ret = streetAddress.Clone();
-            StandardizeStreetAddress((IStreetAddressBase)ret);
-            return ret;
-        }
-
-        /// <summary>
-        /// Same rules as the cloning overload, but changes the given object directly.
+        /// Changes the given object directly.
         /// </summary>
         public override void StandardizeStreetAddress(IStreetAddressBase output)
         {

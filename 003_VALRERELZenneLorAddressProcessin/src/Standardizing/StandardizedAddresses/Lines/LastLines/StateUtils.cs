@@ -86,7 +86,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         /// Every spelling of STATE_SYNS, cleaned as lookups clean their input, with its set. A
         /// spelling belongs to the first set that lists it.
         /// </summary>
-        private static readonly Dictionary<string, SynonymSet> STATE_LOOKUP = BuildLookup();
+        private static readonly SynonymLookup STATE_LOOKUP = new SynonymLookup(STATE_SYNS, Clean);
 
         /// <summary>
         /// The most words any spelling has (four, as in "ARMED FORCES MIDDLE EAST").
@@ -102,7 +102,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         /// </summary>
         public static bool isState(string value)
         {
-            return Find(value) != null;
+            return STATE_LOOKUP.Find(value) != null;
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         {
             State ret = null;
 
-            SynonymSet set = Find(value);
+            SynonymSet set = STATE_LOOKUP.Find(value);
             if (set != null)
             {
                 ret = new State(set.SynonymValues[1], set.SynonymValues[0]);
@@ -134,7 +134,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         /// </summary>
         public static string getStateOfficialAbbreviation(string value)
         {
-            SynonymSet set = Find(value);
+            SynonymSet set = STATE_LOOKUP.Find(value);
             return set == null ? null : set.SynonymValues[0];
         }
 
@@ -165,17 +165,6 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
 
         #region Private Methods
 
-        private static SynonymSet Find(string value)
-        {
-            SynonymSet ret = null;
-            string key = Clean(value);
-            if (key != null)
-            {
-                STATE_LOOKUP.TryGetValue(key, out ret);
-            }
-            return ret;
-        }
-
         /// <summary>
         /// Upper case, without periods, with single blanks between words; null for null or blank.
         /// </summary>
@@ -193,27 +182,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
             return ret;
         }
 
-        private static Dictionary<string, SynonymSet> BuildLookup()
-        {
-            Dictionary<string, SynonymSet> ret = new Dictionary<string, SynonymSet>();
-            foreach (SynonymSet set in STATE_SYNS)
-            {
-                foreach (string spelling in set.SynonymValues)
-                {
-                    string key = Clean(spelling);
-                    if (key != null && !ret.ContainsKey(key))
-                    {
-                        ret.Add(key, set);
-                    }
-                }
-            }
-            return ret;
-        }
-
         private static int CountMostWords()
         {
             int ret = 1;
-            foreach (string key in STATE_LOOKUP.Keys)
+            foreach (string key in STATE_LOOKUP.Spellings)
             {
                 ret = Math.Max(ret, key.Split(' ').Length);
             }

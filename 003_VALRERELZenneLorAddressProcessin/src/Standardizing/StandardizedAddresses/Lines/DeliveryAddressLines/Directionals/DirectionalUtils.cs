@@ -33,7 +33,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         /// <summary>
         /// Every spelling of DIRECTIONAL_SYNS, cleaned as lookups clean their input, with its set.
         /// </summary>
-        private static readonly Dictionary<string, SynonymSet> DIRECTIONAL_LOOKUP = BuildLookup();
+        private static readonly SynonymLookup DIRECTIONAL_LOOKUP = new SynonymLookup(DIRECTIONAL_SYNS, Clean);
 
         #endregion
 
@@ -44,7 +44,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         /// </summary>
         public static bool isDirectional(string value)
         {
-            return Find(value) != null;
+            return DIRECTIONAL_LOOKUP.Find(value) != null;
         }
 
         /// <summary>
@@ -53,7 +53,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         /// </summary>
         public static string getDirectionalOfficialAbbreviation(string value)
         {
-            SynonymSet set = Find(value);
+            SynonymSet set = DIRECTIONAL_LOOKUP.Find(value);
             return set == null ? null : set.SynonymValues[0];
         }
 
@@ -66,7 +66,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         {
             Directional ret = null;
 
-            SynonymSet set = Find(value);
+            SynonymSet set = DIRECTIONAL_LOOKUP.Find(value);
             if (set != null)
             {
                 ret = new Directional(set.SynonymValues[1], set.SynonymValues[0]);
@@ -84,17 +84,6 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
 
         #region Private Methods
 
-        private static SynonymSet Find(string value)
-        {
-            SynonymSet ret = null;
-            string key = Clean(value);
-            if (key != null)
-            {
-                DIRECTIONAL_LOOKUP.TryGetValue(key, out ret);
-            }
-            return ret;
-        }
-
         /// <summary>
         /// Upper case, without periods, with single blanks between words; null for null or blank.
         /// </summary>
@@ -107,23 +96,6 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
                 if (words.Length > 0)
                 {
                     ret = String.Join(" ", words).ToUpperInvariant();
-                }
-            }
-            return ret;
-        }
-
-        private static Dictionary<string, SynonymSet> BuildLookup()
-        {
-            Dictionary<string, SynonymSet> ret = new Dictionary<string, SynonymSet>();
-            foreach (SynonymSet set in DIRECTIONAL_SYNS)
-            {
-                foreach (string spelling in set.SynonymValues)
-                {
-                    string key = Clean(spelling);
-                    if (key != null && !ret.ContainsKey(key))
-                    {
-                        ret.Add(key, set);
-                    }
                 }
             }
             return ret;

@@ -19,7 +19,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         /// official abbreviation, then the first set listing the spelling, so "SPURS" gives the
         /// SPURS set although SPUR lists it too.
         /// </summary>
-        private static Dictionary<string, SynonymSet> _suffixLookup;
+        private static SynonymLookup _suffixLookup;
 
         #endregion
 
@@ -30,7 +30,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         /// </summary>
         public static bool isStreetSuffix(string value)
         {
-            return Find(value) != null;
+            return GetSuffixLookup().Find(value) != null;
         }
 
         /// <summary>
@@ -39,7 +39,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         /// </summary>
         public static string getStreetSuffixOfficialAbbreviation(string value)
         {
-            SynonymSet set = Find(value);
+            SynonymSet set = GetSuffixLookup().Find(value);
             return set == null ? null : set.SynonymValues[0];
         }
 
@@ -59,7 +59,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         /// </summary>
         public static string getStreetSuffixOfficialName(string value)
         {
-            SynonymSet set = Find(value);
+            SynonymSet set = GetSuffixLookup().Find(value);
             return set == null ? null : set.SynonymValues[set.SynonymValues.Count > 1 ? 1 : 0];
         }
 
@@ -95,17 +95,6 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
 
         #region Private Methods
 
-        private static SynonymSet Find(string value)
-        {
-            SynonymSet ret = null;
-            string key = Clean(value);
-            if (key != null)
-            {
-                GetSuffixLookup().TryGetValue(key, out ret);
-            }
-            return ret;
-        }
-
         /// <summary>
         /// Upper case, trimmed, without a trailing period; null for null or blank.
         /// </summary>
@@ -123,12 +112,12 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
             return ret;
         }
 
-        private static Dictionary<string, SynonymSet> GetSuffixLookup()
+        private static SynonymLookup GetSuffixLookup()
         {
-            Dictionary<string, SynonymSet> ret = _suffixLookup;
+            SynonymLookup ret = _suffixLookup;
             if (ret == null)
             {
-                ret = new Dictionary<string, SynonymSet>();
+                ret = new SynonymLookup(Clean);
 
                 // Full names first, then official abbreviations, then the other spellings.
                 for (int pass = 0; pass < 3; pass++)
@@ -138,11 +127,9 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
                         List<string> values = ((SynonymSet)item).SynonymValues;
                         for (int i = 0; i < values.Count; i++)
                         {
-                            bool inPass = (pass == 0 && i == 1) || (pass == 1 && i == 0) || (pass == 2 && i > 1);
-                            string key = inPass ? Clean(values[i]) : null;
-                            if (key != null && !ret.ContainsKey(key))
+                            if ((pass == 0 && i == 1) || (pass == 1 && i == 0) || (pass == 2 && i > 1))
                             {
-                                ret.Add(key, (SynonymSet)item);
+                                ret.Add(values[i], (SynonymSet)item);
                             }
                         }
                     }

@@ -66,7 +66,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         /// <summary>
         /// Every spelling of DESIGNATOR_SYNS, cleaned as lookups clean their input, with its set.
         /// </summary>
-        private static readonly Dictionary<string, SynonymSet> DESIGNATOR_LOOKUP = BuildLookup();
+        private static readonly SynonymLookup DESIGNATOR_LOOKUP = new SynonymLookup(DESIGNATOR_SYNS, Clean);
 
         #endregion
 
@@ -77,7 +77,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         /// </summary>
         public static bool isSecondaryAddressUnitDesignator(string value)
         {
-            return Find(value) != null;
+            return DESIGNATOR_LOOKUP.Find(value) != null;
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         /// </summary>
         public static string getSecondaryAddressUnitDesignatorOfficialAbbreviation(string value)
         {
-            SynonymSet set = Find(value);
+            SynonymSet set = DESIGNATOR_LOOKUP.Find(value);
             return set == null ? null : set.SynonymValues[0];
         }
 
@@ -161,7 +161,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
 
             if (index >= 0)
             {
-                SynonymSet set = words[index].StartsWith("#") ? SYN_UNIT_SET : Find(words[index]);
+                SynonymSet set = words[index].StartsWith("#") ? SYN_UNIT_SET : DESIGNATOR_LOOKUP.Find(words[index]);
                 string abbreviation = set.SynonymValues[0];
                 ret = new SecondaryAddressUnitDesignator(set.SynonymValues[1], abbreviation, NUMBER_REQUIRED.Contains(abbreviation));
                 for (int i = 2; i < set.SynonymValues.Count; i++)
@@ -176,17 +176,6 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         #endregion
 
         #region Private Methods
-
-        private static SynonymSet Find(string value)
-        {
-            SynonymSet ret = null;
-            string key = Clean(value);
-            if (key != null)
-            {
-                DESIGNATOR_LOOKUP.TryGetValue(key, out ret);
-            }
-            return ret;
-        }
 
         /// <summary>
         /// Upper case, trimmed, without a trailing period; null for null or blank.
@@ -230,7 +219,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
                 }
                 else
                 {
-                    SynonymSet set = Find(words[i]);
+                    SynonymSet set = DESIGNATOR_LOOKUP.Find(words[i]);
                     if (set != null)
                     {
                         bool numberIsRequired = NUMBER_REQUIRED.Contains(set.SynonymValues[0]);
@@ -253,23 +242,6 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
             for (int i = 0; !ret && i < word.Length; i++)
             {
                 ret = Char.IsDigit(word[i]);
-            }
-            return ret;
-        }
-
-        private static Dictionary<string, SynonymSet> BuildLookup()
-        {
-            Dictionary<string, SynonymSet> ret = new Dictionary<string, SynonymSet>();
-            foreach (SynonymSet set in DESIGNATOR_SYNS)
-            {
-                foreach (string spelling in set.SynonymValues)
-                {
-                    string key = Clean(spelling);
-                    if (key != null && !ret.ContainsKey(key))
-                    {
-                        ret.Add(key, set);
-                    }
-                }
             }
             return ret;
         }

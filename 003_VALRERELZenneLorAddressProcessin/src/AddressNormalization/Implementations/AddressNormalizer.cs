@@ -165,7 +165,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.AddressNormalization.Implemen
 
         private IAddressParser GetParser(AddressComponents addressComponents)
         {
-            return AddressParserManager.GetAddressParser(addressComponents, Math.Max(AddressParserVersion, AddressParserManager.LatestVersion));
+            IAddressParserManager manager = AddressParserManager;
+            return manager.GetAddressParser(addressComponents, Math.Max(AddressParserVersion, manager.LatestVersion));
         }
 
         private void FillPart(StreetAddress target, AddressComponents addressComponents, string input)

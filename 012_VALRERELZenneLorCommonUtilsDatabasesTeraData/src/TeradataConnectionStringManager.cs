@@ -43,7 +43,6 @@ namespace VALREREL.ZenneLor.Common.Utils.Databases.TeraData
             switch (dataProviderType)
             {
                 case DataProviderType.Teradata:
-                case DataProviderType.Ado:
                     DbConnectionStringBuilder.AppendKeyValuePair(builder, "Data Source", Location ?? "");
                     AppendIfGiven(builder, "Database", DefaultDatabase, false);
                     AppendIfGiven(builder, "User Id", UserName, false);

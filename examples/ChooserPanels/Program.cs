@@ -33,7 +33,7 @@ namespace ChooserPanels
             Form databaseWindow = Window("Database chooser", new PanelDatabaseChooserContainer(database));
             Form fieldWindow = Window("Field chooser", new PanelDatabaseTableFieldChooserContainer(field));
             databaseWindow.Top += databaseWindow.Height;
-            fieldWindow.Top += 2 * fieldWindow.Height;
+            fieldWindow.Left += databaseWindow.Width;
             databaseWindow.Show();
             fieldWindow.Show();
             Application.Run(Window("Server chooser", new PanelServerChooserContainer(server)));

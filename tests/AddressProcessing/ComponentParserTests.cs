@@ -32,6 +32,7 @@ namespace VALREREL.ZenneLor.Tests.AddressProcessing
             StreetAddress a = new AddressParser_PreNamePostSuffix_NonDirectional().Parse("US Highway 101 N");
 
             Assert.Equal(new[] { "", "US HWY", "", "101 N", "", "" }, StreetParts(a));
+            Assert.Equal("PACIFIC COAST", new AddressParser_PreNamePostSuffix_NonDirectional().Parse("PCH", new StreetAddress(null, null, null, null, null, null, "CA", null)).StreetName);
         }
 
         [Fact]

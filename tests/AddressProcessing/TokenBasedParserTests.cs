@@ -78,6 +78,14 @@ namespace VALREREL.ZenneLor.Tests.AddressProcessing
         }
 
         [Fact]
+        public void Version293SplitsTheNumberSignFromAUnitNumber()
+        {
+            StreetAddress a = Parse(2.93, "4500 W 3rd Ave #12");
+
+            Assert.Equal(new[] { "3RD", "AVE", "#", "12" }, Parts.Of(a.StreetName, a.Suffix, a.SuiteType, a.SuiteNumber));
+        }
+
+        [Fact]
         public void EveryVersionStillReadsTheLastLineWhenTheStreetLineIsEmpty()
         {
             foreach (double version in new[] { 2.0, 2.1, 2.2, 2.3, 2.5, 2.6, 2.93 })

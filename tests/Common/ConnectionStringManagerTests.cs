@@ -51,5 +51,18 @@ namespace VALREREL.ZenneLor.Tests.Common
             Assert.Equal(DatabaseType.SqlServer, read.DatabaseType);
             Assert.Equal(manager.GetConnectionString(DataProviderType.SqlServer), read.GetConnectionString(DataProviderType.SqlServer));
         }
+
+        [Fact]
+        public void XmlFormOfAManagerWithNoDefaultDatabaseReadsBack()
+        {
+            XmlSerializer serializer = new XmlSerializer(typeof(ConnectionStringManager));
+            StringWriter writer = new StringWriter();
+            serializer.Serialize(writer, new ConnectionStringManager(DatabaseType.Sql_Server));
+
+            ConnectionStringManager read = (ConnectionStringManager)serializer.Deserialize(new StringReader(writer.ToString()));
+
+            Assert.Equal(string.Empty, read.DefaultDatabase);
+            Assert.Equal(DatabaseType.SqlServer, read.DatabaseType);
+        }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -7,6 +9,8 @@ using VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers;
 using VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers;
 using VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableFieldChoosers;
 using VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers;
+using VALREREL.ZenneLor.Common.Databases.QueryManagers;
+using VALREREL.ZenneLor.Common.Utils.Databases.TeraData;
 using Xunit;
 
 namespace VALREREL.ZenneLor.Tests.CommonDatabases
@@ -68,6 +72,36 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
             visible = SwitchThroughTypes(new PanelDatabaseTableFieldChooserContainer(Defaults(new DatabaseTableFieldChooserConfiguration())), out types);
             Assert.Equal(new[] { "Access", "MySql", "SqlServer", "Teradata" }, types);
             Assert.Equal(types.Select(t => new[] { t }).ToArray(), visible);
+        }
+
+        [Fact]
+        public void TeradataTableChooserListsOnlyOwnedDatabasesWhenItsBoxIsChecked()
+        {
+            List<string> queries = new List<string>();
+            IDbConnection open = new Fake<IDbConnection>((name, args) => name == "get_State" ? (object)ConnectionState.Open : null).Instance;
+            TeradataSchemaManager schemaManager = new TeradataSchemaManager("Data Source=tdsrv;");
+            schemaManager.QueryManager = new Fake<IQueryManager>((name, args) =>
+            {
+                if (name == "ExecuteDataTable")
+                {
+                    queries.Add((string)args[1]);
+                    DataTable table = new DataTable();
+                    table.Columns.Add("name");
+                    return table;
+                }
+                return name == "get_Connection" ? open : null;
+            }).Instance;
+            PanelDatabaseTableChooserTeradata panel = new PanelDatabaseTableChooserTeradata(Defaults(new DatabaseTableChooserConfiguration()));
+            panel.SchemaManager = schemaManager;
+            CheckBox ownDatabases = (CheckBox)panel.Controls.Find("chkOwnDB", true)[0];
+
+            ownDatabases.Checked = true;
+            panel.GetDatabases();
+            ownDatabases.Checked = false;
+            panel.GetDatabases();
+
+            Assert.Contains("WHERE d.OwnerName = USER", queries[0]);
+            Assert.DoesNotContain("OwnerName", queries[1]);
         }
     }
 }

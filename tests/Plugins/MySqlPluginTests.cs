@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using MySql.Data.MySqlClient;
 using VALREREL.ZenneLor.Common.Core.Databases;
@@ -32,6 +33,18 @@ namespace VALREREL.ZenneLor.Tests.Plugins
         public void ConnectionStringNamesServerPortDatabaseAndUser()
         {
             Assert.Equal("Server=127.0.0.1;Port=33061;Database=geo;Uid=zenne;Pwd=zenne;", ConnectionString("geo"));
+        }
+
+        [Fact]
+        public void TheChooserExampleFindsThePluginBesideItself()
+        {
+            DirectoryInfo testsFolder = new DirectoryInfo(PluginFolder);
+            string configuration = testsFolder.Parent.Name;
+            string exampleFolder = Path.Combine(testsFolder.Parent.Parent.Parent.Parent.FullName, "examples", "ChooserPanels", "bin", configuration, testsFolder.Name);
+
+            string connectionString = ConnectionStringManagerFactory.GetConnectionString(exampleFolder, DatabaseType.MySql, Server, "information_schema", "zenne", "zenne", null, DataProviderType.MySql);
+
+            Assert.NotEmpty(SchemaManagerFactory.GetSchemaManager(exampleFolder, DataProviderType.MySql, connectionString).GetDatabases());
         }
 
         [Fact]

@@ -2,12 +2,11 @@ namespace VALREREL.ZenneLor.Common.Core.Databases
 {
     /// <summary>
     /// The data providers (client libraries) a connection is made through. Ole is another spelling
-    /// of OleDb.
+    /// of OleDb; Ado, as the census step names it, is SQL Server's own provider.
     /// </summary>
     public enum DataProviderType
     {
         Unknown,
-        Ado,
         DataTable,
         ESRI,
         MySql,
@@ -17,5 +16,6 @@ namespace VALREREL.ZenneLor.Common.Core.Databases
         SqlServer,
         Teradata,
         Ole = OleDb,
+        Ado = SqlServer,
     }
 }

@@ -136,8 +136,8 @@ namespace VALREREL.ZenneLor.Common.Databases.ConnectionStringManagers
 		{
 			if (reader.MoveToContent() == XmlNodeType.Element)
 			{
-				bool isNull = reader.IsEmptyElement;
 				reader.ReadStartElement();
+				bool isNull = reader.IsEmptyElement;
 				if (!isNull)
 				{
 					if (reader.Name == "DefaultDatabase")

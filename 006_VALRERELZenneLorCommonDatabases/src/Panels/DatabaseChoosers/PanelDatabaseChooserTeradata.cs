@@ -353,11 +353,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
 
                 schemaManager = VALREREL.ZenneLor.Common.Databases.SchemaManagers.SchemaManagerFactory.GetSchemaManager(((Databases.Configurations.Interfaces.DatabaseChooserConfiguration)DatabaseChooserConfiguration).PathToDatabaseDLLs, DataProviderType, ConnectionString);
 
-                // When checked, the list comes from the factory's schema manager without options.
-                // Otherwise the same manager is asked with DatabasesCurrentUserCanAccess.
+                // When checked, only the databases the user owns are listed. Otherwise the same
+                // manager is asked with DatabasesCurrentUserCanAccess.
                 if (chkOwnDB.Checked)
                 {
-                    databases = schemaManager.GetDatabases();
+                    databases = schemaManager.GetDatabases(VALREREL.ZenneLor.Common.Databases.SqlServer.DatabaseNameListingOptions.DatabasesIOwnerOnly);
                 }
                 else
                 {

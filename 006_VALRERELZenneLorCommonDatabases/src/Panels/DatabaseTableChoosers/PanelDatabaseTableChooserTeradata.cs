@@ -423,7 +423,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
 
             try
             {
-                if (chkOwnDB.Checked)
+                if (!chkOwnDB.Checked)
                 {
                     databases = SchemaManager.GetDatabases(false);
                 }

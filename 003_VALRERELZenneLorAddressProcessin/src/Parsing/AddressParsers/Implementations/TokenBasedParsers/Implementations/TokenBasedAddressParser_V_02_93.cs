@@ -1963,8 +1963,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                     parsedSuiteType = parsedSuiteType.Trim();
 
                     // Unit values are joined with spaces, except where a value starts with "-".
-                    // The first value loses its leading dash. For example, "4" followed by "-B"
-                    // gives "4-B".
+                    // The first value loses its leading dash or number sign. For example, "4"
+                    // followed by "-B" gives "4-B", and "#12" gives "12".
                     for (int k = 0; k < secondaryAddressValueArrayList.Count; k++)
                     {
                         string tmp = (string)secondaryAddressValueArrayList[k];
@@ -1972,7 +1972,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         {
                             if (k == 0)
                             {
-                                if (tmp.StartsWith("-"))
+                                if (tmp.StartsWith("-") || tmp.StartsWith("#"))
                                 {
                                     tmp = tmp.Substring(1);
                                 }

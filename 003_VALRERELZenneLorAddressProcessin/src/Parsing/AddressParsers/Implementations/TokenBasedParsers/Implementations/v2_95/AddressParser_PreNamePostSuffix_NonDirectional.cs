@@ -1062,6 +1062,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                             x = x + commonNameSubstitutionMatchedToken.NumberOfMatchTokens - 1;
 
                                         }
+                                        foundMatch = true;
                                     }
                                     else
                                     {
@@ -1069,7 +1070,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                         foundMatch = true;
                                     }
 
-                                    // This is reached only when no branch above set foundMatch.
+                                    // The branch chain above always sets foundMatch, so as written
+                                    // nothing below this point runs, the post-qualifier branch included.
                                     if (!foundMatch)
                                     {
                                         

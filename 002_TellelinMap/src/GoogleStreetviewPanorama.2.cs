@@ -9,7 +9,6 @@ using System.Web.UI.Design;
 using System.Drawing.Design;
 using System.Drawing.Imaging;
 using System.Web.UI;
-using Tellelin.Map.Design;
 using Tellelin.Map.Accessories;
 
 namespace Tellelin.Map

@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Xml;
 using System.Web.UI;
-using Microsoft.SqlServer.Types;
 
 namespace Tellelin.Map
 {

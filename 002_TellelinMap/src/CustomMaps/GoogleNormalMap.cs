@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI;
 using System.Xml.Serialization;
-using Microsoft.SqlServer.Types;
 
 namespace Tellelin.Map.CustomMaps
 {

@@ -51,14 +51,14 @@ namespace Tellelin.Map
 		{
 			// Looks the overlay up by its client-side ID in the map's overlay array, named from
 			// the map ClientID followed by "arrOv".
-			return string.Format("GetItem('{0}', {1}arrOv).show(); ", this.ClientSideID(Map), Map.ClientID);
+			return string.Format("tellelin.map.getItem('{0}', {1}arrOv).show(); ", this.ClientSideID(Map), Map.ClientID);
 		}
 		/// <summary>
 		/// Render the js to hide this overlay
 		/// </summary>
 		public string Hide(GoogleMap Map)
 		{
-			return string.Format("GetItem('{0}', {1}arrOv).hide(); ", this.ClientSideID(Map), Map.ClientID);
+			return string.Format("tellelin.map.getItem('{0}', {1}arrOv).hide(); ", this.ClientSideID(Map), Map.ClientID);
 		}
         #region Output as text
         /// <summary>

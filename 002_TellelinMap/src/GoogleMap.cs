@@ -2104,7 +2104,7 @@ namespace Tellelin.Map
 
 			foreach (GoogleOverlay o in lstv)
 			{
-				b.Append(o);
+				b.Append(this.AddOverlay(o));
 			}
 
 			#endregion
@@ -2395,7 +2395,7 @@ namespace Tellelin.Map
 						if (overlay is GoogleMarker)
 						{
 							GoogleMarker gm = (GoogleMarker)overlay;
-							GoogleLatLng old = gm.Point;
+							GoogleLatLng old = gm.Point.Clone();
 							gm.Point.Latitude = double.Parse(dataCarrier[2], ui);
 							gm.Point.Longitude = double.Parse(dataCarrier[3], ui);
 

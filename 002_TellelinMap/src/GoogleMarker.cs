@@ -117,9 +117,9 @@ namespace Tellelin.Map
                 else
                     gllPoint.Latitude = value.Latitude;
 
-                if (value.Longitude > 360)
+                if (value.Longitude > 180)
                     gllPoint.Longitude = value.Longitude - 360;
-                else if (value.Longitude < -360)
+                else if (value.Longitude < -180)
                     gllPoint.Longitude = value.Longitude + 360;
                 else
                     gllPoint.Longitude = value.Longitude;

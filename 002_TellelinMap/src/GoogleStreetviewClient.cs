@@ -359,7 +359,7 @@ namespace Tellelin.Map
 
 					GoogleLatLng glng = null;
 					if (ea.Length == 3)
-						glng = new GoogleLatLng(double.Parse(ea[1]),double.Parse(ea[2]));
+						glng = new GoogleLatLng(double.Parse(ea[1], MapUtils.GoogleCulture),double.Parse(ea[2], MapUtils.GoogleCulture));
 					// The sender argument is null here, while the other event args receive this.
 					CoordinatesEventArgs cea = new CoordinatesEventArgs(null, glng, sb);
 					z(this, cea);

@@ -539,10 +539,7 @@ namespace Tellelin.Map
 					// yawChanged
 					if (n != null)
 					{
-						// Parses with the current thread culture, while the script sends the yaw
-						// with a dot as decimal separator. A comma-decimal culture can misread or
-						// reject it.
-						YawEventArgs yea = new YawEventArgs(this, double.Parse(ea[1]), sb);
+						YawEventArgs yea = new YawEventArgs(this, double.Parse(ea[1], MapUtils.GoogleCulture), sb);
 						n(this, yea);
 					}
 					break;

@@ -29,7 +29,7 @@ namespace Tellelin.Map.CustomMaps {
 		#endregion
 		#region "Methods"
 		/// <summary>
-		/// Only the ten built-in types listed count as not custom; any other subclass, even one
+		/// Only the eleven built-in types listed count as not custom; any other subclass, even one
 		/// derived from them, returns true. A null argument throws.
 		/// </summary>
 		public static bool IsCustomMapType(GoogleMapType mapType) {
@@ -43,7 +43,8 @@ namespace Tellelin.Map.CustomMaps {
 				mapTypeType == typeof(GoogleMarsInfraredMap) ||
 				mapTypeType == typeof(GoogleMarsVisibleMap) ||
 				mapTypeType == typeof(GoogleMoonElevationMap) ||
-				mapTypeType == typeof(GoogleMoonVisibleMap)) {
+				mapTypeType == typeof(GoogleMoonVisibleMap) ||
+				mapTypeType == typeof(GoogleSkyMap)) {
 				return false;
 			}
 			return true;

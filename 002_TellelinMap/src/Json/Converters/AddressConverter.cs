@@ -79,9 +79,7 @@ namespace Tellelin.Map.Json.Converters
             Tellelin.Map.Geocoding.Address loc = (Tellelin.Map.Geocoding.Address)obj;
             //return the values in a dictionary for serialization
             Dictionary<string, object> minDetails = new Dictionary<string, object>();
-            // Written as "postalCodeNumber", while Deserialize reads "PostalCodeNumber", so the
-            // zip is lost on a round trip.
-            minDetails.Add("postalCodeNumber", loc.Zip);
+            minDetails.Add("PostalCodeNumber", loc.Zip);
 
             Dictionary<string, object> minDetails2 = new Dictionary<string, object>();
             minDetails2.Add("ThoroughfareName", loc.Street);
@@ -103,9 +101,7 @@ namespace Tellelin.Map.Json.Converters
             minDetails5.Add("CountryNameCode", loc.Country);
             minDetails5.Add("AdministrativeArea", minDetails5a);
 
-            // The details are nested under AddressDetails, yet Deserialize expects Country at the
-            // top, so this output does not read back directly.
-            return new Dictionary<string, object>() { { "AddressDetails", minDetails5 } };
+            return new Dictionary<string, object>() { { "Country", minDetails5 } };
         }
 
         public override IEnumerable<Type> SupportedTypes

@@ -13,8 +13,6 @@ namespace Tellelin.Map.Json.Converters
         public override object Deserialize(IDictionary<string, object> dictionary, Type type, JavaScriptSerializer serializer)
         {
 
-            // Accuracy is read from inside AddressDetails, but Serialize writes it at the top
-            // level, so this converter's own output does not round-trip.
             Dictionary<string, object> addressDetails = (Dictionary<string, object>)dictionary["AddressDetails"];
             Address ad = serializer.ConvertToType<Address>(addressDetails);
             GeocodeAccuracy acc = (GeocodeAccuracy)((int)addressDetails["Accuracy"]);
@@ -43,10 +41,11 @@ namespace Tellelin.Map.Json.Converters
             Tellelin.Map.Geocoding.Location loc = (Geocoding.Location)obj;
             //return the values in a dictionary for serialization
             Dictionary<string, object> locations = new Dictionary<string, object>();
-            // Serialize writes no "id" key, so Deserialize fails on this converter's own output.
+            locations.Add("id", loc.Id);
             locations.Add("address", loc.Address.ToString());
-            locations.Add("AddressDetails", loc.Address);
-            locations.Add("Accuracy", (int)loc.Accuracy);
+            Dictionary<string, object> details = new Dictionary<string, object>(new AddressConverter().Serialize(loc.Address, serializer));
+            details.Add("Accuracy", (int)loc.Accuracy);
+            locations.Add("AddressDetails", details);
 
             Dictionary<string, object> point = new Dictionary<string, object>();
             // A third coordinate, altitude, is always written as 0.

@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using System.Drawing;
+using Tellelin.Map;
+using Tellelin.Map.Controls;
+using Tellelin.Map.CustomMaps;
+using Xunit;
+
+namespace VALREREL.ZenneLor.Tests.Map
+{
+    /// <summary>
+    /// The map control on a page: its HTML, its start-up script and the script-builder calls.
+    /// </summary>
+    public class GoogleMapRenderTests
+    {
+        /// <summary>
+        /// A KML layer that, while active, stands in for the marker it covers.
+        /// </summary>
+        public sealed class KmlGroup : GoogleGeoXml, IGroupOverlay
+        {
+            private readonly GoogleOverlay covered;
+            public KmlGroup() { }
+            public KmlGroup(string ID, string URL, GoogleOverlay Covered) : base(ID, URL) { covered = Covered; }
+            public bool Active { get { return true; } }
+            public GoogleOverlay Coverage { get { return covered; } }
+        }
+
+        [Fact]
+        public void PageRendersTheMapsFieldsAndStartupScript()
+        {
+            GoogleMap map = new GoogleMap("key");
+            map.ID = "map";
+            map.Options.MapTypes.Add(new GoogleSkyMap());
+            map.Overlays.Add(new GoogleMarker("m1", 48.14, 11.58));
+            map.Overlays.Add(new GooglePolyline("p1", new List<GoogleLatLng> { new GoogleLatLng(1, 2), new GoogleLatLng(3, 4) }, Color.Red, 2));
+            map.MapControls.Add(new GoogleLargeMapControl("large"));
+            map.MapControls.Add(new GoogleSmallZoomControl("zoom", new GoogleControlPosition(GoogleControlAnchor.G_ANCHOR_TOP_LEFT, new GoogleSize(5, 6))));
+            map.Icons.Add(new GoogleIcon("pin", "pin.png", new GoogleSize(20, 34), new GooglePoint(10, 34), new GooglePoint(10, 2)));
+
+            string html = new MapPage(map).Get();
+
+            Assert.Contains("<div id=\"map\" style=\"width:256px;height:256px;\">", html);
+            foreach (string field in new[] { "lat", "lng", "zoom", "maptype", "mapoverlays", "options", "icons", "controls" })
+                Assert.Contains("id=\"map" + field + "\" type=\"hidden\"", html);
+            Assert.Contains("tellelin.map.map = new GMap2(docGet('map'), { \"logoPassive\": true, \"mapTypes\": [G_NORMAL_MAP, G_SATELLITE_MAP, G_HYBRID_MAP, G_SKY_VISIBLE_MAP] });", html);
+            Assert.DoesNotContain("var G_SKY_VISIBLE_MAP", html);
+            Assert.Contains("var mapmarkerm1 = new GMarker(new GLatLng(48.14, 11.58)); mapmarkerm1.ID = \"mapmarkerm1\"; maparrOv.push(mapmarkerm1); tellelin.map.map.addOverlay(mapmarkerm1);", html);
+            Assert.Contains("var mappolylinep1 = new GPolyline([new GLatLng(1, 2), new GLatLng(3, 4)], \"#FF0000\", 2, 0.5);", html);
+            Assert.Contains("tellelin.map.map.addControl(mapctrllarge);", html);
+            Assert.Contains("tellelin.map.map.addControl(mapctrlzoom, new GControlPosition(G_ANCHOR_TOP_LEFT, new GSize(5, 6)));", html);
+            Assert.Contains("maparrIc.push(", html);
+            Assert.Contains("function mapCallServer(arg, context)", html);
+        }
+
+        [Fact]
+        public void ActiveGroupOverlayIsAddedAsScriptInsteadOfWhatItCovers()
+        {
+            GoogleMap map = new GoogleMap("key");
+            map.ID = "map";
+            GoogleMarker covered = new GoogleMarker("m1", 1, 2);
+            map.Overlays.Add(covered);
+            map.Overlays.Add(new GoogleMarker("m2", 3, 4));
+            map.Overlays.Add(new KmlGroup("k", "http://127.0.0.1/a.kml", covered));
+
+            string html = new MapPage(map).Get();
+
+            Assert.Contains("var mapggxk = new GGeoXml('http://127.0.0.1/a.kml'); mapggxk.ID = \"mapggxk\"; maparrOv.push(mapggxk); tellelin.map.map.addOverlay(mapggxk);", html);
+            Assert.Contains("tellelin.map.map.addOverlay(mapmarkerm2);", html);
+            Assert.DoesNotContain("addOverlay(mapmarkerm1)", html);
+        }
+
+        [Fact]
+        public void ScriptBuildersGiveClientCalls()
+        {
+            GoogleMap map = new GoogleMap("key");
+            map.ID = "map";
+            GoogleMarker marker = new GoogleMarker("m1", 1.5, 2.5);
+            GoogleLatLng here = new GoogleLatLng(10.25, -20.5);
+
+            Assert.Equal("var mapmarkerm1 = new GMarker(new GLatLng(1.5, 2.5)); mapmarkerm1.ID = \"mapmarkerm1\"; maparrOv.push(mapmarkerm1); tellelin.map.map.addOverlay(mapmarkerm1); ", map.AddOverlay(marker, true));
+            Assert.Same(marker, map.Overlays[0]);
+            Assert.Equal("tellelin.map.map.setCenter(new GLatLng(10.25, -20.5)); ", map.SetCenter(here));
+            Assert.Equal("tellelin.map.map.openInfoWindow(new GLatLng(10.25, -20.5), 'info'); ", map.OpenInfoWindow(here, "info"));
+            Assert.Equal("tellelin.map.map.openInfoWindowTabs(new GLatLng(10.25, -20.5),[new GInfoWindowTab('One', 'It\\'s one'),new GInfoWindowTab('Two', 'b')]); ",
+                map.OpenInfoWindowTabs(here, new[] { new GoogleInfoWindowTab("One", "It's one"), new GoogleInfoWindowTab("Two", "b") }));
+            Assert.Equal("tellelin.map.map.panBy(new GSize(3, -4)); ", map.PanBy(3, -4));
+            Assert.Equal("tellelin.map.map.setCenter(new GLatLng(1, 3), tellelin.map.map.getCurrentMapType().getBoundsZoomLevel(new GLatLngBounds(new GLatLng(0, 2), new GLatLng(2, 4)), tellelin.map.map.getSize())); ",
+                map.ZoomToBounds(new GoogleBounds(0, 2, 2, 4)));
+            Assert.Equal("tellelin.map.getItem('mapggxk', maparrOv).show(); ", new GoogleGeoXml("k", "a.kml").Show(map));
+            Assert.Equal("mapCallServer('14|' + x,this); ", map.CreateMapCallback("x;", true));
+        }
+    }
+}

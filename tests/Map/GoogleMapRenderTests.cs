@@ -52,6 +52,26 @@ namespace VALREREL.ZenneLor.Tests.Map
         }
 
         [Fact]
+        public void CustomMapTypeRendersItsTileLayersAndCopyrights()
+        {
+            GoogleMap map = new GoogleMap("key");
+            map.ID = "map";
+            GoogleTileLayer tiles = new GoogleTileLayer("t", new List<string> { "http://127.0.0.1/tiles/" });
+            GoogleCopyrightCollection copyrights = new GoogleCopyrightCollection();
+            copyrights.ID = "cr";
+            copyrights.Copyrights.Add(new GoogleCopyright { ID = 1, MinZoom = 2, Bounds = new GoogleBounds(-90, -180, 90, 180), CopyrightText = "(c) me" });
+            tiles.Copyrights = copyrights;
+            map.Options.MapTypes.Add(new CustomMapType("mine", new List<GoogleTileLayer> { tiles }, new MercatorProjection("mp", 21), "Mine", new GoogleMapTypeOptions()));
+
+            string html = new MapPage(map).Get();
+
+            Assert.Contains("var mapcmmine = null;", html);
+            Assert.Contains("var cr = new GCopyrightCollection(''); cr.addCopyright(new GCopyright(1, 2, new GLatLngBounds(new GLatLng(-90, -180), new GLatLng(90, 180)), '(c) me')); ", html);
+            Assert.Contains("mapcmmine = new GMapType([", html);
+            Assert.Contains("\"mapTypes\": [G_NORMAL_MAP, G_SATELLITE_MAP, G_HYBRID_MAP, mapcmmine]", html);
+        }
+
+        [Fact]
         public void ActiveGroupOverlayIsAddedAsScriptInsteadOfWhatItCovers()
         {
             GoogleMap map = new GoogleMap("key");

@@ -1,5 +1,9 @@
 // Stand-in for Microsoft.SqlServer.Types.SqlGeometry (the served package needs native Windows
-// code): only the members this project's code uses.
+// code): only the members this project's code uses, backed by NetTopologySuite.
+using System.Data.SqlTypes;
+using NetTopologySuite.Geometries;
+using NetTopologySuite.IO;
+
 namespace Microsoft.SqlServer.Types
 {
     /// <summary>
@@ -7,5 +11,30 @@ namespace Microsoft.SqlServer.Types
     /// </summary>
     public class SqlGeometry
     {
+        private readonly Geometry geometry;
+
+        private SqlGeometry(Geometry geometry, int srid)
+        {
+            this.geometry = geometry;
+            STSrid = new SqlInt32(srid);
+        }
+
+        public SqlInt32 STSrid { get; private set; }
+
+        /// <summary>
+        /// Reads well-known text with the given SRID.
+        /// </summary>
+        public static SqlGeometry STGeomFromText(SqlChars geometryTaggedText, int srid)
+        {
+            return new SqlGeometry(new WKTReader().Read(geometryTaggedText.ToSqlString().Value), srid);
+        }
+
+        /// <summary>
+        /// The value as well-known text.
+        /// </summary>
+        public SqlChars STAsText()
+        {
+            return new SqlChars(new WKTWriter().Write(geometry));
+        }
     }
 }

@@ -1,0 +1,25 @@
+using VALREREL.ZenneLor.Common.Addresses;
+using VALREREL.ZenneLor.Common.Core.Geographics.Features.Interfaces;
+using VALREREL.ZenneLor.Common.Geometries;
+using VALREREL.ZenneLor.Common.Geometries.Points;
+
+namespace VALREREL.ZenneLor.Common.GeographicFeatures.AddressPoints
+{
+    /// <summary>
+    /// One address point, such as a parcel centre: its address parts and point.
+    /// </summary>
+    public class PennyAddressPoint : StreetAddress, IStreetAddressableGeographicFeature
+    {
+        public string StreetId { get; set; }
+
+        /// <summary>
+        /// The address's point; a Point unless a caller sets another shape.
+        /// </summary>
+        public Geometry Geometry { get; set; }
+
+        public PennyAddressPoint()
+        {
+            Geometry = new Point();
+        }
+    }
+}

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using VALREREL.ZenneLor.Common.Addresses;
-using VALREREL.ZenneLor.Common.Addresses.Standardizing;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using System.Reflection;
-using VALREREL.ZenneLor.Common.Extensions;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.Directionals;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PrimaryStreetAddresses;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.LastLines;
@@ -13,7 +10,6 @@ using VALREREL.ZenneLor.Common.Core.Addresses.Interfaces;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.Interfaces;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardization.Implementations;
 using VALREREL.ZenneLor.Common.Databases;
-using VALREREL.ZenneLor.Common.Databases.QueryBuilders;
 using Microsoft.SqlServer.Types;
 using System.Data;
 using System.Data.SqlClient;
@@ -473,18 +469,79 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
         }
 
         /// <summary>
+        /// The row type whose columns the alternative-name tables take; main row types name
+        /// theirs.
+        /// </summary>
+        protected virtual AbstractReferenceDataRow AlternativeRow
+        {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// One CREATE TABLE statement for each main table (alt false) or alternative-name table
+        /// (alt true) that does not exist yet, named as GetCreateViewQuery names them (plus "_Alt").
+        /// Columns: the identity [UID]; [shape], the geography, or in an alternative table the UID
+        /// of its main row; the standard columns in insert order; one ORG_ column for each source
+        /// field the insert keeps.
+        /// </summary>
+        public string[] GetCreateTableQuery(ReferenceDataConfiguration input, bool alt)
+        {
+            ReferenceDataMappingTable mapping = alt ? input.AlternativeMapping : input.Mapping;
+            string columns = "[UID] int IDENTITY(1,1) PRIMARY KEY, [shape] " + (alt ? "int" : "geography");
+            foreach (string name in (alt ? AlternativeRow : this).StandardColumnNames)
+            {
+                if (!IsGeometryColumn(name))
+                {
+                    columns += ", [" + EscapeIdentifier(name) + "] nvarchar(255)";
+                }
+            }
+            if (mapping != null)
+            {
+                foreach (ReferenceDataMappingRow row in mapping.FieldList)
+                {
+                    // The same rule as GetAsInsertQuery: only the first mapped column decides.
+                    if (row.MappedColumns.Count == 0 || !IsGeometryColumn(row.MappedColumns[0]))
+                    {
+                        columns += ", [ORG_" + EscapeIdentifier(row.Shapefield.Name) + "] nvarchar(500)";
+                    }
+                }
+            }
+
+            string[] tableNames = GetCreateViewQuery(input, "#NAME#");
+            for (int i = 0; i < tableNames.Length; i++)
+            {
+                string table = tableNames[i] + (alt ? "_Alt" : "");
+                tableNames[i] = "IF OBJECT_ID(N'[" + EscapeIdentifier(table).Replace("'", "''") + "]', N'U') IS NULL"
+                    + " CREATE TABLE [" + EscapeIdentifier(table) + "] (" + columns + ");";
+            }
+            return tableNames;
+        }
+
+        private static bool IsGeometryColumn(string name)
+        {
+            return string.Compare(name, "SqlGeography", true) == 0 || string.Compare(name, "SqlGeometry", true) == 0 || string.Compare(name, "GeometryWKT", true) == 0;
+        }
+
+        /// <summary>
         /// Builds one view query for each table by putting each table name in place of #NAME# in
         /// AllTableQuery. In multi-table mode the names are the base name plus "_" plus each state
         /// synonym key, one for every entry in STATE_SYNS.
         /// </summary>
         public string[] GetCreateViewQuery(ReferenceDataConfiguration input)
         {
+            return GetCreateViewQuery(input, AllTableQuery);
+        }
+
+        /// <summary>
+        /// The template once for each table, #NAME# replaced by the table name.
+        /// </summary>
+        private string[] GetCreateViewQuery(ReferenceDataConfiguration input, string template)
+        {
             string[] retVals = null;
 
             string[] tablenames = null;
-            string template = AllTableQuery;
 
-            if (input.TableMultiplicityMode == ReferenceDataTableMultiplicityMode.SingleTable)
+            if (input.TableMultiplicityMode == TableMultiplicityModes.SingleTable)
             {
                tablenames = new string[] { input.TableBaseName  };
             }

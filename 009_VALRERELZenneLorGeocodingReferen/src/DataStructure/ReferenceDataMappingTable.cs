@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Common.Utils.Databases.TableDefinitions;
 
 namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure

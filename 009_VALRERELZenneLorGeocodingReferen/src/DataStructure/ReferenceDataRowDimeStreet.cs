@@ -10,15 +10,12 @@ using VALREREL.ZenneLor.Common.Core.Geographics;
 using VALREREL.ZenneLor.Common.Core.Geographics.Features.Interfaces;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
-using VALREREL.ZenneLor.Common.GeographicFeatures.Boundaries;
 using VALREREL.ZenneLor.Common.GeographicFeatures.Streets;
 using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParserManagers.Interfaces;
 using VALREREL.ZenneLor.AddressProcessing.Core.Configurations.AddressParserConfigurations;
 using Microsoft.SqlServer.Types;
 using VALREREL.ZenneLor.Common.Utils.Numbers;
-using VALREREL.ZenneLor.Common.Core.Schemas;
 using VALREREL.ZenneLor.Common.Core.TextEncodings.Soundex;
-using Tellelin.Shp2Kml;
 using VALREREL.ZenneLor.Common.Utils.Strings;
 using VALREREL.ZenneLor.Common.Addresses.AbstractClasses;
 
@@ -102,6 +99,11 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
         }
 
 
+
+        protected override AbstractReferenceDataRow AlternativeRow
+        {
+            get { return new ReferenceDataRowDimeStreetAlt(); }
+        }
 
         public override string AllTableQuery
         {

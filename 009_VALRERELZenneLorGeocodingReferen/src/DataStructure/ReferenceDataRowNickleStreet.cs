@@ -8,15 +8,12 @@ using VALREREL.ZenneLor.Common.Utils.Strings;
 using VALREREL.ZenneLor.Common.Core.TextEncodings.Soundex;
 using System.Data;
 using VALREREL.ZenneLor.Common.Geometries.Points;
-using VALREREL.ZenneLor.Common.Geometries.Points.Collections;
 using VALREREL.ZenneLor.Common.Utils.Databases.TableDefinitions;
 using VALREREL.ZenneLor.Common.Core.Geographics.Features;
 using VALREREL.ZenneLor.Common.Core.Geographics.Features.Interfaces;
 using VALREREL.ZenneLor.Common.Geometries.Lines;
 using VALREREL.ZenneLor.Geocoding.ReferenceData.Properties;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Geocoding.ReferenceData.DatabaseManager.Importers.Results;
-using Tellelin.Shp2Kml;
 using VALREREL.ZenneLor.Common.GeographicFeatures.Streets;
 using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParserManagers.Factories;
 using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParserManagers.Interfaces;
@@ -63,6 +60,11 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
             {
                 return Resources.NickleALLTableQuery;
             }
+        }
+
+        protected override AbstractReferenceDataRow AlternativeRow
+        {
+            get { return new ReferenceDataRowNickleStreetAlt(); }
         }
 
         public override IStreetAddressBase Address { get { return (IStreetAddressBase)address; } set { address = (NickleStreet)value; } }
@@ -231,9 +233,8 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
         /// <returns>String containing CSV headings</returns>
         public override string[] GetColumnNamesAsCSV()
         {
-            // Only the mapped columns are listed, so this header has two fewer entries than a
-            // GetAsCSV row.
-            return MappingColumnNames;
+            // The mapped columns and then the two Soundex columns, as GetAsCSV gives the values.
+            return StandardColumnNames.ToArray();
         }
 
         /// <summary>
@@ -307,7 +308,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
             string tableName = string.Empty;
             // In per-state mode the state is appended to the table name, e.g. base "Streets" and
             // state "CA" give "Streets_CA_All".
-            if (MyConf.TableMultiplicityMode == ReferenceDataConfiguration.MultiplicityMode.OneTable)
+            if (MyConf.TableMultiplicityMode == TableMultiplicityModes.SingleTable)
                 tableName = MyConf.TableBaseName;
             else
                 tableName = MyConf.TableBaseName + "_" + streetAddress.State;

@@ -15,7 +15,6 @@ using VALREREL.ZenneLor.Geocoding.ReferenceData.Properties;
 using System.Data.SqlClient;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using System.Data;
-using VALREREL.ZenneLor.Common.Geographics.Features;
 using VALREREL.ZenneLor.Common.Core.Geographics.Features.Interfaces;
 
 namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
@@ -33,8 +32,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
         public static string[] MappingColumnNames = new string[] { "City", "NumberFrom", "NumberTo", "PostArticle", "PreArticle", "PostDirectional",
             "PreDirectional", "PostQualifier", "PreQualifier", "PreType", "Side", "StreetName", "Suffix", "ZIP" };
         /// <summary>
-        /// These names are not returned by GetColumnNamesAsCSV, yet GetAsCSV still produces their
-        /// two values.
+        /// The last two columns of GetColumnNamesAsCSV, for the last two values of GetAsCSV.
         /// </summary>
         public static string[] ExtraColumnNames = new string[] { "Soundex_City", "Soundex_StreetName" };
 
@@ -115,11 +113,11 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
                     // else, including an empty string, throws and stops the row.
                     if (value.StartsWith("l") || value.StartsWith("L"))
                     {
-                        address.StreetSide = VALREREL.ZenneLor.Common.Addresses.StreetSide.L;
+                        address.StreetSide = VALREREL.ZenneLor.Common.Addresses.StreetSide.Left;
                     }
                     else if (value.StartsWith("r") || value.StartsWith("R"))
                     {
-                        address.StreetSide = VALREREL.ZenneLor.Common.Addresses.StreetSide.R;
+                        address.StreetSide = VALREREL.ZenneLor.Common.Addresses.StreetSide.Right;
                     }
                     else
                     {
@@ -157,7 +155,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
 
         public override string[] GetColumnNamesAsCSV()
         {
-            return MappingColumnNames;
+            return StandardColumnNames.ToArray();
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using VALREREL.ZenneLor.Geocoding.ReferenceData.Core;
 using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParserManagers.Factories;
 using VALREREL.ZenneLor.Common.Addresses.AbstractClasses;
 using VALREREL.ZenneLor.Common.Addresses;
@@ -12,33 +11,16 @@ using VALREREL.ZenneLor.AddressProcessing.Core.Parsers.AddressParsers.Interfaces
 using VALREREL.ZenneLor.AddressProcessing.Core.Configurations.AddressParserConfigurations;
 using VALREREL.ZenneLor.Common.Utils.Strings;
 using System;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using Microsoft.SqlServer.Types;
 using Tellelin.Esri;
-using VALREREL.ZenneLor.Common.Core.Strings.Lists;
-using VALREREL.ZenneLor.Common.Geographics.Operations.GreatCircleDistances;
-using VALREREL.ZenneLor.Common.Utils.Geometries;
 using VALREREL.ZenneLor.Common.Core.TextEncodings.Soundex;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Common.GeographicFeatures.AddressPoints;
 using VALREREL.ZenneLor.Common.Databases;
-using VALREREL.ZenneLor.Common.Utils.Geographics;
 using VALREREL.ZenneLor.Common.Geometries.Points;
-using VALREREL.ZenneLor.AddressProcessing.Core.Directioning.DirectionalProcessors.Singles;
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.Components.Calculators.Singles;
-using VALREREL.ZenneLor.Common.Core.Databases.Geocoders;
-using VALREREL.ZenneLor.Common.Census;
-using VALREREL.ZenneLor.Geocoding.ReferenceData.AddressMatching.Matchers;
 using VALREREL.ZenneLor.Common.Core.Geographics.Features.Interfaces;
 using VALREREL.ZenneLor.Common.Core.Addresses.Interfaces;
-using VALREREL.ZenneLor.AddressProcessing.Core.Parsers.ParsedValues;
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.Components.Calculators;
-using VALREREL.ZenneLor.Common.Databases.QueryBuilders;
-using VALREREL.ZenneLor.Common.Core.Databases.SchemaManagers.Indexes;
-using VALREREL.ZenneLor.Common.Core.Databases.SchemaManagers.ColumnNames;
-using VALREREL.ZenneLor.Common.Core.Databases.SchemaManagers.Rows;
-using VALREREL.ZenneLor.Common.NoSql;
 
 namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
 {
@@ -76,11 +58,11 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
              "SuiteType", 
              "SuiteNumber", 
              "Zip", 
-             "ZipPlus1", 
-             "ZipPlus2", 
-             "ZipPlus3", 
-             "ZipPlus4", 
-             "ZipPlus5", 
+             "ZIPPlus1", 
+             "ZIPPlus2", 
+             "ZIPPlus3", 
+             "ZIPPlus4", 
+             "ZIPPlus5", 
              "SqlGeography",
              "SqlGeometry",
              "GeometryWKT",
@@ -126,6 +108,11 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
 			address = new StreetAddress();
         }
 
+
+        protected override AbstractReferenceDataRow AlternativeRow
+        {
+            get { return new ReferenceDataRowSingleAddressAlt(); }
+        }
 
         public override string AllTableQuery
         {
@@ -190,7 +177,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
 
             // In multi-table mode the state becomes part of the table name, and a table name
             // cannot be passed as a SQL parameter.
-            if (MyConf.TableMultiplicityMode == TableMultiplicityMode.Single)
+            if (MyConf.TableMultiplicityMode == TableMultiplicityModes.SingleTable)
             {
                 tableName = MyConf.TableBaseName;
             }

@@ -13,7 +13,6 @@ using System.Data;
 using Microsoft.SqlServer.Types;
 using System.Data.SqlClient;
 using VALREREL.ZenneLor.Common.Core.Databases;
-using VALREREL.ZenneLor.Common.Geographics.Features;
 using VALREREL.ZenneLor.Common.Core.Geographics.Features.Interfaces;
 
 namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
@@ -25,8 +24,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
     public class ReferenceDataRowSingleAddressAlt : AbstractReferenceDataRow
     {
         /// <summary>
-        /// GetAsCSV returns no ZIP or ZIPPlus values, so these column names do not match the values
-        /// by position.
+        /// Order must match the values from GetAsCSV, which are paired with the names by position.
         /// </summary>
         public static string[] MappingColumnNames = new string[] { "City", "PostArticle", "PreArticle", "PostDirectional",
             "PreDirectional", "PostQualifier", "PreQualifier", "PreType", "StreetName", "Suffix", 
@@ -109,6 +107,12 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
                 address.PreType, 
                 address.StreetName, 
                 address.Suffix, 
+                address.ZIP,
+                address.ZIPPlus1,
+                address.ZIPPlus2,
+                address.ZIPPlus3,
+                address.ZIPPlus4,
+                address.ZIPPlus5,
                 SoundexEncoder.ComputeEncoding(address.City), 
                 SoundexEncoder.ComputeEncoding(address.StreetName) };
 
@@ -117,7 +121,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
         
         public override string[] GetColumnNamesAsCSV()
         {
-            return MappingColumnNames;
+            return StandardColumnNames.ToArray();
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ using VALREREL.ZenneLor.Common.Databases.QueryManagers;
 using System.Diagnostics;
 using VALREREL.ZenneLor.Geocoding.ReferenceData.Properties;
 using VALREREL.ZenneLor.Common.Utils.Exceptions;
+using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 
 namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DatabaseManager
 {

@@ -10,25 +10,15 @@ using System.Data.SqlTypes;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases.QueryManagers;
-using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Common.Utils.Strings;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Geocoding.ReferenceData.DatabaseManager.Importers.Results;
-using VALREREL.ZenneLor.AddressProcessing.Core.DataWriters;
 using VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure;
 using Tellelin.Esri;
 using System.Threading;
 using VALREREL.ZenneLor.Geocoding.ReferenceData.DatabaseManager.Importers.Workers.AbstractClasses;
-using VALREREL.ZenneLor.Common.Census.CensusTables;
-using VALREREL.ZenneLor.Common.Databases.QueryBuilders;
-using VALREREL.ZenneLor.Common.Utils.Parameters;
 using VALREREL.ZenneLor.Common.Utils.Files;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
-using VALREREL.ZenneLor.Common.Databases.SchemaManagers.IndexManagers;
-using VALREREL.ZenneLor.Common.Databases.SchemaManagers.SchemaInfos;
-using VALREREL.ZenneLor.Common.Databases.SchemaManagers.TableManagers;
-using VALREREL.ZenneLor.Common.Databases.SchemaManagers.ViewManagers;
 using VALREREL.ZenneLor.Common.Utils.Exceptions;
 
 
@@ -374,7 +364,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DatabaseManager.Importers.Wo
                             {
                                 string wkt = Convert.ToString(record[name]);
                                 SqlChars strs = new SqlChars(wkt);
-                                shape = SqlGeography.STGeomCollFromText(strs, 4269);
+                                shape = SqlGeography.STGeomFromText(strs, 4269);
                             }
                         }
                     }
@@ -386,7 +376,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DatabaseManager.Importers.Wo
                     throw new Exception("Shape column has not been identified");
                 }
 
-                DataRow[parameters.ThreadID].Populate(cols, Input.Mapping, shape);
+                DataRow[parameters.ThreadID].Populate(cols, Input.Mapping, new object[] { shape });
 
 
                 string tableName = Input.TableBaseName;

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses;
-using VALREREL.ZenneLor.AddressProcessing.Core.Tables.Definitions.AddressPointTableDefinitions;
-using VALREREL.ZenneLor.AddressProcessing.Core.Tables.Definitions.TigerAddressbasedTableDefinitions;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
-using VALREREL.ZenneLor.AddressProcessing.Core.Tables.Definitions.USNationalTableDefinitions;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases.QueryManagers;
@@ -18,7 +15,6 @@ using System.ComponentModel;
 using System.Data.Odbc;
 using Microsoft.SqlServer.Types;
 using VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure;
-using Tellelin.Shp2Kml;
 using VALREREL.ZenneLor.Geocoding.ReferenceData.DatabaseManager.Importers.Results;
 using VALREREL.ZenneLor.Geocoding.ReferenceData.DatabaseManager.Importers.Workers.DefaultImplementations;
 using VALREREL.ZenneLor.Common.Utils.Strings;
@@ -264,7 +260,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DatabaseManager.Importers.Wo
                 Status.Message = "Reading Input files...";
                 this.Worker.ReportProgress(Status.CompletedPercent, Status);
                 Trace.TraceEvent(TraceEventType.Verbose, 0, DateTime.Now.ToShortTimeString() + "> Listing Input files");
-                if (Input.InputSourceMode == InputSourceModes.SingleShapefile)
+                if (Input.InputSourceMode == InputSourceModes.OneShapefile)
                 {
                     dbfFiles = new List<string>[2];
                     dbfFiles[0] = new List<string>();

@@ -1,6 +1,5 @@
 using System;
 using VALREREL.ZenneLor.Common.Geometries.Polygons;
-using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Geometries.Points;
 namespace VALREREL.ZenneLor.Geocoding.Vectorizing
 {

@@ -7,6 +7,7 @@ namespace VALREREL.ZenneLor.Common.Geometries.Points
     /// </summary>
     public class Point : Geometry
     {
+        public int Id { get; set; }
         public double X { get; set; }
         public double Y { get; set; }
         public LinearUnitTypes Units { get; set; }

@@ -4,6 +4,7 @@
 using System;
 using System.Data.SqlTypes;
 using NetTopologySuite.Geometries;
+using NetTopologySuite.Utilities;
 using NetTopologySuite.IO;
 
 namespace Microsoft.SqlServer.Types
@@ -84,13 +85,14 @@ namespace Microsoft.SqlServer.Types
         }
 
         /// <summary>
-        /// The centre of the shape's points on the sphere: the mean of their unit vectors, turned
-        /// back into latitude and longitude.
+        /// The centre of the shape's points on the sphere: the mean of their unit vectors (each
+        /// point once, so a ring's closing point does not count twice), turned back into latitude
+        /// and longitude.
         /// </summary>
         public SqlGeography EnvelopeCenter()
         {
             double x = 0, y = 0, z = 0;
-            foreach (Coordinate c in geometry.Coordinates)
+            foreach (Coordinate c in UniqueCoordinateArrayFilter.FilterCoordinates(geometry.Coordinates))
             {
                 double lat = c.Y * Math.PI / 180, lon = c.X * Math.PI / 180;
                 x += Math.Cos(lat) * Math.Cos(lon);

@@ -29,7 +29,8 @@ namespace Tellelin.Esri
             {
                 throw new InvalidOperationException("The shape '" + name + "' is empty.");
             }
-            Geometry union = geometry.NumGeometries > 1 ? geometry.Union() : geometry;
+            // A shape of one part is that part; several parts are unioned into one.
+            Geometry union = geometry.NumGeometries > 1 ? geometry.Union() : geometry.GetGeometryN(0);
             return SqlGeography.STGeomFromText(new SqlChars(union.AsText()), 4326);
         }
     }

@@ -533,8 +533,9 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
             finally
             {
                 // Runs on success and on failure, so the parameters are free for the next command
-                // either way.
-                Command.Parameters.Clear();
+                // either way; a connection that failed to open has made no command.
+                if (Command != null && Command.Parameters != null)
+                    Command.Parameters.Clear();
                 if (shouldOpenAndClose)
                 {
                     if (this.Connection != null && this.Connection.State != ConnectionState.Closed)

@@ -272,6 +272,20 @@ namespace VALREREL.ZenneLor.Common.Addresses
             return JoinNonEmpty(", ", GetStreetAddressPortionAsString(), City, JoinNonEmpty(" ", State, zip));
         }
 
+        /// <summary>
+        /// Two addresses are equal when they read the same on one line (ToString), case aside.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            StreetAddress other = obj as StreetAddress;
+            return other != null && String.Equals(ToString(), other.ToString(), StringComparison.OrdinalIgnoreCase);
+        }
+
+        public override int GetHashCode()
+        {
+            return ToString().ToUpperInvariant().GetHashCode();
+        }
+
         private static string JoinNonEmpty(string separator, params string[] parts)
         {
             List<string> present = new List<string>();

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using VALREREL.ZenneLor.Common.Addresses;
 using VALREREL.ZenneLor.Common.Core.Databases;
-using VALREREL.ZenneLor.Common.Core.Geocoders.ReferenceDatasets.ReferenceDatasets.MapClassifications.RoadClassifications;
 using VALREREL.ZenneLor.Common.Databases;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;

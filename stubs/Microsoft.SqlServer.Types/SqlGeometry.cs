@@ -30,6 +30,38 @@ namespace Microsoft.SqlServer.Types
         }
 
         /// <summary>
+        /// True for the SQL NULL value.
+        /// </summary>
+        public bool IsNull
+        {
+            get { return geometry == null; }
+        }
+
+        /// <summary>
+        /// The centroid (centre of area) as a point of the same SRID.
+        /// </summary>
+        public SqlGeometry STCentroid()
+        {
+            return new SqlGeometry(geometry.Centroid, STSrid.Value);
+        }
+
+        /// <summary>
+        /// The x coordinate of a point.
+        /// </summary>
+        public SqlDouble STX
+        {
+            get { return new SqlDouble(((NetTopologySuite.Geometries.Point)geometry).X); }
+        }
+
+        /// <summary>
+        /// The y coordinate of a point.
+        /// </summary>
+        public SqlDouble STY
+        {
+            get { return new SqlDouble(((NetTopologySuite.Geometries.Point)geometry).Y); }
+        }
+
+        /// <summary>
         /// The value as well-known text.
         /// </summary>
         public SqlChars STAsText()

@@ -72,6 +72,17 @@ namespace VALREREL.ZenneLor.Common.Addresses
         public string ConsolidatedCity { get; set; }
 
         /// <summary>
+        /// Another city name and ZIP the same address goes by, as reference records give them.
+        /// </summary>
+        public string CityAlternate { get; set; }
+        public string ZIPAlternate { get; set; }
+        public string ZIPPlus1Alternate { get; set; }
+        public string ZIPPlus2Alternate { get; set; }
+        public string ZIPPlus3Alternate { get; set; }
+        public string ZIPPlus4Alternate { get; set; }
+        public string ZIPPlus5Alternate { get; set; }
+
+        /// <summary>
         /// Whatever the input had besides the address, kept as given.
         /// </summary>
         public string OtherInformation { get; set; }
@@ -221,6 +232,13 @@ namespace VALREREL.ZenneLor.Common.Addresses
             ZIPPlus3 = source.ZIPPlus3;
             ZIPPlus4 = source.ZIPPlus4;
             ZIPPlus5 = source.ZIPPlus5;
+            CityAlternate = source.CityAlternate;
+            ZIPAlternate = source.ZIPAlternate;
+            ZIPPlus1Alternate = source.ZIPPlus1Alternate;
+            ZIPPlus2Alternate = source.ZIPPlus2Alternate;
+            ZIPPlus3Alternate = source.ZIPPlus3Alternate;
+            ZIPPlus4Alternate = source.ZIPPlus4Alternate;
+            ZIPPlus5Alternate = source.ZIPPlus5Alternate;
             Country = source.Country;
             County = source.County;
             CountySubregion = source.CountySubregion;

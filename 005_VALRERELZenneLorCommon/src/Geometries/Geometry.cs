@@ -15,7 +15,12 @@ namespace VALREREL.ZenneLor.Common.Geometries
 
         public double Area { get; set; }
         public LinearUnitTypes AreaUnits { get; set; }
-        public LinearUnitTypes CoordinateUnits { get; set; }
+        public Unit CoordinateUnits { get; set; }
+
+        /// <summary>
+        /// The centre as { x, y } (longitude, latitude for geographic shapes); null when unknown.
+        /// </summary>
+        public virtual double[] Centroid { get; set; }
 
         public bool Valid { get; set; }
         public string Error { get; set; }

@@ -1,6 +1,5 @@
 using System.Text;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
-using VALREREL.ZenneLor.Geocoding.Core.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.Qualities;
 
 namespace VALREREL.ZenneLor.Geocoding.Core.Metadata

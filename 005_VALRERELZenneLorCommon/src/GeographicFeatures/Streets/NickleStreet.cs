@@ -15,6 +15,13 @@ namespace VALREREL.ZenneLor.Common.GeographicFeatures.Streets
         public AddressRange AddressRangeMajor { get; set; }
 
         /// <summary>
+        /// The range of the house-number part of hyphenated numbers, and the range spanning both
+        /// sides of the segment, where a source gives them.
+        /// </summary>
+        public AddressRange AddressRangeHouseNumberRangeMajor { get; set; }
+        public AddressRange AddressRangeSuper { get; set; }
+
+        /// <summary>
         /// The segment's line; a PolyLine unless a caller sets another shape.
         /// </summary>
         public Geometry Geometry { get; set; }

@@ -8,5 +8,7 @@ namespace VALREREL.ZenneLor.Common.Geographics.Units
         Meters,
         Kilometers,
         SquareMeters,
+        Feet,
+        Miles,
     }
 }

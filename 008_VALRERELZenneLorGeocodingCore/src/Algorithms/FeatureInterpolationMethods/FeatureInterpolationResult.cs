@@ -8,9 +8,6 @@ using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Geocoding.Core.OutputData;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
-using VALREREL.ZenneLor.Geocoding.Core.Database;
-using VALREREL.ZenneLor.Common.Core.Queries;
-using VALREREL.ZenneLor.Geocoding.Core.OutputData.Error;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.FeatureInterpolationResults;
 using VALREREL.ZenneLor.Common.Geometries;
 

@@ -202,13 +202,13 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Configurations.ReferenceDatasets
             {
                 if (Directory.Exists(value))
                 {
-                    if(value.EndsWith("\\"))
+                    if(value.EndsWith(Path.DirectorySeparatorChar.ToString()))
                     {
                         _DynamicReferencesFolder = value;
                     }
                     else
                     {
-                        _DynamicReferencesFolder = value + "\\";
+                        _DynamicReferencesFolder = value + Path.DirectorySeparatorChar;
                     }
                 }
             }

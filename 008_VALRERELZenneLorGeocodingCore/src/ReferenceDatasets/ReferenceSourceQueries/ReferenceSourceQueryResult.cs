@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using System.Collections;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using Tellelin.Map.Cells;
 using VALREREL.ZenneLor.Common.Addresses;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Common.Utils.Strings;
@@ -11,27 +10,13 @@ using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureMatchingMethods;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceFeatures;
 using VALREREL.ZenneLor.Geocoding.Core.Queries.Parameters;
 using VALREREL.ZenneLor.Common.Core.Databases;
-using VALREREL.ZenneLor.Common.GeographicFeatures.StreetAddressables;
 using VALREREL.ZenneLor.Common.GeographicFeatures.Streets;
 using VALREREL.ZenneLor.Common.Core.Geocoders.FeatureMatching;
-using VALREREL.ZenneLor.Common.Core.Extensions;
-using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceMetadata;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureMatchScorers;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
-using VALREREL.ZenneLor.SQLSpatialTools;
-using VALREREL.ZenneLor.Common.Utils.Strings.StringDistances;
 using VALREREL.ZenneLor.Common.Core.Maths.NumericStrings;
-using VALREREL.ZenneLor.Common.Core.Parsers.Streets;
-using VALREREL.ZenneLor.Common.Utils.Directories;
-using VALREREL.ZenneLor.Common.Core.Parsers.Cities;
-using VALREREL.ZenneLor.Common.Core.Parsers.PostalZips;
-using VALREREL.ZenneLor.Common.Core.Databases.BulkCopies;
-using VALREREL.ZenneLor.Common.Core.Databases.SchemaManagers;
-using VALREREL.ZenneLor.Geocoding.Core.Tests;
 using VALREREL.ZenneLor.Geocoding.Core.Queries;
-using VALREREL.ZenneLor.Common.Diagnostics.DiagnosticMessages;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms;
-using VALREREL.ZenneLor.Geocoding.Core.Metadatas;
 
 namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceSourceQueries
 {
@@ -130,13 +115,10 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceSourceQuer
                 // Ninety-nine hours is the fallback for missing times, far beyond any real query,
                 // so it stands out in logs.
                 TimeSpan ts = new TimeSpan(99, 0, 0);
-                // DateTime is a value type, so these null checks never fail; the 99-hour fallback
-                // is never returned and a result never started or ended gives the span between the
-                // unset value and the set one.
-                if (this.TimeStart != null && this.TimeEnd != null)
+                // A time never set is DateTime.MinValue, and then the fallback is returned.
+                if (this.TimeStart != DateTime.MinValue && this.TimeEnd != DateTime.MinValue)
                 {
-                    // Subtracting ticks gives a negative span if End is called before Start or
-                    // never called after Start.
+                    // Subtracting ticks gives a negative span if End is called before Start.
                     ts = new TimeSpan(this.TimeEnd.Ticks - this.TimeStart.Ticks);
                 }
                 return ts;
@@ -148,9 +130,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceSourceQuer
             get
             {
                 TimeSpan ts = new TimeSpan(99, 0, 0);
-                // As with Duration, these DateTime checks always pass; unset looping times give a
-                // zero span, not the fallback.
-                if (this.TimeStartResultSetLooping != null && this.TimeEndResultSetLooping != null)
+                if (this.TimeStartResultSetLooping != DateTime.MinValue && this.TimeEndResultSetLooping != DateTime.MinValue)
                 {
                     ts = new TimeSpan(this.TimeEndResultSetLooping.Ticks - this.TimeStartResultSetLooping.Ticks);
                 }
@@ -163,8 +143,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceSourceQuer
             get
             {
                 TimeSpan ts = new TimeSpan(99, 0, 0);
-                // Both times unset give zero; only the start set gives a large negative span.
-                if (this.TimeStartBlockSizeCalculating != null && this.TimeEndBlockSizeCalculating != null)
+                if (this.TimeStartBlockSizeCalculating != DateTime.MinValue && this.TimeEndBlockSizeCalculating != DateTime.MinValue)
                 {
                     ts = new TimeSpan(this.TimeEndBlockSizeCalculating.Ticks - this.TimeStartBlockSizeCalculating.Ticks);
                 }
@@ -179,7 +158,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceSourceQuer
                 TimeSpan ts = new TimeSpan(99, 0, 0);
                 // Scoring times are set by the caller around ScoreAllMatchedFeatures; this method
                 // does not set them itself.
-                if (this.TimeStartScoring != null && this.TimeEndScoring != null)
+                if (this.TimeStartScoring != DateTime.MinValue && this.TimeEndScoring != DateTime.MinValue)
                 {
                     ts = new TimeSpan(this.TimeEndScoring.Ticks - this.TimeStartScoring.Ticks);
                 }
@@ -896,9 +875,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceSourceQuer
             ret += "\t";
             ret += NumberOfResultRows;
             ret += "\t";
-            // This appends the array's type name, not its items; RelaxedAttributesString gives the
-            // joined names.
-            ret += RelaxedAttributes;
+            ret += RelaxedAttributesString;
             ret += "\t";
             ret += Sql;
             ret += "\t";

@@ -1,0 +1,65 @@
+using System;
+using VALREREL.ZenneLor.Common.Geographics.Units.Linears;
+using VALREREL.ZenneLor.Common.GeographicObjects.Coordinates;
+
+namespace VALREREL.ZenneLor.Common.Geographics.Units
+{
+    /// <summary>
+    /// A unit coordinates or sizes are given in.
+    /// </summary>
+    [Serializable]
+    public abstract class Unit
+    {
+    }
+
+    /// <summary>
+    /// Reads a unit from its name.
+    /// </summary>
+    public class UnitManager
+    {
+        /// <summary>
+        /// "DecimalDegrees" (or "degrees") gives decimal degrees; a LinearUnitTypes name, case
+        /// aside, gives that linear unit; anything else throws.
+        /// </summary>
+        public static Unit FromString(string name)
+        {
+            string value = (name ?? "").Trim();
+            if (String.Equals(value, "DecimalDegrees", StringComparison.OrdinalIgnoreCase) || String.Equals(value, "degrees", StringComparison.OrdinalIgnoreCase))
+            {
+                return new DecimalDegrees();
+            }
+            return new LinearUnit((LinearUnitTypes)Enum.Parse(typeof(LinearUnitTypes), value, true));
+        }
+    }
+
+    /// <summary>
+    /// Converts sizes between linear units.
+    /// </summary>
+    public class UnitConverter
+    {
+        /// <summary>
+        /// An area given in square "from" units in square "to" units: 2 square kilometers are
+        /// 2,000,000 square meters. SquareMeters counts as Meters.
+        /// </summary>
+        public static double ConvertArea(LinearUnitTypes from, LinearUnitTypes to, double value)
+        {
+            double factor = MetersPer(from) / MetersPer(to);
+            return value * factor * factor;
+        }
+
+        private static double MetersPer(LinearUnitTypes unit)
+        {
+            switch (unit)
+            {
+                case LinearUnitTypes.Kilometers:
+                    return 1000;
+                case LinearUnitTypes.Feet:
+                    return 0.3048;
+                case LinearUnitTypes.Miles:
+                    return 1609.344;
+                default:
+                    return 1;
+            }
+        }
+    }
+}

@@ -72,6 +72,11 @@ namespace VALREREL.ZenneLor.Common.Addresses
         public string ConsolidatedCity { get; set; }
 
         /// <summary>
+        /// The reference source the address was read from.
+        /// </summary>
+        public string Source { get; set; }
+
+        /// <summary>
         /// Another city name and ZIP the same address goes by, as reference records give them.
         /// </summary>
         public string CityAlternate { get; set; }
@@ -232,6 +237,7 @@ namespace VALREREL.ZenneLor.Common.Addresses
             ZIPPlus3 = source.ZIPPlus3;
             ZIPPlus4 = source.ZIPPlus4;
             ZIPPlus5 = source.ZIPPlus5;
+            Source = source.Source;
             CityAlternate = source.CityAlternate;
             ZIPAlternate = source.ZIPAlternate;
             ZIPPlus1Alternate = source.ZIPPlus1Alternate;

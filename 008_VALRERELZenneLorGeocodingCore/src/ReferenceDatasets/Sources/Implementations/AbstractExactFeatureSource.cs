@@ -2,7 +2,6 @@ using System;
 
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardization.AddressStandardConverters;
 using VALREREL.ZenneLor.Common.Core.Databases;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.ReferenceSources;
 using VALREREL.ZenneLor.Geocoding.Core.Queries.Parameters;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceSourceQueries;

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using VALREREL.ZenneLor.Common.Addresses;
+using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.Common.Addresses.AbstractClasses;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases;
@@ -14,9 +15,7 @@ using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureMatchingMethods;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureMatchScorers;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.FeatureMatchingResults;
-using VALREREL.ZenneLor.Geocoding.Core.Metadata.MatchedFeatures;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.Qualities;
-using VALREREL.ZenneLor.Geocoding.Core.Metadata.ReferenceResults;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.ReferenceSources;
 using VALREREL.ZenneLor.Geocoding.Core.Queries.Parameters;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceFeatures;
@@ -68,20 +67,20 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
             // All the weight sits on the state attribute, so the score depends only on whether the
             // state matched.
             AttributeWeightingScheme = new AttributeWeightingScheme(
-                 0,     // feature distance
-                 0,     //address range
-                 0,     //auxilliaryAddressRange
-                 0,     //rangeLength
-                 0,     //zip
-                 0,     // directional
-                 0,     // type
-                 0,     //feature name
-                 0,     // place
-                 0,     // intersection
-                 0,     // soundex
-                 0,     // soundexDM
-                 0,     // MetaphoneAlternate
-           100);     // state
+                 0,     // number
+                 0,     // preDirectional
+                 0,     // preQualifier
+                 0,     // preArticle
+                 0,     // name
+                 0,     // postArticle
+                 0,     // suffix
+                 0,     // postQualifier
+                 0,     // postDirectional
+                 0,     // city
+                 100,     // state
+                 0,     // zip
+                 0,     // soundexName
+                 0);     // soundexCity
         }
 
         /// <summary>

@@ -4,10 +4,10 @@ using System.Data.SqlClient;
 using System.Text.RegularExpressions;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.LastLines;
 using VALREREL.ZenneLor.Common.Addresses;
+using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.Common.Addresses.AbstractClasses;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases;
-using VALREREL.ZenneLor.Common.Databases.QueryBuilders;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.GeographicObjects.Coordinates;
 using VALREREL.ZenneLor.Common.Utils.Databases;
@@ -17,9 +17,7 @@ using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureMatchingMethods;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureMatchScorers;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.FeatureMatchingResults;
-using VALREREL.ZenneLor.Geocoding.Core.Metadata.MatchedFeatures;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.Qualities;
-using VALREREL.ZenneLor.Geocoding.Core.Metadata.ReferenceResults;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.ReferenceSources;
 using VALREREL.ZenneLor.Geocoding.Core.Queries.Parameters;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceFeatures;
@@ -67,22 +65,22 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
             IdFieldNamePrimary = "placeFp10";
             IdFieldNameSecondary = "placeNs10";
 
-            // All the weight goes to the soundexDM attribute, and the state attribute gets none.
+            // All the weight goes to the city, whose spelling tells apart the places of one soundex code.
             AttributeWeightingScheme = new AttributeWeightingScheme(
-                 0,     // feature distance
-                 0,     //address range
-                 0,     //auxilliaryAddressRange
-                 0,     //rangeLength
-                 0,     //zip
-                 0,     // directional
-                 0,     // type
-                 0,     //feature name
-                 0,     // place
-                 0,     // intersection
-                 0,     // soundex
-         100,     // soundexDM
-                 0,     // MetaphoneAlternate
-                 0);     // state
+                 0,     // number
+                 0,     // preDirectional
+                 0,     // preQualifier
+                 0,     // preArticle
+                 0,     // name
+                 0,     // postArticle
+                 0,     // suffix
+                 0,     // postQualifier
+                 0,     // postDirectional
+                 100,     // city
+                 0,     // state
+                 0,     // zip
+                 0,     // soundexName
+                 0);     // soundexCity
         }
 
         /// <summary>

@@ -4,9 +4,7 @@ using System.Data.SqlClient;
 
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceFeatures;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.AbstractClasses.PennySources.Tiger2010;
-using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Generic;
 using VALREREL.ZenneLor.Common.Core.Databases;
-using VALREREL.ZenneLor.Common.Core.Geocoders.ReferenceDatasets.Sources.NativeDataSources.AttributeFeatures.NativeFeatures;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceSourceQueries;
 using VALREREL.ZenneLor.Geocoding.Core.Queries.Parameters;
@@ -19,13 +17,11 @@ using VALREREL.ZenneLor.Geocoding.Core.Metadata.FeatureMatchingResults;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.ReferenceSources;
 using VALREREL.ZenneLor.Common.Core.Geocoders.ReferenceDatasets.Sources.Interfaces;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.Qualities;
-using VALREREL.ZenneLor.Geocoding.Core.Preprocessing.PreParsers;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureMatchScorers;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureInterpolationMethods.Interfaces;
 
-using VALREREL.ZenneLor.Common.Core.Databases.QueryManagers;
-using VALREREL.ZenneLor.Geocoding.Core.Metadata.Boundaries;
 using VALREREL.ZenneLor.Common.Addresses;
+using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.Common.Exceptions.Geocoding.Parameters;
 
 
@@ -78,22 +74,23 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
             IdFieldNamePrimary = "stateFp10";
             IdFieldNameSecondary = "stateNs10";
 
-            // All weight goes to the final argument; every street and city attribute scores zero,
+            // All weight goes to the state; every street and city attribute scores zero,
             // so only a state match counts.
-            AttributeWeightingScheme = new AttributeWeightingScheme(0, //AddressNumber
-                0, //AddressNumberPrefix
-                0, //AddressNumberSuffix 
-                0, //StreetPrefixDirection
-                0, //StreetName
-                0, //StreetTypeAbbreviation
-                0, //StreetPostDirection
-                0, //IntersectionStreetPreDirection
-                0, //IntersectionStreetPreType
-                0, //IntersectionStreetName
-                0, //IntersectionStreetPostType
-                0, //IntersectionStreetPostDirection
-                0, //City 
-                100); 
+            AttributeWeightingScheme = new AttributeWeightingScheme(
+                 0,     // number
+                 0,     // preDirectional
+                 0,     // preQualifier
+                 0,     // preArticle
+                 0,     // name
+                 0,     // postArticle
+                 0,     // suffix
+                 0,     // postQualifier
+                 0,     // postDirectional
+                 0,     // city
+                 100,     // state
+                 0,     // zip
+                 0,     // soundexName
+                 0);     // soundexCity
         }
 
         #endregion

@@ -3,18 +3,64 @@ using VALREREL.ZenneLor.Common.Geometries.Points;
 namespace VALREREL.ZenneLor.Common.Geometries.Polygons
 {
     /// <summary>
-    /// A polygon stored as in a shapefile: Points holds every part's closed ring one after another,
-    /// and Parts the index in Points where each part starts. Area, Cx and Cy are those of the whole.
+    /// A polygon stored as in a shapefile: Points holds every part's ring one after another, and
+    /// Parts the index in Points where each part starts (none for a single ring). Area, Cx and Cy
+    /// are those of the whole.
     /// </summary>
-    public class Polygon
+    public class Polygon : Geometry
     {
+        private double[] centroid;
+
         public int Id { get; set; }
-        public double Area { get; set; }
         public double Cx { get; set; }
         public double Cy { get; set; }
         public int NumParts { get; set; }
         public int NumPoints { get; set; }
         public int[] Parts { get; set; }
         public Point[] Points { get; set; }
+
+        public Polygon()
+        {
+            Points = new Point[0];
+        }
+
+        /// <summary>
+        /// The centroid set on the polygon, else the area centroid of its ring (the ring need not
+        /// repeat its first point); null for fewer than three points. A ring of no area gives the
+        /// mean of its points.
+        /// </summary>
+        public override double[] Centroid
+        {
+            get
+            {
+                if (centroid != null || Points.Length < 3)
+                {
+                    return centroid;
+                }
+
+                double area2 = 0, cx = 0, cy = 0;
+                for (int i = 0; i < Points.Length; i++)
+                {
+                    Point a = Points[i];
+                    Point b = Points[(i + 1) % Points.Length];
+                    double cross = a.X * b.Y - b.X * a.Y;
+                    area2 += cross;
+                    cx += (a.X + b.X) * cross;
+                    cy += (a.Y + b.Y) * cross;
+                }
+
+                if (area2 == 0)
+                {
+                    foreach (Point p in Points)
+                    {
+                        cx += p.X;
+                        cy += p.Y;
+                    }
+                    return new double[] { cx / Points.Length, cy / Points.Length };
+                }
+                return new double[] { cx / (3 * area2), cy / (3 * area2) };
+            }
+            set { centroid = value; }
+        }
     }
 }

@@ -68,6 +68,27 @@ namespace Microsoft.SqlServer.Types
             return new SqlGeography(geometry.Factory.CreatePoint(c), srid);
         }
 
+        public SqlInt32 STSrid
+        {
+            get { return IsNull ? SqlInt32.Null : new SqlInt32(srid); }
+        }
+
+        /// <summary>
+        /// The first point of the shape (a line's start).
+        /// </summary>
+        public SqlGeography STStartPoint()
+        {
+            return IsNull || geometry.IsEmpty ? Null : STPointN(1);
+        }
+
+        /// <summary>
+        /// The last point of the shape (a line's end).
+        /// </summary>
+        public SqlGeography STEndPoint()
+        {
+            return IsNull || geometry.IsEmpty ? Null : STPointN(geometry.NumPoints);
+        }
+
         /// <summary>
         /// Latitude of a point; null for any other shape.
         /// </summary>

@@ -21,6 +21,7 @@ using VALREREL.ZenneLor.Common.GeographicObjects.Coordinates;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.AbstractClasses.LineSources.TigerLineSources;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceSourceQueries;
 using VALREREL.ZenneLor.Common.Addresses;
+using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureMatchingMethods;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureInterpolationMethods.Implementations;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.ReferenceSources;

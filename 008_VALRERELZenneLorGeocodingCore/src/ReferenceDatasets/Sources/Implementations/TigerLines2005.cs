@@ -8,33 +8,26 @@ using System.Data;
 using VALREREL.ZenneLor.Common.Databases;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Utils.Databases;
-using VALREREL.ZenneLor.Common.Census.Tiger2005FE;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 
-using VALREREL.ZenneLor.Geocoding.Core.Corrections.Directionals;
-using VALREREL.ZenneLor.Geocoding.Core.Corrections.Types;
-using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Matching;
 
 using VALREREL.ZenneLor.Common.Utils.Strings;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.LastLines;
-using VALREREL.ZenneLor.Common.Core.Databases.QueryManagers;
 using VALREREL.ZenneLor.Common.Addresses;
+using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.Common.GeographicObjects.Coordinates;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureInterpolationMethods.Implementations;
 
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.AbstractClasses.LineSources.TigerLineSources;
 using VALREREL.ZenneLor.Common.Geometries.Points;
 using VALREREL.ZenneLor.Common.GeographicFeatures.Streets;
-using VALREREL.ZenneLor.Geocoding.Core.Corrections.Spellings;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceFeatureSets;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceFeatures;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceSourceQueries;
 using VALREREL.ZenneLor.Geocoding.Core.Queries.Parameters;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceFeatures.Implementations;
-using VALREREL.ZenneLor.Geocoding.Core.Algorithms.Scoring.ScoringMethods;
-using VALREREL.ZenneLor.Geocoding.Core.Queries.Results;
 using VALREREL.ZenneLor.Common.Core.TextEncodings.Soundex;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureMatchingMethods;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.FeatureMatchingResults;
@@ -42,12 +35,9 @@ using VALREREL.ZenneLor.Geocoding.Core.Metadata.Qualities;
 using VALREREL.ZenneLor.Common.Exceptions.Geocoding.Parameters;
 using VALREREL.ZenneLor.Common.Utils.Numbers;
 using VALREREL.ZenneLor.Common.Exceptions.Geocoding.Sources;
-using VALREREL.ZenneLor.Geocoding.Core.Metadata.Sources;
-using VALREREL.ZenneLor.Geocoding.Core.Diagnostics.TraceEvents;
 
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.ReferenceSources;
 using VALREREL.ZenneLor.Common.Geometries;
-using VALREREL.ZenneLor.Geocoding.Core.Algorithms.ConfidenceMethods;
 
 namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementations
 {
@@ -245,8 +235,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 			lon2 = lon2 / 1000000;
 
 
-            // Point takes longitude first here. GetIntersectingLines builds its points the other
-            // way round, latitude first.
+            // Point takes longitude first.
             Point p0 = new Point(lon1, lat1);
             Point p1 = new Point(lon2, lat2);
 
@@ -531,12 +520,11 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
 
         /// <summary>
-        /// Returns no queries, so callers get the exact soundex match only through the
-        /// side-specific builders below.
+        /// One exact soundex query per street side, left then right.
         /// </summary>
         public override ReferenceSourceQuery[] BuildExactSoundexQueries(ParameterSet parameterSet)
         {
-            return new ReferenceSourceQuery[0];
+            return new ReferenceSourceQuery[] { BuildExactSoundexQueryLeft(parameterSet, PlaceTypes.Undefined), BuildExactSoundexQueryRight(parameterSet, PlaceTypes.Undefined) };
         }
 
         /// <summary>
@@ -639,7 +627,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
             sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param8", SqlDbType.VarChar, validateableStreetAddress.NumberInt));
             if (parameterSet.StreetAddress.NameIsNumericAbbreviation)
             {
-                sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param9", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(SoundexEncoder.ComputeEncodingOld(NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName,true)))));
+                sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param9", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName,true))));
             }
             else if (parameterSet.StreetAddress.NameIsNumberWords)
             {
@@ -741,7 +729,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
             sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param8", SqlDbType.VarChar, validateableStreetAddress.NumberInt));
             if (parameterSet.StreetAddress.NameIsNumericAbbreviation)
             {
-                sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param9", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(SoundexEncoder.ComputeEncodingOld(NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName, true)))));
+                sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param9", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName, true))));
             }
             else if (parameterSet.StreetAddress.NameIsNumberWords)
             {
@@ -841,11 +829,10 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
 			string query = buildInsectionQuery(dlat.ToString(), dlon.ToString(), state);
 
-			query = query.Replace("\t", " ");
-			query = query.Replace("\n", " ");
-
 			try
 			{
+				query = query.Replace("\t", " ");
+				query = query.Replace("\n", " ");
 				
 				// Any failure here, including a null query from a missing state, is wrapped below
 				// in a SourceException with the query text appended.
@@ -895,14 +882,14 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 						// records the flip.
 						if (lat1 == lat && lon1 == lon)
 						{
-							p = new Point(lat1, lon1);
-							p1 = new Point(lat2, lon2);
+							p = new Point(lon1, lat1);
+							p1 = new Point(lon2, lat2);
 							isReversed = false;
 						}
 						else
 						{
-							p1 = new Point(lat1, lon1);
-							p = new Point(lat2, lon2);
+							p1 = new Point(lon1, lat1);
+							p = new Point(lon2, lat2);
 							isReversed = true;
 						}
 						Street l = new Street(p, p1);
@@ -918,7 +905,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 						l.ZIPLeft = lpc;
 						l.ZIPRight = rpc;
 
-						l.PreDirectional = laneCategory;
+						l.LaneCategoryStr = laneCategory;
 						l.Name = name;
 						l.Suffix = suffix;
 						l.PostDirectional = postDir;

@@ -6,9 +6,8 @@ using VALREREL.ZenneLor.AddressProcessing.Core.AddressNormalization.Implementati
 using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParserManagers.Factories;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.LastLines;
 using VALREREL.ZenneLor.Common.Addresses;
+using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.Common.Core.Databases;
-using VALREREL.ZenneLor.Common.Core.Databases.SchemaManagers;
-using VALREREL.ZenneLor.Common.Core.Databases.SchemaManagers.Tables;
 using VALREREL.ZenneLor.Common.Core.Geographics.Features.Interfaces;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Exceptions.Geocoding.Parameters;
@@ -17,7 +16,6 @@ using VALREREL.ZenneLor.Common.GeographicObjects.Coordinates;
 using VALREREL.ZenneLor.Common.Geometries;
 using VALREREL.ZenneLor.Common.Geometries.Lines;
 using VALREREL.ZenneLor.Common.Geometries.Points;
-using VALREREL.ZenneLor.Common.Geometries.Rings;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Common.Utils.Numbers;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureInterpolationMethods.Implementations;
@@ -26,7 +24,6 @@ using VALREREL.ZenneLor.Geocoding.Core.Metadata.FeatureMatchingResults;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.Qualities;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.ReferenceSources;
 using VALREREL.ZenneLor.Geocoding.Core.Queries.Parameters;
-using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Nodes;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceFeatures;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceFeatures.Implementations;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceFeatureSets;
@@ -381,12 +378,12 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 referenceFeatureSet.TimeStartGetFeatureFromDataRow = DateTime.Now;
                 if (isLeft)
                 {
-                    streetAddressableGeographicFeature = GetSingleSidedFeatureFromRawDataRow(address, dr, StreetSide.LEFT);
+                    streetAddressableGeographicFeature = GetSingleSidedFeatureFromRawDataRow(address, dr, StreetSide.Left);
                 }
                 else if (isRight)
                 {
 
-                    streetAddressableGeographicFeature = GetSingleSidedFeatureFromRawDataRow(address, dr, StreetSide.RIGHT);
+                    streetAddressableGeographicFeature = GetSingleSidedFeatureFromRawDataRow(address, dr, StreetSide.Right);
                 }
                 else
                 {
@@ -560,11 +557,11 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 // "Zip" gives "lZip". Any side other than LEFT or RIGHT throws, and the catch
                 // records it on the feature.
                 String sidePrefix = "";
-                if (side == StreetSide.LEFT)
+                if (side == StreetSide.Left)
                 {
                     sidePrefix = "l";
                 }
-                else if (side == StreetSide.RIGHT)
+                else if (side == StreetSide.Right)
                 {
                     sidePrefix = "r";
                 }

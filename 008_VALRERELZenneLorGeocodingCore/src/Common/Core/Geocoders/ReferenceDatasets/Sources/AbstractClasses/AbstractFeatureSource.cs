@@ -7,6 +7,7 @@ using VALREREL.ZenneLor.Common.Core.Geocoders.FeatureMatching;
 using VALREREL.ZenneLor.Common.Core.Geocoders.ReferenceDatasets.Sources.Interfaces;
 using VALREREL.ZenneLor.Common.Core.Maths.NumericStrings;
 using VALREREL.ZenneLor.Common.Databases.QueryManagers;
+using VALREREL.ZenneLor.Common.GeographicFeatures.Streets;
 using VALREREL.ZenneLor.Common.Geographics.Units;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureInterpolationMethods.Interfaces;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureMatchScorers;
@@ -114,7 +115,7 @@ namespace VALREREL.ZenneLor.Common.Core.Geocoders.ReferenceDatasets.Sources.Abst
 
         /// <summary>
         /// Runs each query through the QueryManager, reads every row into reference features,
-        /// keeps the valid candidates as matched features (one per feature id) and scores them.
+        /// keeps the valid candidates as matched features (one per feature id, side and address) and scores them.
         /// The first query that fails stops the loop and is reported on the set.
         /// </summary>
         public ReferenceSourceQueryResultSet GetFeatures(ParameterSet parameterSet, ReferenceSourceQuery[] queries)
@@ -177,7 +178,11 @@ namespace VALREREL.ZenneLor.Common.Core.Geocoders.ReferenceDatasets.Sources.Abst
                         result.NumberOfInValidCandidates++;
                         continue;
                     }
-                    string key = referenceFeature.PrimaryId + "|" + referenceFeature.SecondaryId + "|" + result.Side;
+                    // A source may read one row into several sides or names (ESRI): those are
+                    // distinct candidates.
+                    NickleStreet street = referenceFeature.StreetAddressableGeographicFeature as NickleStreet;
+                    string key = referenceFeature.PrimaryId + "|" + referenceFeature.SecondaryId + "|" + result.Side
+                        + "|" + referenceFeature.StreetAddressableGeographicFeature + "|" + (street != null ? street.StreetSide.ToString() : "");
                     if (referenceFeature.PrimaryId != null && !seen.Add(key))
                     {
                         continue;

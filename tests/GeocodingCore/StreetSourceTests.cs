@@ -125,6 +125,31 @@ namespace VALREREL.ZenneLor.Tests.GeocodingCore
         }
 
         [Fact]
+        public void NearbyMatchesKeepSegmentsFewerBlocksAwayThanTheLimit()
+        {
+            TigerLines2010 source = new TigerLines2010(DataProviderType.SqlServer, DatabaseType.SqlServer, ConnectionString);
+            ParameterSet parameters = Parameters("123", "MAIN");
+            parameters.ShouldAllowNearbyMatches = true;
+            parameters.GeocoderConfiguration.FeatureMatchingConfiguration.ShouldAllowNearbyMatches = true;
+
+            ReferenceSourceQuery query = source.BuildExactSoundexQueries(parameters)[0];
+            Assert.Contains("zip like @param2", query.Sql);
+            Assert.DoesNotContain("fromHn_Number >=", query.Sql);
+            Assert.Equal("900%", query.SqlCommand.Parameters["param2"].Value);
+
+            // Segments of about 922 m: 201-299 lies 78 numbers (3.7 blocks of 200 m) away, 2001-2099 about 88 blocks.
+            Func<string, string, string, object[]> segment = (id, from, to) => new object[] { "featurePrimaryId", id, "tlid", id,
+                "fromLon", -118.30, "fromLat", 34.02, "toLon", -118.29, "toLat", 34.02, "name", "MAIN", "sufTypAbrv", "ST",
+                "lFromAdd_Number", from, "lToAdd_Number", to, "lfromHN_Number", from, "ltoHN_Number", to, "lZip", "90089", "lplaceName10", "LOS ANGELES" };
+            ReferenceSourceQueryResult result = Read(source, parameters, query, Rows(query.Sql, segment("1", "101", "199"), segment("2", "201", "299"), segment("3", "2001", "2099")));
+
+            Assert.Equal(new[] { "1", "2" }, result.MatchedFeatureCandidateSet.MatchedFeatures.Select(m => m.PrimaryIdValue));
+            Assert.Equal(1, result.NumberOfInValidCandidates);
+            NickleStreet near = (NickleStreet)result.MatchedFeatureCandidateSet.MatchedFeatures[1].MatchedReferenceFeature.StreetAddressableGeographicFeature;
+            Assert.Equal(3.7, near.GetMinBlocksAway(parameters.StreetAddress, 200), 1);
+        }
+
+        [Fact]
         public void TigerLines2008AsTablesReadsThe2000PlaceColumns()
         {
             TigerLines2008AsTables source = new TigerLines2008AsTables(DataProviderType.SqlServer, DatabaseType.SqlServer, ConnectionString);

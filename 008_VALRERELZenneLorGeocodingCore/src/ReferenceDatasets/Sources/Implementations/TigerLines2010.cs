@@ -33,7 +33,6 @@ using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParserManagers.Fac
 using VALREREL.ZenneLor.Common.Geometries.Points;
 using VALREREL.ZenneLor.Common.Core.TextEncodings.Soundex;
 using System.Data.Common;
-using SQLSpatialTools;
 using VALREREL.ZenneLor.Common.Utils.Strings;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureInterpolationMethods.Interfaces;

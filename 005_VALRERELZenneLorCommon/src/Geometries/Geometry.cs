@@ -1,3 +1,5 @@
+using System;
+using System.Data.SqlTypes;
 using Microsoft.SqlServer.Types;
 using VALREREL.ZenneLor.Common.Geographics.Units;
 
@@ -24,5 +26,29 @@ namespace VALREREL.ZenneLor.Common.Geometries
 
         public bool Valid { get; set; }
         public string Error { get; set; }
+
+        /// <summary>
+        /// The shape as a SQL Server geography of the given SRID (x is the longitude).
+        /// </summary>
+        public SqlGeography ToSqlGeography(int srid)
+        {
+            return SqlGeography.STGeomFromText(new SqlChars(ToWellKnownText()), srid);
+        }
+
+        /// <summary>
+        /// The shape as a SQL Server geometry of the given SRID.
+        /// </summary>
+        public SqlGeometry ToSqlGeometry(int srid)
+        {
+            return SqlGeometry.STGeomFromText(new SqlChars(ToWellKnownText()), srid);
+        }
+
+        /// <summary>
+        /// The shape as well-known text, x before y; shapes that have no such form throw.
+        /// </summary>
+        public virtual string ToWellKnownText()
+        {
+            throw new NotSupportedException(GetType().Name + " has no well-known text form");
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using VALREREL.ZenneLor.Common.Addresses;
 using VALREREL.ZenneLor.Common.Core.Geographics.Features.Interfaces;
 using VALREREL.ZenneLor.Common.Geometries;
@@ -16,6 +17,13 @@ namespace VALREREL.ZenneLor.Common.GeographicFeatures.AddressPoints
         /// The address's point; a Point unless a caller sets another shape.
         /// </summary>
         public Geometry Geometry { get; set; }
+
+        /// <summary>
+        /// What went wrong reading the point, if anything.
+        /// </summary>
+        public string Error { get; set; }
+        public Exception Exception { get; set; }
+        public bool ExceptionOccurred { get; set; }
 
         public PennyAddressPoint()
         {

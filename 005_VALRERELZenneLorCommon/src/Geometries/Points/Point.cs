@@ -16,10 +16,14 @@ namespace VALREREL.ZenneLor.Common.Geometries.Points
         {
         }
 
+        /// <summary>
+        /// A point at known coordinates, which makes it valid.
+        /// </summary>
         public Point(double x, double y)
         {
             X = x;
             Y = y;
+            Valid = true;
         }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Globalization;
 using VALREREL.ZenneLor.Common.Geometries.Points;
 
 namespace VALREREL.ZenneLor.Common.Geometries.Polygons
@@ -61,6 +63,31 @@ namespace VALREREL.ZenneLor.Common.Geometries.Polygons
                 return new double[] { cx / (3 * area2), cy / (3 * area2) };
             }
             set { centroid = value; }
+        }
+
+        /// <summary>
+        /// POLYGON with one ring per part, each closed on its first point.
+        /// </summary>
+        public override string ToWellKnownText()
+        {
+            int[] starts = Parts != null && Parts.Length > 0 ? Parts : new int[] { 0 };
+            List<string> rings = new List<string>();
+            for (int part = 0; part < starts.Length; part++)
+            {
+                int start = starts[part];
+                int end = part + 1 < starts.Length ? starts[part + 1] : Points.Length;
+                List<string> ring = new List<string>();
+                for (int i = start; i < end; i++)
+                {
+                    ring.Add(Points[i].X.ToString("R", CultureInfo.InvariantCulture) + " " + Points[i].Y.ToString("R", CultureInfo.InvariantCulture));
+                }
+                if (end > start && (Points[start].X != Points[end - 1].X || Points[start].Y != Points[end - 1].Y))
+                {
+                    ring.Add(ring[0]);
+                }
+                rings.Add("(" + string.Join(", ", ring) + ")");
+            }
+            return "POLYGON (" + string.Join(", ", rings) + ")";
         }
     }
 }

@@ -18,14 +18,8 @@ using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureInterpolationMethods.Im
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.FeatureMatchingResults;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.Qualities;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceFeatures;
-using VALREREL.ZenneLor.Common.Core.Databases.SelectQueries;
-using VALREREL.ZenneLor.Common.Core.Databases.SearchStringModifiers;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.ReferenceSources;
-using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Locators;
 using VALREREL.ZenneLor.Common.GeographicFeatures.AddressPoints;
-using VALREREL.ZenneLor.Common.Core.Databases.Loading;
-using VALREREL.ZenneLor.Common.Census.Utils;
-using VALREREL.ZenneLor.Geocoding.Core.Queries.Parameters.Sets;
 using VALREREL.ZenneLor.Common.Core.Geographics.Features;
 using VALREREL.ZenneLor.Common.Core.Geographics.Features.Interfaces;
 using VALREREL.ZenneLor.Common.Geometries;
@@ -35,19 +29,6 @@ using VALREREL.ZenneLor.Common.Geographics.Units;
 using VALREREL.ZenneLor.Common.Core.TextEncodings.Soundex;
 using VALREREL.ZenneLor.Common.Utils.Numbers;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureMatchingMethods;
-using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureMatchingMethods.Implementations;
-using VALREREL.ZenneLor.Common.Utils.DotNetFrameworks;
-using VALREREL.ZenneLor.Common.Census.Blocks;
-using VALREREL.ZenneLor.Common.Census.BlockGroups;
-using VALREREL.ZenneLor.Common.Census.CensusTracts;
-using VALREREL.ZenneLor.Common.Census.Counties;
-using VALREREL.ZenneLor.Common.Census.MinorCivilDivisions;
-using VALREREL.ZenneLor.Common.Census.PlaceTypes;
-using VALREREL.ZenneLor.Common.Census.States;
-using VALREREL.ZenneLor.Common.Geographics.Features;
-using VALREREL.ZenneLor.Common.Geographics.Feautures;
-using VALREREL.ZenneLor.Common.Geographics.Projections;
-using VALREREL.ZenneLor.Common.Geographics.Projections.DotNetFrameworks.SqlServer;
 using VALREREL.ZenneLor.Common.GeographicObjects.Coordinates;
 using VALREREL.ZenneLor.Common.Core.Geocoders.FeatureMatching;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceSourceQueries;
@@ -312,14 +293,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                     }
                 }
             }
-            // This check overwrites the result of the state checks, so when shouldThrowException
-            // is false an address with a missing or invalid state still returns true if city,
-            // number and street name are present.
-            if (address.HasCity && address.Number != null && address.Number != "" && address.StreetName != null && address.StreetName != "")
-            {
-                ret = true;
-            }
-            else
+            if (!(address.HasCity && address.Number != null && address.Number != "" && address.StreetName != null && address.StreetName != ""))
             {
                 ret = false;
                 if (shouldThrowException)
@@ -415,9 +389,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
             cmd.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param4", SqlDbType.VarChar, parameterSet.StreetAddress.ZIP));
             if (parameterSet.StreetAddress.NameIsNumericAbbreviation)
             {
-                // Here the Soundex encoding is applied twice to the words form of the numeric
-                // name, while param2 and param6 are encoded once.
-                cmd.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param5", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(SoundexEncoder.ComputeEncodingOld(NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName, true)))));
+                cmd.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param5", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName, true))));
             }
             else if (parameterSet.StreetAddress.NameIsNumberWords)
             {

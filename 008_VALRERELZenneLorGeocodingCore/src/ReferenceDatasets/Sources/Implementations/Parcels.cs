@@ -4,10 +4,10 @@ using System.Data.SqlClient;
 
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.LastLines;
 using VALREREL.ZenneLor.Common.Addresses;
+using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Core.Geocoders.FeatureMatching;
 using VALREREL.ZenneLor.Common.Core.Geographics.Features.Interfaces;
-using VALREREL.ZenneLor.Common.Core.TextEncodings.Soundex;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Exceptions.Geocoding.Parameters;
 using VALREREL.ZenneLor.Common.GeographicFeatures.AddressPoints;
@@ -16,7 +16,6 @@ using VALREREL.ZenneLor.Common.Geographics.Units;
 using VALREREL.ZenneLor.Common.Geometries;
 using VALREREL.ZenneLor.Common.Geometries.Polygons;
 using VALREREL.ZenneLor.Common.Utils.Databases;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Common.Utils.Numbers;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureInterpolationMethods.Implementations;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureMatchingMethods;
@@ -200,9 +199,8 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
         }
         #endregion
         /// <summary>
-        /// An invalid state marks the result false, but the city, number and street name check
-        /// afterwards overwrites ret, so with shouldThrowException false a bad state alone does not
-        /// fail validation. With it true, the first failure throws.
+        /// Returns false or throws, depending on shouldThrowException, for a missing or unknown
+        /// state, or a missing city, house number or street name.
         /// </summary>
         public override bool ValidateParameters(StreetAddress streetAddress, bool shouldThrowException)
         {
@@ -232,11 +230,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
             // Only the city is checked here, not the ZIP, even though the query matches on city or
             // ZIP.
-            if ((vsa.HasCity) && (vsa.Number != null) && (vsa.Number != "") && (vsa.StreetName != null) && (vsa.StreetName != ""))
-            {
-                ret = true;
-            }
-            else
+            if (!((vsa.HasCity) && (vsa.Number != null) && (vsa.Number != "") && (vsa.StreetName != null) && (vsa.StreetName != "")))
             {
                 ret = false;
                 if (shouldThrowException)
@@ -339,13 +333,11 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
             cmd.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param5", SqlDbType.VarChar, parameterSet.StreetAddress.State));
             if (parameterSet.StreetAddress.NameIsNumericAbbreviation)
             {
-                // The alternate name is passed through the soundex encoder (twice for @param6,
-                // once for @param7) and compared to Name with plain equality.
-                cmd.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param6", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(SoundexEncoder.ComputeEncodingOld(NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName, true)))));
+                cmd.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param6", SqlDbType.VarChar, NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName, true)));
             }
             else if (parameterSet.StreetAddress.NameIsNumberWords)
             {
-                cmd.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param7", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(NumberUtils.WordsToNumericAbbreviation(parameterSet.StreetAddress.StreetName))));
+                cmd.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param7", SqlDbType.VarChar, NumberUtils.WordsToNumericAbbreviation(parameterSet.StreetAddress.StreetName)));
             }
             // The query keeps its own clone of the parameters and address, so later changes to
             // parameterSet do not reach it.

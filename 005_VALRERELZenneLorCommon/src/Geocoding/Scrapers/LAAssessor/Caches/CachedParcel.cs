@@ -13,8 +13,7 @@ namespace VALREREL.ZenneLor.Geocoding.Scrapers.LAAssessor.Caches
     {
         /// <summary>
         /// Reads the cache's coordinate text: points separated by white space, each "longitude,latitude"
-        /// with an optional third value (the height) that is ignored, as in KML. Throws on a point that
-        /// is not two numbers.
+        /// with an optional third value (the height) that is ignored, as in KML.
         /// </summary>
         public static CachedParcel FromCoordinateString(string coordinates)
         {
@@ -22,10 +21,6 @@ namespace VALREREL.ZenneLor.Geocoding.Scrapers.LAAssessor.Caches
             foreach (string tuple in (coordinates ?? "").Split(new char[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] values = tuple.Split(',');
-                if (values.Length < 2)
-                {
-                    throw new FormatException("Not a longitude,latitude pair: '" + tuple + "'");
-                }
                 points.Add(new Point(Double.Parse(values[0], CultureInfo.InvariantCulture), Double.Parse(values[1], CultureInfo.InvariantCulture)));
             }
 

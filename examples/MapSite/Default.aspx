@@ -14,7 +14,7 @@
 </tr>
 <tr>
 <td colspan="2">
-<static:GoogleStaticMap ID="staticmap" runat="server" Width="300" Height="150" />
+<static:GoogleStaticMap ID="staticmap" runat="server" Width="300" Height="150" PreserveState="true" />
 <map:GoogleStreetviewPanorama ID="pano" runat="server" Width="300px" Height="150px" />
 </td>
 </tr>

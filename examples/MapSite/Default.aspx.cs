@@ -86,8 +86,9 @@ namespace MapSite
         private void MapClick(object sender, CoordinatesEventArgs e)
         {
             GoogleMarker added = new GoogleMarker("click" + map.Overlays.Count, e.Point);
-            map.Overlays.Add(added);
-            e.MapCommand = Status("Server got a click at " + e.Point.ToString("C") + " and added marker " + added.ID + ".");
+            // Kept with the map's overlays: the answer then also brings their hidden field and the sidebar up to date.
+            map.Overlays.StateChanged = true;
+            e.MapCommand = map.AddOverlay(added, true) + Status("Server got a click at " + e.Point.ToString("C") + " and added marker " + added.ID + ".");
         }
 
         private void OverlayClick(object sender, OverlayEventArgs e)

@@ -633,7 +633,7 @@
         if (!this.flags.infoWindow) return;
         var map = this;
         this.closeInfoWindow();
-        var box = el("div", "position:absolute;background:#fff;border:1px solid #555;padding:6px 18px 6px 6px;font:12px sans-serif;max-width:" +
+        var box = el("div", "position:absolute;background:#fff;border:1px solid #555;padding:6px 18px 6px 6px;font:12px sans-serif;width:max-content;max-width:" +
             ((opts && opts.maxWidth) || 240) + "px;box-shadow:2px 2px 4px rgba(0,0,0,.3);", this.floatPane);
         box.className = "ginfowindow";
         box.appendChild(typeof node == "string" ? document.createTextNode(node) : node);

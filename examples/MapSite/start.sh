@@ -18,4 +18,7 @@ for i in $(seq 1 60); do
     if (exec 3<>/dev/tcp/127.0.0.1/9117) 2>/dev/null && (exec 3<>/dev/tcp/127.0.0.1/8117) 2>/dev/null; then break; fi
     sleep 1
 done
+# The page served to the very first request compiles the page, and its view state then fails to validate
+# when posted back (seen here with mono-fastcgi-server4), so that first request is made here.
+(exec 3<>/dev/tcp/127.0.0.1/8117 && printf 'GET /Default.aspx HTTP/1.0\r\nHost: 127.0.0.1\r\n\r\n' >&3 && cat <&3 >/dev/null) 2>/dev/null || true
 echo "Example site on http://127.0.0.1:8117/Default.aspx (map services stand-in on 127.0.0.1:8118)"

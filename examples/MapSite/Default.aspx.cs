@@ -38,13 +38,16 @@ namespace MapSite
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            // Settings that no hidden field keeps across a postback.
+            map.GoogleKey = staticmap.GoogleKey = pano.GoogleKey = "standin";
+            staticmap.ZoomToMarkers = false;
+            pano.Center = new GoogleLatLng(40.7127, -74.0059);
             if (IsPostBack)
             {
                 if (!IsCallback)
                     status.Text = "Posted back: centre " + map.Center.ToString("C") + ", zoom " + map.Zoom + ", " + map.Overlays.Count + " overlays.";
                 return;
             }
-            map.GoogleKey = staticmap.GoogleKey = pano.GoogleKey = "standin";
             map.Center = new GoogleLatLng(40.7128, -74.006);
             map.Zoom = 13;
 
@@ -76,10 +79,8 @@ namespace MapSite
 
             staticmap.Center = map.Center;
             staticmap.Zoom = 12;
-            staticmap.ZoomToMarkers = false;
             staticmap.Overlays.Add(new GoogleStaticMarker("hall", hall.Point, Color.Red, 'H', GoogleStaticMarkerSize.Mid));
 
-            pano.Center = hall.Point;
             status.Text = "Click the map, drag the pier marker or click the static map.";
         }
 

@@ -145,7 +145,8 @@
 
     function GMarker(point, opts) {
         this.point = point;
-        this.opts = opts && opts.x === undefined ? opts : { icon: opts };
+        // The second argument is either the marker's options or its icon.
+        this.opts = opts instanceof GIcon ? { icon: opts } : (opts || {});
     }
     GMarker.prototype = new GOverlay();
     GMarker.prototype.getPoint = function () { return this.point; };

@@ -8,6 +8,8 @@
     var google = window.google = window.google || {};
     google.loader = google.loader || { ClientLocation: null };
     google.load = function (module, version, opts) {
+        // The page may have included the API itself already.
+        if (window.GMap2) { if (opts && opts.callback) opts.callback(); return; }
         var script = document.createElement("script");
         script.type = "text/javascript";
         script.src = base + "/maps?file=api&v=2" + (version ? "." + version : "");

@@ -2478,12 +2478,12 @@ namespace Tellelin.Map
 				this.ContinuousZoomEnabled = bool.Parse(postCollection[this.ClientID + "contzoom"]);
 			if (!string.IsNullOrEmpty(postCollection[this.ClientID + "wheelzoom"]))
 				this.MouseWheelZoomEnabled = bool.Parse(postCollection[this.ClientID + "wheelzoom"]);
-			if (!string.IsNullOrEmpty(postCollection[this.ClientID + "maptype"]))
-				this.DefaultMap = this.SetDefaultMapType(postCollection[this.ClientID + "maptype"]);
 			if (!string.IsNullOrEmpty(postCollection[this.ClientID + "mapoverlays"]))
 				this.collOverlays = (GoogleOverlayCollection)MapUtils.DeSerialize(postCollection[this.ClientID + "mapoverlays"], typeof(GoogleOverlayCollection));
 			if (!string.IsNullOrEmpty(postCollection[this.ClientID + "options"]))
 				this.opts = (GoogleMapOptions)MapUtils.DeSerialize(postCollection[this.ClientID + "options"], typeof(GoogleMapOptions));
+			if (!string.IsNullOrEmpty(postCollection[this.ClientID + "maptype"]))
+				this.DefaultMap = this.SetDefaultMapType(postCollection[this.ClientID + "maptype"]);
 			if (!string.IsNullOrEmpty(postCollection[this.ClientID + "handlers"]))
 				this.mch = (MapClientSideHandlers)MapUtils.DeSerialize(postCollection[this.ClientID + "handlers"], typeof(MapClientSideHandlers));
 			if (!string.IsNullOrEmpty(postCollection[this.ClientID + "controls"]))

@@ -121,6 +121,7 @@ namespace VALREREL.ZenneLor.Tests.Map
             map.MapControls.Add(new GoogleSmallZoomControl("zoom", new GoogleControlPosition(GoogleControlAnchor.G_ANCHOR_BOTTOM_LEFT, new GoogleSize(5, 6))));
             map.Options.Size = new GoogleSize(300, 200);
             map.Options.MapTypes.Add(new GoogleSkyMap());
+            map.DefaultMap = map.Options.MapTypes[3];
             map.ClientSideHandlers.OnClick = "alert(1);";
 
             string html = MapPage.Render(map);
@@ -150,6 +151,7 @@ namespace VALREREL.ZenneLor.Tests.Map
             Assert.Equal("GSize(300, 200)", back.Options.Size.ToString());
             Assert.Equal(4, back.Options.MapTypes.Count);
             Assert.IsType<GoogleSkyMap>(back.Options.MapTypes[3]);
+            Assert.IsType<GoogleSkyMap>(back.DefaultMap);
             Assert.Equal("alert(1);", back.ClientSideHandlers.OnClick);
         }
     }

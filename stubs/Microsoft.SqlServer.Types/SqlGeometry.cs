@@ -62,6 +62,19 @@ namespace Microsoft.SqlServer.Types
         }
 
         /// <summary>
+        /// The value as GML (written by NetTopologySuite's GML writer).
+        /// </summary>
+        public SqlXml AsGml()
+        {
+            System.IO.StringWriter text = new System.IO.StringWriter();
+            using (System.Xml.XmlWriter writer = System.Xml.XmlWriter.Create(text, new System.Xml.XmlWriterSettings { OmitXmlDeclaration = true }))
+            {
+                new NetTopologySuite.IO.GML2.GMLWriter().Write(geometry, writer);
+            }
+            return new SqlXml(System.Xml.XmlReader.Create(new System.IO.StringReader(text.ToString())));
+        }
+
+        /// <summary>
         /// The value as well-known text.
         /// </summary>
         public SqlChars STAsText()

@@ -47,6 +47,14 @@ namespace VALREREL.ZenneLor.Common.Geographics.Units
             return value * factor * factor;
         }
 
+        /// <summary>
+        /// A length given in "from" units in "to" units: 2 kilometers are 2,000 meters.
+        /// </summary>
+        public static double ConvertLength(LinearUnitTypes from, LinearUnitTypes to, double value)
+        {
+            return value * MetersPer(from) / MetersPer(to);
+        }
+
         private static double MetersPer(LinearUnitTypes unit)
         {
             switch (unit)

@@ -1,17 +1,10 @@
 using System.Text;
-using VALREREL.ZenneLor.Common.Addresses.PoBoxes;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureMatchScorers;
-using VALREREL.ZenneLor.Geocoding.Core.Databases.SchemaManagers;
-using VALREREL.ZenneLor.Geocoding.Core.Metadata.AbstractClasses;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.FeatureMatchingResults;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.MatchedFeatures;
-using VALREREL.ZenneLor.Geocoding.Core.Metadata.Processes;
-using VALREREL.ZenneLor.Geocoding.Core.Metadata.Processes.Implementations.CandidateProcessing;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.Qualities;
-using VALREREL.ZenneLor.Geocoding.Core.Metadata.ReferenceResults;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.ReferenceSources;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceFeatures;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Interfaces;

@@ -548,7 +548,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Runners.Databases
                                         if (stringErrorBounds.Length > 18 || geocode.GeocodedError.ErrorBounds > 99999999)
                                         {
                                             //convert to kilometers
-                                            geocode.GeocodedError.ErrorBounds = UnitConverter.ConvertArea(LinearUnitTypes.Meters, LinearUnitTypes.Kilometers, geocode.GeocodedError.ErrorBounds);
+                                            geocode.GeocodedError.ErrorBounds = UnitConverter.ConvertLength(LinearUnitTypes.Meters, LinearUnitTypes.Kilometers, geocode.GeocodedError.ErrorBounds);
                                             geocode.GeocodedError.ErrorBounds = Math.Round(geocode.GeocodedError.ErrorBounds, 3);
                                             geocode.GeocodedError.ErrorBoundsUnit = LinearUnitTypes.Kilometers;
                                         }
@@ -777,41 +777,13 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Runners.Databases
                                     command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldSuiteNumber", SqlDbType.NVarChar, geocode.MatchedAddress.SuiteNumber));
                                     command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldCity", SqlDbType.NVarChar, geocode.MatchedAddress.City));
 
-                                    if (!string.IsNullOrEmpty(geocode.MatchedAddress.ConsolidatedCity))
-                                    {
-                                        command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldConsolidatedCity", SqlDbType.NVarChar, geocode.MatchedAddress.ConsolidatedCity));
-                                    }
-                                    else
-                                    {
-                                        command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldConsolidatedCity", SqlDbType.NVarChar, geocode.MatchedAddress.Name));
-                                    }
+                                    command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldConsolidatedCity", SqlDbType.NVarChar, geocode.MatchedAddress.ConsolidatedCity));
 
-                                    if (!string.IsNullOrEmpty(geocode.MatchedAddress.MinorCivilDivision))
-                                    {
-                                        command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldMinorCivilDivision", SqlDbType.NVarChar, geocode.MatchedAddress.MinorCivilDivision));
-                                    }
-                                    else
-                                    {
-                                        command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldMinorCivilDivision", SqlDbType.NVarChar, geocode.MatchedAddress.Phone));
-                                    }
+                                    command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldMinorCivilDivision", SqlDbType.NVarChar, geocode.MatchedAddress.MinorCivilDivision));
 
-                                    if (!string.IsNullOrEmpty(geocode.MatchedAddress.CountySubregion))
-                                    {
-                                        command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldCountySubRegion", SqlDbType.NVarChar, geocode.MatchedAddress.CountySubregion));
-                                    }
-                                    else
-                                    {
-                                        command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldCountySubRegion", SqlDbType.NVarChar, geocode.MatchedAddress.NonParsedStreetAddress));
-                                    }
+                                    command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldCountySubRegion", SqlDbType.NVarChar, geocode.MatchedAddress.CountySubregion));
 
-                                    if (!string.IsNullOrEmpty(geocode.MatchedAddress.County))
-                                    {
-                                        command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldCounty", SqlDbType.NVarChar, geocode.MatchedAddress.County));
-                                    }
-                                    else
-                                    {
-                                        command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldCounty", SqlDbType.NVarChar, geocode.MatchedAddress.Id));
-                                    }
+                                    command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldCounty", SqlDbType.NVarChar, geocode.MatchedAddress.County));
 
                                     command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldState", SqlDbType.NVarChar, geocode.MatchedAddress.State));
                                     command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldZip", SqlDbType.NVarChar, geocode.MatchedAddress.ZIP));

@@ -1,26 +1,16 @@
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.StandardizedAddressElements;
 using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Core.Geocoders.FeatureMatching;
 using VALREREL.ZenneLor.Common.Core.Geocoders.GeocodingQueries;
-using VALREREL.ZenneLor.Common.Core.Geocoders.ReferenceDatasets.ReferenceDatasets.Sources;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
-using VALREREL.ZenneLor.Common.Databases.SchemaManagers.DatabaseTables.Base;
-using VALREREL.ZenneLor.Common.Databases.VersionManagers;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Geographics.Units;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.BestMatchMethods.Interfaces;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureInterpolationMethods.Interfaces;
-using VALREREL.ZenneLor.Geocoding.Core.Database;
-using VALREREL.ZenneLor.Geocoding.Core.Metadata.Referencing;
+using VALREREL.ZenneLor.Geocoding.Core.Metadata.FeatureMatchingResults;
 using VALREREL.ZenneLor.Geocoding.Core.OutputData;
-using VALREREL.ZenneLor.Common.Core.Queries;
 using VALREREL.ZenneLor.Geocoding.Core.Queries;
 using VALREREL.ZenneLor.Common.Databases.QueryManagers;
-using VALREREL.ZenneLor.Common.Databases.Queries.SelectQueries;
-using VALREREL.ZenneLor.Common.Databases.Queries.SelectQueries.SelectListManagers;
-using VALREREL.ZenneLor.Common.Databases.Queries.SelectQueries.FromManagers;
 using VALREREL.ZenneLor.Geocoding.Core.Algorithms.BestMatchMethods.AbstractClasses;
 
 namespace VALREREL.ZenneLor.Geocoding.Core.Algorithms.BestMatchMethods.Implementations

@@ -132,8 +132,7 @@ namespace VALREREL.ZenneLor.Common.Core.Geocoders.ReferenceDatasets.Sources.Abst
                     result.Attempted = true;
                     query.Attempted = true;
                     result.Start();
-                    QueryManager.AddParameters(query.SqlCommand.Parameters);
-                    DataTable dataTable = QueryManager.ExecuteDataTable(query.SqlCommand.CommandType, query.SqlCommand.CommandText, true);
+                    DataTable dataTable = ExecuteQuery(query);
                     int rowCount = dataTable != null ? dataTable.Rows.Count : 0;
                     result.End(rowCount);
                     query.NumberOfResultRows = rowCount;
@@ -156,6 +155,15 @@ namespace VALREREL.ZenneLor.Common.Core.Geocoders.ReferenceDatasets.Sources.Abst
                 }
             }
             return ret;
+        }
+
+        /// <summary>
+        /// Runs one query with its parameters through the QueryManager and gives its rows.
+        /// </summary>
+        protected virtual DataTable ExecuteQuery(ReferenceSourceQuery query)
+        {
+            QueryManager.AddParameters(query.SqlCommand.Parameters);
+            return QueryManager.ExecuteDataTable(query.SqlCommand.CommandType, query.SqlCommand.CommandText, true);
         }
 
         /// <summary>

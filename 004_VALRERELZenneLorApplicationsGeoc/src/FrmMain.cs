@@ -1,12 +1,17 @@
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
+using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.ConfigurationPanels;
+using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.GeocoderPanels;
+using VALREREL.ZenneLor.Geocoding.Core.Configurations;
 
 namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder
 {
     /// <summary>
     /// The main window: one tab a panel, a status strip whose bar and label the panels write to,
-    /// and the TraceSource the panels log to.
+    /// and the TraceSource the panels log to. Given a configuration, it hosts every panel, all
+    /// sharing that one GeocoderConfiguration and one output window, and saves the configuration
+    /// to its file when the window closes.
     /// </summary>
     public class FrmMain : Form
     {
@@ -14,6 +19,9 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder
         public ToolStripProgressBar ToolStripProgressBar { get; set; }
         public ToolStripStatusLabel ToolStripStatusLabel { get; set; }
         public TabControl TabControl { get; set; }
+        public GeocoderConfiguration GeocoderConfiguration { get; set; }
+        public string ConfigurationFilePath { get; set; }
+        public FrmGeocodeOutput FrmGeocodeOutput { get; set; }
 
         public FrmMain()
         {
@@ -36,6 +44,26 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder
             Controls.Add(statusStrip);
         }
 
+        public FrmMain(GeocoderConfiguration geocoderConfiguration, string configurationFilePath)
+            : this()
+        {
+            GeocoderConfiguration = geocoderConfiguration;
+            ConfigurationFilePath = configurationFilePath;
+            FrmGeocodeOutput = new FrmGeocodeOutput();
+
+            FrmGeocodeCalculateScorePanel calculateScorePanel = new FrmGeocodeCalculateScorePanel();
+            calculateScorePanel.GeocoderConfiguration = GeocoderConfiguration;
+            calculateScorePanel.TraceSource = TraceSource;
+            calculateScorePanel.ToolStripProgressBar = ToolStripProgressBar;
+            calculateScorePanel.ToolStripStatusLabel = ToolStripStatusLabel;
+            AddPanel("Calculate Score", calculateScorePanel);
+
+            AddPanel("Feature Matching", new FrmConfigurationFeatureMatching(GeocoderConfiguration));
+            AddPanel("Reference Sources", new FrmConfigurationReferenceSources(GeocoderConfiguration));
+
+            FormClosed += FrmMain_FormClosed;
+        }
+
         /// <summary>
         /// Hosts a panel form in a tab of its own. TopLevel must be cleared before the form is added
         /// to the tab's controls.
@@ -49,6 +77,14 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder
             tabPage.Controls.Add(panel);
             TabControl.TabPages.Add(tabPage);
             panel.Show();
+        }
+
+        private void FrmMain_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (ConfigurationFilePath != null)
+            {
+                GeocoderConfiguration.SaveToFile(ConfigurationFilePath);
+            }
         }
     }
 }

@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder;
+using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.ConfigurationPanels;
+using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.GeocoderPanels;
+using VALREREL.ZenneLor.Geocoding.Core.Configurations;
+using VALREREL.ZenneLor.Geocoding.Core.OutputData;
+using Xunit;
+
+namespace VALREREL.ZenneLor.Tests.BatchGeocoder
+{
+    /// <summary>
+    /// The panels as the program hosts them: in the main window's tabs, over one configuration.
+    /// </summary>
+    public class PanelTests
+    {
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        /// <summary>
+        /// A panel loads (and binds to the configuration) when its tab is first shown.
+        /// </summary>
+        private static void ShowEveryTab(FrmMain main)
+        {
+            foreach (TabPage tabPage in main.TabControl.TabPages)
+            {
+                main.TabControl.SelectedTab = tabPage;
+                Application.DoEvents();
+                Assert.True(tabPage.Controls[0].Visible);
+            }
+        }
+
+        private static GeocoderConfiguration Defaults()
+        {
+            GeocoderConfiguration geocoderConfiguration = new GeocoderConfiguration();
+            geocoderConfiguration.SetDefaults();
+            return geocoderConfiguration;
+        }
+
+        [Fact]
+        public void EveryPanelOpensOnItsTabOverTheSharedConfiguration()
+        {
+            GeocoderConfiguration geocoderConfiguration = Defaults();
+            using (FrmMain main = new FrmMain(geocoderConfiguration, null))
+            {
+                main.Show();
+                ShowEveryTab(main);
+
+                Assert.Equal(new[] { "Calculate Score", "Feature Matching", "Reference Sources" }, main.TabControl.TabPages.Cast<TabPage>().Select(t => t.Text));
+                Form[] panels = main.TabControl.TabPages.Cast<TabPage>().Select(t => (Form)t.Controls[0]).ToArray();
+                Assert.Same(geocoderConfiguration, ((FrmGeocodeCalculateScorePanel)panels[0]).GeocoderConfiguration);
+                Assert.Same(geocoderConfiguration, ((FrmConfigurationFeatureMatching)panels[1]).GeocoderConfiguration);
+                Assert.Same(geocoderConfiguration, ((FrmConfigurationReferenceSources)panels[2]).GeocoderConfiguration);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void CalculateScoreGivesTheScoreAndPenaltiesOfAnAddressAgainstASegment()
+        {
+            GeocoderConfiguration geocoderConfiguration = Defaults();
+            using (FrmMain main = new FrmMain(geocoderConfiguration, null))
+            {
+                main.Show();
+                Form panel = (Form)main.TabControl.TabPages[0].Controls[0];
+                Find<TextBox>(panel, "txtInputAddress").Text = "123 MAIN ST";
+                Find<TextBox>(panel, "txtInputCity").Text = "LOS ANGELES";
+                Find<TextBox>(panel, "txtInputState").Text = "CA";
+                Find<TextBox>(panel, "txtInputZip").Text = "90089";
+                Find<TextBox>(panel, "textSegmentFrom").Text = "101";
+                Find<TextBox>(panel, "textSegmentTo").Text = "199";
+                Find<TextBox>(panel, "textSegmentName").Text = "MAIN";
+                Find<TextBox>(panel, "textSegmentSuffix").Text = "AVE";
+                Find<TextBox>(panel, "textSegmentCity").Text = "LOS ANGELES";
+                Find<TextBox>(panel, "textSegmentState").Text = "CA";
+                Find<TextBox>(panel, "textSegmentZip").Text = "90089";
+
+                Find<Button>(panel, "btnGeocodeOneParsed").PerformClick();
+                TextBox txtScore = Find<TextBox>(panel, "txtScore");
+                Pump(() => txtScore.Text != "");
+
+                // "ST" against "AVE" takes the whole suffix weight; everything else matches.
+                double suffixWeight = geocoderConfiguration.FeatureMatchingConfiguration.AttributeWeightingScheme.ProportionalWeightSuffix * 100.0;
+                Assert.Equal(100.0 - suffixWeight, double.Parse(txtScore.Text), 6);
+                Assert.Equal(suffixWeight, double.Parse(Find<TextBox>(panel, "txtPenaltySuffix").Text), 6);
+                Assert.Equal(suffixWeight.ToString(), Find<TextBox>(panel, "txtPenaltySuffixMax").Text);
+                Assert.Equal("0", Find<TextBox>(panel, "txtPenaltyName").Text);
+                Assert.Equal("0", Find<TextBox>(panel, "txtPenaltyNumberRange").Text);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheConfigurationFileIsWrittenWithDefaultsAndKeepsWhatThePanelsEdit()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "zl_" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                GeocoderConfiguration geocoderConfiguration = Program.LoadConfiguration(path);
+                Assert.True(File.Exists(path));
+                Assert.Equal(GeocoderConfiguration.DefaultVersion, geocoderConfiguration.Version);
+                Assert.True(geocoderConfiguration.ReferenceDatasetConfiguration.ShouldUseNavteq2012);
+
+                using (FrmMain main = new FrmMain(geocoderConfiguration, path))
+                {
+                    main.Show();
+                    ShowEveryTab(main);
+                    Form matching = (Form)main.TabControl.TabPages[1].Controls[0];
+                    Form sources = (Form)main.TabControl.TabPages[2].Controls[0];
+                    Find<TextBox>(matching, "txtMinimumMatchScore").Text = "73";
+                    Find<TextBox>(matching, "txtWeightCity").Text = "33";
+                    Find<CheckBox>(sources, "chkRefernceNavteq2012").Checked = false;
+                    main.Close();
+                }
+
+                GeocoderConfiguration loaded = Program.LoadConfiguration(path);
+                Assert.Equal(73, loaded.FeatureMatchingConfiguration.MinimumMatchScore);
+                Assert.Equal(33, loaded.FeatureMatchingConfiguration.AttributeWeightingScheme.WeightCity);
+                Assert.False(loaded.ReferenceDatasetConfiguration.ShouldUseNavteq2012);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void TheOutputWindowListsItsGeocodesAndHidesWhenClosed()
+        {
+            using (FrmGeocodeOutput output = new FrmGeocodeOutput())
+            {
+                Assert.True(output.IsHidden);
+                Geocode geocode = new Geocode(GeocoderConfiguration.DefaultVersion);
+                geocode.MatchScore = 97.5;
+                geocode.SourceType = "TIGER 2010";
+                GeocodeResultSet geocodeResultSet = new GeocodeResultSet { RecordId = "7" };
+
+                output.IsHidden = false;
+                output.Show();
+                output.AddGeocodeList(new List<Geocode> { geocode, null }, geocodeResultSet);
+
+                Assert.Equal(2, output.ListViewGeocodes.Items.Count);
+                ListViewItem row = output.ListViewGeocodes.Items[0];
+                Assert.Equal("7", row.Text);
+                Assert.Equal("97.5", row.SubItems[3].Text);
+                Assert.Equal("TIGER 2010", row.SubItems[7].Text);
+                Assert.Equal("No geocode", output.ListViewGeocodes.Items[1].SubItems[9].Text);
+
+                output.Close();
+                Assert.True(output.IsHidden);
+                Assert.False(output.Visible);
+                Assert.False(output.IsDisposed);
+            }
+        }
+    }
+}

@@ -30,6 +30,15 @@ namespace Microsoft.SqlServer.Types
         }
 
         /// <summary>
+        /// Reads GML (a point, line or polygon, with gml:pos, gml:posList or gml:coordinates)
+        /// with the given SRID.
+        /// </summary>
+        public static SqlGeometry GeomFromGml(SqlXml xml, int srid)
+        {
+            return new SqlGeometry(new NetTopologySuite.IO.GML2.GMLReader().Read(xml.Value), srid);
+        }
+
+        /// <summary>
         /// True for the SQL NULL value.
         /// </summary>
         public bool IsNull

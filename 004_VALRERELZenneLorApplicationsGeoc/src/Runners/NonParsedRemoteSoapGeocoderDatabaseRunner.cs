@@ -13,17 +13,16 @@ using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Census.OutputData.CensusRecords;
 using VALREREL.ZenneLor.Common.Core.Geocoders.GeocodingQueries.Options;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
+using VALREREL.ZenneLor.Common.GeographicFeatures.Streets;
 using VALREREL.ZenneLor.Common.Geographics.Units.Linears;
 using VALREREL.ZenneLor.Common.Geometries;
 using VALREREL.ZenneLor.Common.Geometries.Points;
-using VALREREL.ZenneLor.Common.Geographics.Units.Areas;
 using VALREREL.ZenneLor.Common.Geographics.Units;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Common.Utils.Numbers;
 using VALREREL.ZenneLor.Common.Utils.Strings;
 using VALREREL.ZenneLor.Core.WebServices.ResultCodes;
 using VALREREL.ZenneLor.Geocoding.Core.OutputData;
-using VALREREL.ZenneLor.Geocoding.Core.OutputData.Reporting;
+using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceFeatures.Implementations;
 using VALREREL.ZenneLor.Geocoding.Core.Runners.Databases;
 using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.VALRERELWebGISWebServices;
 using CensusOutputRecord = VALREREL.ZenneLor.Common.Census.OutputData.CensusRecords.CensusOutputRecord;
@@ -140,13 +139,9 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Runners
 
                 string apikey = options.GeocoderConfiguration.ServerConfiguration.ApiKey;
 
-                string version = options.GeocoderConfiguration.Version;
+                double version = options.GeocoderConfiguration.Version;
 
-                // Only the first matching feature is requested. The loop below still handles
-                // however many results the service returns.
-                bool shouldReturnFirstFeatureOnly = true;
-
-                string censusYear = options.GeocoderConfiguration.CensusConfiguration.CensusYearConfiguration.CensusYear;
+                Common.Census.CensusYear censusYear = options.GeocoderConfiguration.CensusConfiguration.CensusYearConfiguration.CensusYear;
                 bool IncludeSpatialReferenceData = options.ShouldOutputReferenceFeatureGeometry;
 
                 // Builds the ZIP sent to the service. For example, ZIP "90089" with ZIPPlus4
@@ -197,7 +192,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Runners
                        , sources
                        , apikey
                        , version
-                       , shouldReturnFirstFeatureOnly
+                       , options.ShouldOutputCensusFields
 
                        , censusYear
                        , IncludeSpatialReferenceData
@@ -285,6 +280,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Runners
         public static Geocode ConvertToGeocode(WebServiceGeocodeQueryResult webServiceGeocodeResult)
         {
             Geocode geocode = new Geocode(webServiceGeocodeResult.Version);
+            geocode.MatchedFeature.MatchedReferenceFeature = new NickleReferenceFeature { StreetAddressableGeographicFeature = new NickleStreet() };
             geocode.CensusTract = webServiceGeocodeResult.CensusTract;
             geocode.CensusBlockGroup = webServiceGeocodeResult.CensusBlockGroup;
             geocode.CensusBlock = webServiceGeocodeResult.CensusBlock;
@@ -533,6 +529,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Runners
             foreach (WebServiceGeocodeQueryResult webServiceGeocodeResult in webServiceGeocodeResultSet.WebServiceGeocodeQueryResults)
             {
                 Geocode geocode = new Geocode(webServiceGeocodeResult.Version);
+                geocode.MatchedFeature.MatchedReferenceFeature = new NickleReferenceFeature { StreetAddressableGeographicFeature = new NickleStreet() };
                 geocode.CensusYear = webServiceGeocodeResult.CensusYear;
                 geocode.NAACCRCensusTractCertaintyCode = webServiceGeocodeResult.NAACCRCensusTractCertaintyCode;
                 geocode.NAACCRCensusTractCertaintyName = webServiceGeocodeResult.NAACCRCensusTractCertaintyName;
@@ -796,6 +793,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Runners
         public static Geocode ConvertToGeocode(VALREREL.ZenneLor.Geocoding.Core.OutputData.WebServices.WebServiceGeocodeQueryResult webServiceGeocodeResult)
         {
             Geocode geocode = new Geocode(webServiceGeocodeResult.Version);
+            geocode.MatchedFeature.MatchedReferenceFeature = new NickleReferenceFeature { StreetAddressableGeographicFeature = new NickleStreet() };
             geocode.CensusTract = webServiceGeocodeResult.CensusTract;
             geocode.CensusBlockGroup = webServiceGeocodeResult.CensusBlockGroup;
             geocode.CensusBlock = webServiceGeocodeResult.CensusBlock;

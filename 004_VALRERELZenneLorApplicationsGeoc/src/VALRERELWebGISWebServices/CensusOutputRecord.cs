@@ -1,12 +1,13 @@
 namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.VALRERELWebGISWebServices {
     using System;
+    using VALREREL.ZenneLor.Common.Census;
     
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.233")]
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://geoservices.example/")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="https://geoservices.tamu.edu/")]
     public class CensusOutputRecord {
         
         private CensusYear censusYearField;

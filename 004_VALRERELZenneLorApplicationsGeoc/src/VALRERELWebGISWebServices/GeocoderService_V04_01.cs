@@ -6,6 +6,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.VALRERELWebGISW
     using System.Diagnostics;
     using System.Web.Services.Protocols;
     using System.ComponentModel;
+    using VALREREL.ZenneLor.Common.Census;
     
     
     /// <remarks/>

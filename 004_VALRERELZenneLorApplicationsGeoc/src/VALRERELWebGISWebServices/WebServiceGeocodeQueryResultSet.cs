@@ -4,8 +4,8 @@ using System.Diagnostics;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;
-using VALREREL.ZenneLor.Geocoding.Core.AddressQueries;
-using VALREREL.ZenneLor.Geocoding.Core.Metadata.Notes;
+using VALREREL.ZenneLor.Geocoding.Core.Metadata.FeatureMatchingResults;
+using VALREREL.ZenneLor.Geocoding.Core.OutputData;
 
 namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.VALRERELWebGISWebServices {
     /// <remarks/>

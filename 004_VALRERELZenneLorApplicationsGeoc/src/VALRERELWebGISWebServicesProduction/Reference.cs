@@ -1,4 +1,4 @@
-namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.VALRERELWebGISWebServicesProduction {
+namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.VALRERELWebGISWebServices {
   [System.Diagnostics.DebuggerStepThrough()]
   [System.ComponentModel.DesignerCategory("code")]
   [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.1")]

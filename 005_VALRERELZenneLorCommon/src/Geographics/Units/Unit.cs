@@ -10,6 +10,10 @@ namespace VALREREL.ZenneLor.Common.Geographics.Units
     [Serializable]
     public abstract class Unit
     {
+        public virtual UnitTypes UnitType
+        {
+            get { return UnitTypes.UNKNOWN; }
+        }
     }
 
     /// <summary>

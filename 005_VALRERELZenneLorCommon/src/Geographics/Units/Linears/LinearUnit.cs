@@ -10,6 +10,11 @@ namespace VALREREL.ZenneLor.Common.Geographics.Units.Linears
     {
         public LinearUnitTypes LinearUnitTypes { get; set; }
 
+        public override UnitTypes UnitType
+        {
+            get { return UnitTypes.LINEAR; }
+        }
+
         public LinearUnit()
         {
         }

@@ -13,6 +13,7 @@ using VALREREL.ZenneLor.Common.Databases.QueryManagers;
 using VALREREL.ZenneLor.Geocoding.Core;
 using VALREREL.ZenneLor.Geocoding.Core.Configurations;
 using VALREREL.ZenneLor.Geocoding.Core.ExternalGeocoders;
+using VALREREL.ZenneLor.Geocoding.Core.ExternalGeocoders.Google;
 using VALREREL.ZenneLor.Geocoding.Core.Geocoders;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.FeatureInterpolationResults;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.FeatureMatchingResults;
@@ -66,7 +67,7 @@ namespace VALREREL.ZenneLor.Tests.Geocoder
 
             configuration.ShouldUseExternalGeocoder = true;
             configuration.ExternalGeocoderType = ExternalGeocoderType.Google;
-            Assert.Throws<NotSupportedException>(() => configuration.BuildGeocoder());
+            Assert.IsType<ExternalGoogleGeocoder>(configuration.BuildGeocoder());
         }
 
         [Fact]

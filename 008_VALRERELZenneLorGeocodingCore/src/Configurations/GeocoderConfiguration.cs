@@ -5,10 +5,15 @@ using VALREREL.ZenneLor.AddressProcessing.Core.Configurations.OptimizationConfig
 using VALREREL.ZenneLor.AddressProcessing.Core.Configurations.ServerConfigurations;
 using VALREREL.ZenneLor.Common.Utils.Files;
 using VALREREL.ZenneLor.Geocoding.Core.Configurations.CensusConfigurations;
+using VALREREL.ZenneLor.Geocoding.Core.Configurations.ExternalGeocoderConfigurations;
 using VALREREL.ZenneLor.Geocoding.Core.Configurations.FeatureMatchingConfigurations;
 using VALREREL.ZenneLor.Geocoding.Core.Configurations.OutputHierarchyConfigurations;
 using VALREREL.ZenneLor.Geocoding.Core.Configurations.ReferenceDatasets;
 using VALREREL.ZenneLor.Geocoding.Core.ExternalGeocoders;
+using VALREREL.ZenneLor.Geocoding.Core.ExternalGeocoders.Bing;
+using VALREREL.ZenneLor.Geocoding.Core.ExternalGeocoders.Google;
+using VALREREL.ZenneLor.Geocoding.Core.ExternalGeocoders.Mapquest;
+using VALREREL.ZenneLor.Geocoding.Core.ExternalGeocoders.Yahoo;
 using VALREREL.ZenneLor.Geocoding.Core.Geocoders;
 
 namespace VALREREL.ZenneLor.Geocoding.Core.Configurations
@@ -34,6 +39,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Configurations
 
         public bool ShouldUseExternalGeocoder { get; set; }
         public ExternalGeocoderType ExternalGeocoderType { get; set; }
+        public ExternalGeocoderConfiguration ExternalGeocoderConfiguration { get; set; }
 
         /// <summary>
         /// Sub-configurations are created up front so that SetDefaults and the deserializer have
@@ -47,6 +53,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Configurations
             CensusConfiguration = new CensusConfiguration();
             OptimizationConfiguration = new OptimizationConfiguration();
             OutputHierarchyConfiguration = new OutputHierarchyConfiguration();
+            ExternalGeocoderConfiguration = new ExternalGeocoderConfiguration();
         }
 
         /// <summary>
@@ -62,20 +69,38 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Configurations
             CensusConfiguration.SetDefaults();
             OptimizationConfiguration.SetDefaults();
             OutputHierarchyConfiguration.SetDefaults();
+            ExternalGeocoderConfiguration.SetDefaults();
             ShouldUseExternalGeocoder = false;
             ExternalGeocoderType = ExternalGeocoderType.None;
         }
 
         /// <summary>
-        /// The geocoder this configuration describes: the local engine over the configured
-        /// reference sources. An outside service is not part of this engine, so asking for one
-        /// is an error.
+        /// The geocoder this configuration describes: with ShouldUseExternalGeocoder the client of
+        /// the chosen outside service (at the address and with the key of
+        /// ExternalGeocoderConfiguration), otherwise the local engine over the configured
+        /// reference sources.
         /// </summary>
         public IGeocoder BuildGeocoder()
         {
             if (ShouldUseExternalGeocoder && ExternalGeocoderType != ExternalGeocoderType.None)
             {
-                throw new NotSupportedException("The external geocoder " + ExternalGeocoderType + " is not available: only the local geocoder can be built");
+                switch (ExternalGeocoderType)
+                {
+                    case ExternalGeocoderType.Google:
+                        return new ExternalGoogleGeocoder(this);
+                    case ExternalGeocoderType.GoogleSearchApi:
+                        return new ExternalGoogleSearchApiGeocoder(this);
+                    case ExternalGeocoderType.Yahoo:
+                        return new ExternalYahooGeocoder(this);
+                    case ExternalGeocoderType.YahooApi:
+                        return new ExternalYahooSearchApiGeocoder(this);
+                    case ExternalGeocoderType.Bing:
+                        return new ExternalBingGeocoder(this);
+                    case ExternalGeocoderType.MapquestApi:
+                        return new ExternalMapquestSearchApiGeocoder(this);
+                    default:
+                        throw new NotSupportedException("Unexpected or unimplemented ExternalGeocoderType: " + ExternalGeocoderType);
+                }
             }
             return new LocalGeocoder(this);
         }

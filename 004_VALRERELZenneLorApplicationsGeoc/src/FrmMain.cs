@@ -1,8 +1,10 @@
+using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.ConfigurationPanels;
 using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.GeocoderPanels;
+using VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces;
 using VALREREL.ZenneLor.Geocoding.Core.Configurations;
 
 namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder
@@ -50,6 +52,26 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder
             GeocoderConfiguration = geocoderConfiguration;
             ConfigurationFilePath = configurationFilePath;
             FrmGeocodeOutput = new FrmGeocodeOutput();
+
+            FrmGeocodeSingleNonParsedPanel singlePanel = new FrmGeocodeSingleNonParsedPanel();
+            singlePanel.GeocoderConfiguration = GeocoderConfiguration;
+            singlePanel.FrmGeocodeOutput = FrmGeocodeOutput;
+            singlePanel.TraceSource = TraceSource;
+            singlePanel.ToolStripProgressBar = ToolStripProgressBar;
+            singlePanel.ToolStripStatusLabel = ToolStripStatusLabel;
+            AddPanel("Single Address", singlePanel);
+
+            // The input table's chooser finds the database plug-ins beside the program.
+            DatabaseTableChooserConfiguration databaseInputConfiguration = new DatabaseTableChooserConfiguration();
+            databaseInputConfiguration.SetToDefault();
+            databaseInputConfiguration.PathToDatabaseDLLs = AppDomain.CurrentDomain.BaseDirectory;
+            FrmGeocodeBatchNonParsedPanel batchPanel = new FrmGeocodeBatchNonParsedPanel(databaseInputConfiguration);
+            batchPanel.GeocoderConfiguration = GeocoderConfiguration;
+            batchPanel.FrmGeocodeOutput = FrmGeocodeOutput;
+            batchPanel.TraceSource = TraceSource;
+            batchPanel.ToolStripProgressBar = ToolStripProgressBar;
+            batchPanel.ToolStripStatusLabel = ToolStripStatusLabel;
+            AddPanel("Batch", batchPanel);
 
             FrmGeocodeCalculateScorePanel calculateScorePanel = new FrmGeocodeCalculateScorePanel();
             calculateScorePanel.GeocoderConfiguration = GeocoderConfiguration;

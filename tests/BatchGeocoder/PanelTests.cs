@@ -45,6 +45,11 @@ namespace VALREREL.ZenneLor.Tests.BatchGeocoder
             }
         }
 
+        private static T Panel<T>(FrmMain main) where T : Form
+        {
+            return main.TabControl.TabPages.Cast<TabPage>().Select(t => t.Controls[0]).OfType<T>().Single();
+        }
+
         private static GeocoderConfiguration Defaults()
         {
             GeocoderConfiguration geocoderConfiguration = new GeocoderConfiguration();
@@ -61,11 +66,14 @@ namespace VALREREL.ZenneLor.Tests.BatchGeocoder
                 main.Show();
                 ShowEveryTab(main);
 
-                Assert.Equal(new[] { "Calculate Score", "Feature Matching", "Reference Sources" }, main.TabControl.TabPages.Cast<TabPage>().Select(t => t.Text));
-                Form[] panels = main.TabControl.TabPages.Cast<TabPage>().Select(t => (Form)t.Controls[0]).ToArray();
-                Assert.Same(geocoderConfiguration, ((FrmGeocodeCalculateScorePanel)panels[0]).GeocoderConfiguration);
-                Assert.Same(geocoderConfiguration, ((FrmConfigurationFeatureMatching)panels[1]).GeocoderConfiguration);
-                Assert.Same(geocoderConfiguration, ((FrmConfigurationReferenceSources)panels[2]).GeocoderConfiguration);
+                Assert.Equal(new[] { "Single Address", "Batch", "Calculate Score", "Feature Matching", "Reference Sources" }, main.TabControl.TabPages.Cast<TabPage>().Select(t => t.Text));
+                Assert.Same(geocoderConfiguration, Panel<FrmGeocodeSingleNonParsedPanel>(main).GeocoderConfiguration);
+                Assert.Same(main.FrmGeocodeOutput, Panel<FrmGeocodeSingleNonParsedPanel>(main).FrmGeocodeOutput);
+                Assert.Same(geocoderConfiguration, Panel<FrmGeocodeBatchNonParsedPanel>(main).GeocoderConfiguration);
+                Assert.Same(main.FrmGeocodeOutput, Panel<FrmGeocodeBatchNonParsedPanel>(main).FrmGeocodeOutput);
+                Assert.Same(geocoderConfiguration, Panel<FrmGeocodeCalculateScorePanel>(main).GeocoderConfiguration);
+                Assert.Same(geocoderConfiguration, Panel<FrmConfigurationFeatureMatching>(main).GeocoderConfiguration);
+                Assert.Same(geocoderConfiguration, Panel<FrmConfigurationReferenceSources>(main).GeocoderConfiguration);
                 main.Close();
             }
         }
@@ -77,7 +85,9 @@ namespace VALREREL.ZenneLor.Tests.BatchGeocoder
             using (FrmMain main = new FrmMain(geocoderConfiguration, null))
             {
                 main.Show();
-                Form panel = (Form)main.TabControl.TabPages[0].Controls[0];
+                Form panel = Panel<FrmGeocodeCalculateScorePanel>(main);
+                main.TabControl.SelectedTab = (TabPage)panel.Parent;
+                Application.DoEvents();
                 Find<TextBox>(panel, "txtInputAddress").Text = "123 MAIN ST";
                 Find<TextBox>(panel, "txtInputCity").Text = "LOS ANGELES";
                 Find<TextBox>(panel, "txtInputState").Text = "CA";
@@ -120,8 +130,8 @@ namespace VALREREL.ZenneLor.Tests.BatchGeocoder
                 {
                     main.Show();
                     ShowEveryTab(main);
-                    Form matching = (Form)main.TabControl.TabPages[1].Controls[0];
-                    Form sources = (Form)main.TabControl.TabPages[2].Controls[0];
+                    Form matching = Panel<FrmConfigurationFeatureMatching>(main);
+                    Form sources = Panel<FrmConfigurationReferenceSources>(main);
                     Find<TextBox>(matching, "txtMinimumMatchScore").Text = "73";
                     Find<TextBox>(matching, "txtWeightCity").Text = "33";
                     Find<CheckBox>(sources, "chkRefernceNavteq2012").Checked = false;

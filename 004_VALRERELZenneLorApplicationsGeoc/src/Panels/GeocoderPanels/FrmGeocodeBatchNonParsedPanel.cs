@@ -7,17 +7,15 @@ using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
+using VALREREL.ZenneLor.AddressProcessing.Core.Metadata.OutputFields;
 using VALREREL.ZenneLor.AddressProcessing.Core.Panels.OutputFieldPanels;
 using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.OutputFieldPanels;
-using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Utility;
 using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Runners;
-using VALREREL.ZenneLor.Census.Core.Configurations.ServerConfigurations;
 using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.Common.Census.Metadata.OutputFields;
 using VALREREL.ZenneLor.Common.Census.Panels.OutputFieldPanels;
 using VALREREL.ZenneLor.Common.Census.PointIntersecters;
 using VALREREL.ZenneLor.Common.Census.PointIntersecters.Interfaces;
-using VALREREL.ZenneLor.Common.Census.PointIntersectors.Implementations;
 using VALREREL.ZenneLor.Common.Census.Tiger1990.PointIntersecters;
 using VALREREL.ZenneLor.Common.Census.Tiger2008.PointIntersecters;
 using VALREREL.ZenneLor.Common.Census.Tiger2010.PointIntersecters;
@@ -34,17 +32,12 @@ using VALREREL.ZenneLor.Common.Databases.Runners.Panels.OutputFieldPanels;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Forms.Utils.ComboBoxes;
-using VALREREL.ZenneLor.Common.Forms.Utils.FilePaths;
-using VALREREL.ZenneLor.Common.Forms.Utils.Panel;
-using VALREREL.ZenneLor.Common.Messaging;
 using VALREREL.ZenneLor.Common.Threading.ProgressStates;
 using VALREREL.ZenneLor.Common.Utils.Databases;
 using VALREREL.ZenneLor.Common.Utils.Databases.TableDefinitions;
-using VALREREL.ZenneLor.Common.Utils.Directories;
 using VALREREL.ZenneLor.Common.Utils.FileBrowsers;
 using VALREREL.ZenneLor.Common.Utils.Files;
 using VALREREL.ZenneLor.Common.Utils.Strings;
-using VALREREL.ZenneLor.Common.Utils.Strings.ExceptionMessageFormatters;
 using VALREREL.ZenneLor.Geocoding.Core;
 using VALREREL.ZenneLor.Geocoding.Core.ExternalGeocoders;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.OutputFields;
@@ -431,7 +424,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
         {
             try
             {
-                TraceSource.TraceEvent(TraceEventType.Information, (int)ProcessEvents.Completing, "============" + Environment.NewLine + " {0} - batch completed" + Environment.NewLine + "============" + Environment.NewLine,
+                TraceSource.TraceEvent(TraceEventType.Information, (int)ProcessEvents.Completing, "============" + Environment.NewLine + " {0} - batch started" + Environment.NewLine + "============" + Environment.NewLine,
                 DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss"));
 
                 BackgroundWorker bw = (BackgroundWorker)sender;
@@ -635,14 +628,14 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
                         bool result = (bool)e.Result;
                         if (result)
                         {
-                            MessageBox.Show(this, "Process Completed", "The geocoding process has completed successfully", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            MessageBox.Show(this, "The geocoding process has completed successfully", "Process Completed", MessageBoxButtons.OK, MessageBoxIcon.Information);
                         }
                         else
                         {
-                            MessageBox.Show(this, "Process Completed", "The geocoding process has completed unsuccessfully", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MessageBox.Show(this, "The geocoding process has completed unsuccessfully", "Process Completed", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                         }
                     }
-                    else if (e.Result.GetType() == typeof(Exception))
+                    else if (e.Result is Exception)
                     {
                         Exception ex = (Exception)e.Result;
                         string msg = "An exception occurred running geocode process: " + ex.Message + " " + ex.StackTrace;

@@ -9,42 +9,17 @@ using System.Windows.Forms;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParserManagers.Factories;
 using VALREREL.ZenneLor.AddressProcessing.Core.AddressNormalization.Implementations;
-using VALREREL.ZenneLor.Common.Utils.Directories;
-using VALREREL.ZenneLor.Common.Core.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Common.Utils.Databases;
-using VALREREL.ZenneLor.Common.Core.Databases.QueryManagers;
 using VALREREL.ZenneLor.Common.Addresses;
-using VALREREL.ZenneLor.Common.Core.Utils.Logging;
-using VALREREL.ZenneLor.Common.Utils.Databases.PanelUpdators;
-using VALREREL.ZenneLor.Common.Utils.Databases.Runners;
 using VALREREL.ZenneLor.Geocoding.Core.OutputData;
 using VALREREL.ZenneLor.Common.Databases.Runners.Options;
-using VALREREL.ZenneLor.Common.Core.Databases.TableRunners;
-using VALREREL.ZenneLor.Common.Core.Databases.Projects;
-using VALREREL.ZenneLor.Common.Database.Schemas.Projects;
-using VALREREL.ZenneLor.Common.Databases.Runners.Results;
-using VALREREL.ZenneLor.Common.Core.Databases.Updating.PanelUpdators;
-using VALREREL.ZenneLor.Common.Database.Updating.PanelUpdators;
-using VALREREL.ZenneLor.Common.Utils.Databases.Panels;
-using VALREREL.ZenneLor.Common.Core.Utils.Strings;
-using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.Directionals;
-using VALREREL.ZenneLor.AddressProcessing.Core.AddressRanges;
 using VALREREL.ZenneLor.Geocoding.Core.Clients;
-using VALREREL.ZenneLor.Common.Exceptions.Databases;
-using VALREREL.ZenneLor.Common.Core.Diagnostics.TraceEvents;
-using VALREREL.ZenneLor.Common.Databases.SchemaManagers.Tables.Directionals;
 using VALREREL.ZenneLor.Common.Diagnostics.TraceEvents;
 using VALREREL.ZenneLor.Common.Census;
-using VALREREL.ZenneLor.Common.Census.Years;
-using VALREREL.ZenneLor.Common.Core.Databases.Censuses;
-using VALREREL.ZenneLor.Common.Utils.Databases.Runners.Updators;
 using VALREREL.ZenneLor.Geocoding.Core;
 using VALREREL.ZenneLor.Geocoding.Core.Configurations;
-using VALREREL.ZenneLor.Common.Core.Geocoders.References;
 using VALREREL.ZenneLor.Common.Core.Geocoders.GeocodingQueries;
-using VALREREL.ZenneLor.Common.Utils.Databases.Runners.Updators.Selecting;
-using VALREREL.ZenneLor.Common.Databases.SchemaManagers.Tables.Zips;
 using System.Web.Services.Protocols;
 
 using VALREREL.ZenneLor.Common.Core.Geocoders.GeocodingQueries.Options;
@@ -52,7 +27,6 @@ using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Runners;
 using VALREREL.ZenneLor.Geocoding.Core.ExternalGeocoders;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.LastLines;
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.MatchableAddressComponents;
-using VALREREL.ZenneLor.Geocoding.Core.Feature;
 using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.VALRERELWebGISWebServices;
 
 namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.GeocoderPanels
@@ -616,7 +590,8 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
                     GeocodeResultSet geocodeResultSet = null;
 
                     // Only these two result types are displayed. Any other state, including an
-                    // exception passed from DoWork, is skipped, and the progress bar is still set.
+                    // exception passed from DoWork, is logged as unexpected and the bar is left as
+                    // it is; a null state is skipped.
                     if ((e.UserState.GetType() == typeof(GeocodeResultSet)) || (e.UserState.GetType() == typeof(WebServiceGeocodeQueryResultSet)))
                     {
                         if (e.UserState.GetType() == typeof(GeocodeResultSet))
@@ -658,10 +633,10 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
 
                         FrmGeocodeOutput.AddGeocodeList(geocodes, geocodeResultSet);
                     }
-                }
-                else
-                {
-                    throw new Exception("Unexpected web service response object: " + e.UserState.GetType());
+                    else
+                    {
+                        throw new Exception("Unexpected web service response object: " + e.UserState.GetType());
+                    }
                 }
 
                 // DoWork always reports 100, so the bar goes straight to full.

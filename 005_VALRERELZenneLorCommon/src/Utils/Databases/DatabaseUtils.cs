@@ -176,7 +176,11 @@ namespace VALREREL.ZenneLor.Common.Utils.Databases
         {
             string retVal = "";
 
-            if (databaseType != DatabaseType.Teradata)
+            if (databaseType == DatabaseType.MySql)
+            {
+                retVal = "`" + AsDbTableName(s, false, false) + "`";
+            }
+            else if (databaseType != DatabaseType.Teradata)
             {
                 retVal = AsDbTableName(s, true, false);
             }

@@ -18,7 +18,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Properties
 
         [ApplicationScopedSetting]
         [SpecialSetting(SpecialSetting.WebServiceUrl)]
-        [DefaultSettingValue("http://127.0.0.1:8119/GeocoderService_V04_01.asmx")]
+        [DefaultSettingValue("http://127.0.0.1:8121/GeocoderService_V04_01.asmx")]
         public string VALREREL_ZenneLor_Applications_Geocoding_BatchGeocoder_VALRERELWebGISWebServices_GeocoderService
         {
             get { return (string)this["VALREREL_ZenneLor_Applications_Geocoding_BatchGeocoder_VALRERELWebGISWebServices_GeocoderService"]; }

@@ -19,6 +19,7 @@ using VALREREL.ZenneLor.Geocoding.Core.Configurations.FeatureMatchingConfigurati
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.FeatureInterpolationResults;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.FeatureMatchingResults;
 using VALREREL.ZenneLor.Geocoding.Core.Metadata.ReferenceSources;
+using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementations;
 using VALREREL.ZenneLor.Geocoding.Core.OutputData;
 using VALREREL.ZenneLor.Geocoding.Core.Queries.Parameters;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceSourceQueries;
@@ -42,25 +43,23 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Geocoders
         #region Sources
 
         /// <summary>
-        /// The class of each reference source type, in the sources' namespace. A type whose class
-        /// is missing from this build is left out (see UnavailableSources).
+        /// The class of each reference source type; a configured type without one is left out
+        /// (see UnavailableSources).
         /// </summary>
-        public static readonly Dictionary<ReferenceSourceType, string> SourceClassNames = new Dictionary<ReferenceSourceType, string>
+        public static readonly Dictionary<ReferenceSourceType, Type> SourceClasses = new Dictionary<ReferenceSourceType, Type>
         {
-            { ReferenceSourceType.ParcelGeometries, "Parcels" },
-            { ReferenceSourceType.BoundarySolutionsParcelCentroids, "BoundarySolutionsParcelCentroids" },
-            { ReferenceSourceType.Navteq2008, "Navteq2008" },
-            { ReferenceSourceType.Navteq2012, "Navteq2012" },
-            { ReferenceSourceType.ESRIStreetMapNorthAmerica, "ESRIStreetMapNorthAmerica" },
-            { ReferenceSourceType.Census2010TigerLines, "TigerLines2010" },
-            { ReferenceSourceType.Census2008TigerLines, "TigerLines2008AsTables" },
-            { ReferenceSourceType.Census2005TigerLines, "TigerLines2005" },
-            { ReferenceSourceType.Census2010Places, "Census2010Places" },
-            { ReferenceSourceType.Census2010States, "Census2010States" },
-            { ReferenceSourceType.Census2008States, "Census2008States" },
+            { ReferenceSourceType.ParcelGeometries, typeof(Parcels) },
+            { ReferenceSourceType.BoundarySolutionsParcelCentroids, typeof(BoundarySolutionsParcelCentroids) },
+            { ReferenceSourceType.Navteq2008, typeof(Navteq2008) },
+            { ReferenceSourceType.Navteq2012, typeof(Navteq2012) },
+            { ReferenceSourceType.ESRIStreetMapNorthAmerica, typeof(ESRIStreetMapNorthAmerica) },
+            { ReferenceSourceType.Census2010TigerLines, typeof(TigerLines2010) },
+            { ReferenceSourceType.Census2008TigerLines, typeof(TigerLines2008AsTables) },
+            { ReferenceSourceType.Census2005TigerLines, typeof(TigerLines2005) },
+            { ReferenceSourceType.Census2010Places, typeof(Census2010Places) },
+            { ReferenceSourceType.Census2010States, typeof(Census2010States) },
+            { ReferenceSourceType.Census2008States, typeof(Census2008States) },
         };
-
-        public const string SourcesNamespace = "VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementations";
 
         /// <summary>
         /// The sources asked, in order.
@@ -96,13 +95,8 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Geocoders
                 {
                     continue;
                 }
-                string className;
-                Type type = null;
-                if (SourceClassNames.TryGetValue(referenceSourceType, out className))
-                {
-                    type = typeof(LocalGeocoder).Assembly.GetType(SourcesNamespace + "." + className);
-                }
-                if (type == null)
+                Type type;
+                if (!SourceClasses.TryGetValue(referenceSourceType, out type))
                 {
                     unavailableSources.Add(referenceSourceType);
                     continue;

@@ -3,7 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using GeocoderService;
 using MySql.Data.MySqlClient;
+using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Runners;
 using VALREREL.ZenneLor.Common.Census.Metadata.OutputFields;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Core.Geocoders.GeocodingQueries;
@@ -24,7 +29,7 @@ namespace VALREREL.ZenneLor.Tests.Geocoder
 {
     /// <summary>
     /// The batch runner on a MariaDB table (the MySQL plug-in; .ci/mariadb-start), with the
-    /// Census 2010 places source answering from rows.
+    /// Census 2010 places source answering from rows, or over the geocoder service stand-in.
     /// </summary>
     public class RunnerTests : IDisposable
     {
@@ -65,6 +70,10 @@ namespace VALREREL.ZenneLor.Tests.Geocoder
             foreach (DatabaseFieldMapping field in OutputReferenceFeatureFields.GetOutputFields())
             {
                 columns += ", `M_" + field.Name + "` TEXT";
+            }
+            foreach (DatabaseFieldMapping field in OutputCensusFields.GetOutputFields())
+            {
+                columns += ", `" + field.Name + "` TEXT";
             }
             Execute(Database, "CREATE TABLE addresses (" + columns + ")");
             Execute(Database, "INSERT INTO addresses (id, address, city, state, zip) VALUES (1, '123 Main St', 'Los Angeles', 'CA', '90089'), (2, '9 Elm Ave', 'San Diego', 'CA', '92101'), (3, '5 Oak St', 'Los Angeles', 'CA', '90012')");
@@ -165,6 +174,33 @@ namespace VALREREL.ZenneLor.Tests.Geocoder
             Assert.Equal(4, lines.Length);
             Assert.StartsWith("RecordId,TransactionId,Version,", lines[0]);
             Assert.StartsWith("1,", lines[1]);
+        }
+
+        [Fact]
+        public void CensusFieldsOfTheServiceAreWrittenForEveryRow()
+        {
+            Execute(Database, "UPDATE addresses SET address = CONCAT(id * 50 + 100, ' Main St'), city = 'Anytown', state = 'AK', zip = '99999'");
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            BatchNonParsed options = Options();
+            options.ShouldOutputCensusFields = options.OutputCensusFieldMappings.Enabled = options.AbortOnError = true;
+            options.GeocoderConfiguration.ServerConfiguration.ApiKey = "demo";
+            DoWorkEventArgs e = new DoWorkEventArgs(options);
+            using (GeocoderServiceHost host = new GeocoderServiceHost(port, "demo", GeocoderServiceHost.DefaultReferencePath))
+            {
+                options.GeocoderConfiguration.ServerConfiguration.ApiHttpUrl = host.Url + "GeocoderService_V04_01.aspx";
+                new NonParsedRemoteHttpGeocoderDatabaseRunner { BatchDatabaseOptions = options, ShouldOutputToDatabase = true }.Run(e);
+            }
+
+            Assert.Equal(true, e.Result);
+            DataTable rows = Select("SELECT * FROM addresses ORDER BY id");
+            Assert.All(rows.Rows.Cast<DataRow>(), row => Assert.Equal("000100", row["Tract"]));
+            Assert.Equal("1001", rows.Rows[0]["Block"]);
+            Assert.Equal("2000", rows.Rows[2]["Block"]);
+            Assert.Equal("1", rows.Rows[0]["NaaccrCertCode"]);
+            Assert.Equal("ResidenceStreetAddress", rows.Rows[0]["NaaccrCertType"]);
         }
 
         [Fact]

@@ -692,7 +692,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Runners.Databases
 
                                         command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldCYear", SqlDbType.NVarChar, record2.CensusYear.ToString()));
                                         command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldNaaccrCertCode", SqlDbType.NVarChar, geocode.NAACCRCensusTractCertaintyCode));
-                                        command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldNaaccrCertType", SqlDbType.NVarChar, geocode.NAACCRCensusTractCertaintyType.ToString()));
+                                        command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldNaaccrCertType", SqlDbType.NVarChar, geocode.NAACCRCensusTractCertaintyType ?? geocode.NAACCRCensusTractCertaintyName));
                                         command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldCBlock", SqlDbType.NVarChar, record2.CensusBlock));
                                         command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldCBlockGroup", SqlDbType.NVarChar, record2.CensusBlockGroup));
                                         command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldCTract", SqlDbType.NVarChar, record2.CensusTract));

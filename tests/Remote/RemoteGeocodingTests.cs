@@ -71,6 +71,7 @@ namespace VALREREL.ZenneLor.Tests.Remote
             Assert.Equal(-149.898 + 0.002 * 50 / 98, geocode.Longitude, 9);
             Assert.Equal(61.2, geocode.Latitude, 9);
             Assert.Equal(100, geocode.MatchScore);
+            Assert.Equal(107.1, geocode.GeocodedError.ErrorBounds);
             Assert.Equal(FeatureMatchingResultType.Success, geocode.FM_ResultType);
             Assert.Equal("2", geocode.MatchedFeature.PrimaryIdValue);
             Assert.Equal("000100", geocode.CensusTract);

@@ -322,6 +322,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Clients
             if (Double.TryParse(result.FArea, NumberStyles.Float, CultureInfo.InvariantCulture, out area))
             {
                 feature.Geometry.Area = area;
+                geocode.GeocodedError.ErrorBounds = area;
             }
             if (result.FGeometrySRID > 0)
             {

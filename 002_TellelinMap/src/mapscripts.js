@@ -97,6 +97,27 @@ tellelin.map.WmsUrl = function (tile, zoom) {
         lng(tile.x) + "," + lat(tile.y + 1) + "," + lng(tile.x + 1) + "," + lat(tile.y) + "&WIDTH=256&HEIGHT=256";
 };
 
+// Pages a sidebar's table (step -1 back, 1 forward) by maxRows item rows, between the header row (when
+// shown) and the pager row, the last; stays put at either end.
+tellelin.map.pageSidebar = function (tableId, maxRows, showHeader, step) {
+    var rows = docGet(tableId).rows;
+    var first = showHeader ? 1 : 0, last = rows.length - 1, shown = first;
+    while (shown < last && rows[shown].style.display == "none") shown++;
+    var start = shown + step * maxRows;
+    if (start < first || start >= last) return;
+    for (var i = first; i < last; i++)
+        rows[i].style.display = i >= start && i < start + maxRows ? "" : "none";
+};
+
+// The Back and Forward links of a sidebar with more than maxRows rows.
+function pageBack(tableId, maxRows, showHeader) {
+    tellelin.map.pageSidebar(tableId, maxRows, showHeader, -1);
+}
+
+function pageForward(tableId, maxRows, showHeader) {
+    tellelin.map.pageSidebar(tableId, maxRows, showHeader, 1);
+}
+
 // Runs a street view callback's answer.
 tellelin.streetview.getServerData = function (result, context) {
     if (result) (0, eval)(result);

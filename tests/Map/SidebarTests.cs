@@ -1,3 +1,6 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Tellelin.Map;
 using Tellelin.WebControls;
 using Xunit;
@@ -29,6 +32,29 @@ namespace VALREREL.ZenneLor.Tests.Map
             Assert.Contains("<div id=\"side\">", html);
             Assert.Contains("<td title=\"Home\" onclick=\"tellelin.map.map.setCenter(new GLatLng(1, 2)); \">Home</td>", html);
             Assert.Contains("onclick=\"tellelin.map.map.setCenter(new GLatLng(3, 4)); \">m2</td>", html);
+        }
+
+        [Fact]
+        public void SidebarPastMaxRowsPagesThroughFunctionsItsScriptDefines()
+        {
+            GoogleMap map = new GoogleMap("key");
+            map.ID = "map";
+            for (int i = 0; i < 3; i++)
+                map.Overlays.Add(new GoogleMarker("m" + i, i, i));
+            Sidebar sidebar = new Sidebar("side", "map");
+            sidebar.MaxRows = 2;
+
+            string html = new MapPage(map, sidebar).Get();
+
+            Assert.Matches("<tr style=\"display:none;\">\\s*<td title=\"m2\">", html);
+            MatchCollection calls = Regex.Matches(html, "javascript:(\\w+)\\('sidetable',2,true\\)");
+            Assert.Equal(new[] { "pageBack", "pageForward" }, calls.Cast<Match>().Select(m => m.Groups[1].Value));
+            using (StreamReader script = new StreamReader(typeof(Sidebar).Assembly.GetManifestResourceStream("Tellelin.Map.mapscripts.js")))
+            {
+                string text = script.ReadToEnd();
+                foreach (Match call in calls)
+                    Assert.Contains("function " + call.Groups[1].Value + "(tableId, maxRows, showHeader)", text);
+            }
         }
     }
 }

@@ -43,6 +43,16 @@ namespace VALREREL.ZenneLor.Tests.Map
         }
 
         [Fact]
+        public void BoundsReadBackTheirOwnJson()
+        {
+            string json = MapUtils.JsonSerializer.Serialize(new GoogleBounds(40.5, -74, 41, -73.25));
+
+            GoogleBounds bounds = MapUtils.JsonSerializer.Deserialize<GoogleBounds>(json);
+
+            Assert.Equal(new[] { 40.5, -74, 41, -73.25 }, new[] { bounds.MinLatitude, bounds.MinLongitude, bounds.MaxLatitude, bounds.MaxLongitude });
+        }
+
+        [Fact]
         public void StreetviewCallbacksReadTheirJsonAndNumbersInAnyCulture()
         {
             GoogleStreetviewClient client = new GoogleStreetviewClient();

@@ -10,15 +10,15 @@ namespace Tellelin.Map.Json.Converters
         {
             GoogleBounds bounds = new GoogleBounds();
 
-            // Each key must be present and already a double, or the indexer or cast throws. A
-            // whole number such as 5 may come in as an int and fail the unboxing cast.
-            bounds.MaxLatitude = (double)dictionary["MaxLatitude"];
+            // Each key must be present, or the indexer throws. The serializer hands numbers over as
+            // decimal or int, so they are converted rather than unboxed.
+            bounds.MaxLatitude = Convert.ToDouble(dictionary["MaxLatitude"]);
 
-            bounds.MaxLongitude = (double)dictionary["MaxLongitude"];
+            bounds.MaxLongitude = Convert.ToDouble(dictionary["MaxLongitude"]);
 
-            bounds.MinLatitude = (double)dictionary["MinLatitude"];
+            bounds.MinLatitude = Convert.ToDouble(dictionary["MinLatitude"]);
 
-            bounds.MinLongitude = (double)dictionary["MinLongitude"];
+            bounds.MinLongitude = Convert.ToDouble(dictionary["MinLongitude"]);
 
             return bounds;
         }

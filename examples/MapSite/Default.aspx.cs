@@ -42,6 +42,7 @@ namespace MapSite
             map.GoogleKey = staticmap.GoogleKey = pano.GoogleKey = "standin";
             staticmap.ZoomToMarkers = false;
             pano.Center = new GoogleLatLng(40.7127, -74.0059);
+            staticmap.Overlays.Add(new GoogleStaticMarker("hall", new GoogleLatLng(40.7127, -74.0059), Color.Red, 'H', GoogleStaticMarkerSize.Mid));
             if (IsPostBack)
             {
                 if (!IsCallback)
@@ -79,7 +80,6 @@ namespace MapSite
 
             staticmap.Center = map.Center;
             staticmap.Zoom = 12;
-            staticmap.Overlays.Add(new GoogleStaticMarker("hall", hall.Point, Color.Red, 'H', GoogleStaticMarkerSize.Mid));
 
             status.Text = "Click the map, drag the pier marker or click the static map.";
         }

@@ -105,13 +105,18 @@ namespace VALREREL.ZenneLor.Tests.MapHost
             Assert.Contains("tellelin.map.getServerData = function", script);
         }
 
-        [Fact]
-        public void ClickCallbackIsAnsweredWithScript()
+        private static NameValueCollection HiddenFields(string html)
         {
-            string html = host.Send(MapSiteHost.Url);
             NameValueCollection form = new NameValueCollection();
             foreach (Match m in Regex.Matches(html, "<input (?:name=\"([^\"]+)\" id=\"[^\"]*\" type=\"hidden\"|type=\"hidden\" name=\"([^\"]+)\" id=\"[^\"]*\") value=\"([^\"]*)\""))
                 form[m.Groups[1].Value + m.Groups[2].Value] = WebUtility.HtmlDecode(m.Groups[3].Value);
+            return form;
+        }
+
+        [Fact]
+        public void ClickCallbackIsAnsweredWithScript()
+        {
+            NameValueCollection form = HiddenFields(host.Send(MapSiteHost.Url));
             form["__CALLBACKID"] = "map";
             form["__CALLBACKPARAM"] = "01|40.7|-74";
 
@@ -120,6 +125,18 @@ namespace VALREREL.ZenneLor.Tests.MapHost
             Assert.StartsWith("0|var mapmarkerclick4 = new GMarker(new GLatLng(40.7, -74)); ", answer);
             Assert.Contains("document.getElementById('status').innerHTML = 'Server got a click at 40.7,-74 and added marker click4.'; ", answer);
             Assert.Contains("docGet('mapmapoverlays').value = '", answer);
+        }
+
+        [Fact]
+        public void PostbackKeepsTheStaticMapsMarker()
+        {
+            NameValueCollection form = HiddenFields(host.Send(MapSiteHost.Url));
+            form["post"] = "Post back";
+
+            string html = host.Send(MapSiteHost.Url, form);
+
+            Assert.Contains("Posted back: centre 40.7128,-74.006", html);
+            Assert.Contains("&amp;size=300x150&amp;markers=40.7127,-74.0059,midredh&amp;", html);
         }
     }
 }

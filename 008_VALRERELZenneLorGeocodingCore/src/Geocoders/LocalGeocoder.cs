@@ -23,6 +23,7 @@ using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementations
 using VALREREL.ZenneLor.Geocoding.Core.OutputData;
 using VALREREL.ZenneLor.Geocoding.Core.Queries.Parameters;
 using VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceSourceQueries;
+using VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure;
 
 namespace VALREREL.ZenneLor.Geocoding.Core.Geocoders
 {
@@ -67,25 +68,27 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Geocoders
         public List<AbstractFeatureSource> Sources { get; set; }
 
         /// <summary>
-        /// Configured source types that no source of this build serves.
+        /// Configured source types that no source of this build serves, and dynamic references
+        /// whose rows cannot be read.
         /// </summary>
-        public List<ReferenceSourceType> UnavailableSources { get; set; }
+        public List<string> UnavailableSources { get; set; }
 
         #endregion
 
         public LocalGeocoder(GeocoderConfiguration geocoderConfiguration)
             : base(geocoderConfiguration)
         {
-            UnavailableSources = new List<ReferenceSourceType>();
+            UnavailableSources = new List<string>();
             Sources = BuildSources(geocoderConfiguration, UnavailableSources);
         }
 
         /// <summary>
         /// One source per configured type, in the order of the reference dataset configuration,
         /// each on the SQL Server of the server configuration in the database GetDatabaseName
-        /// gives.
+        /// gives; then, with dynamic references on, one source for each reference data configuration
+        /// in their folder.
         /// </summary>
-        public static List<AbstractFeatureSource> BuildSources(GeocoderConfiguration geocoderConfiguration, List<ReferenceSourceType> unavailableSources)
+        public static List<AbstractFeatureSource> BuildSources(GeocoderConfiguration geocoderConfiguration, List<string> unavailableSources)
         {
             List<AbstractFeatureSource> ret = new List<AbstractFeatureSource>();
             foreach (string name in geocoderConfiguration.ReferenceDatasetConfiguration.GetReferenceSourcesString().Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
@@ -98,11 +101,25 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Geocoders
                 Type type;
                 if (!SourceClasses.TryGetValue(referenceSourceType, out type))
                 {
-                    unavailableSources.Add(referenceSourceType);
+                    unavailableSources.Add(referenceSourceType.ToString());
                     continue;
                 }
                 string connectionString = GetConnectionString(geocoderConfiguration.ServerConfiguration, GetDatabaseName(referenceSourceType));
                 ret.Add((AbstractFeatureSource)Activator.CreateInstance(type, DataProviderType.SqlServer, DatabaseType.SqlServer, connectionString));
+            }
+            if (geocoderConfiguration.ReferenceDatasetConfiguration.ShouldUseDynamicReferences)
+            {
+                foreach (ReferenceDataConfiguration configuration in geocoderConfiguration.ReferenceDatasetConfiguration.GetDynamicReferenceDatasets() ?? new List<ReferenceDataConfiguration>())
+                {
+                    try
+                    {
+                        ret.Add(new DynamicReferenceSource(configuration));
+                    }
+                    catch (NotSupportedException e)
+                    {
+                        unavailableSources.Add(e.Message);
+                    }
+                }
             }
             return ret;
         }
@@ -165,7 +182,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Geocoders
                 geocode.ErrorMessage = "No reference source covers the address";
                 if (UnavailableSources.Count > 0)
                 {
-                    geocode.ErrorMessage += "; not available in this build: " + String.Join(",", UnavailableSources.ConvertAll(t => t.ToString()).ToArray());
+                    geocode.ErrorMessage += "; not available in this build: " + String.Join(",", UnavailableSources.ToArray());
                 }
                 ret.AddGeocode(geocode);
             }

@@ -168,7 +168,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Configurations.ReferenceDatasets
         }
 
         /// <summary>
-        /// Nothing in this class reads this flag. The dynamic datasets are loaded from
+        /// LocalGeocoder reads this flag, not this class: the dynamic datasets are loaded from
         /// DynamicReferencesFolder whether it is set or not.
         /// </summary>
         public bool ShouldUseDynamicReferences

@@ -49,7 +49,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
         /// NotSupportedException.
         /// </summary>
         public DynamicReferenceSource(ReferenceDataConfiguration configuration)
-            : base(DataProviderType.SqlServer, DatabaseType.Sql_Server, configuration.ConnectionString.GetConnectionString(DataProviderType.SqlServer))
+            : base(DataProviderType.SqlServer, DatabaseType.SqlServer, configuration.ConnectionString.GetConnectionString(DataProviderType.SqlServer))
         {
             ReferenceDataConfiguration = configuration;
             Name = configuration.TableBaseName;

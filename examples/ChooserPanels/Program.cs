@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using VALREREL.ZenneLor.Common.Core.Configurations.ConfigurationPanels.Interfaces;
 using VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces;
@@ -10,7 +11,7 @@ namespace ChooserPanels
 {
     /// <summary>
     /// Opens the server, database and field chooser containers, each in a window of its own. The
-    /// database plug-ins are looked for beside this program.
+    /// database plug-ins are looked for, and the credentials typed in are kept, beside this program.
     /// </summary>
     public static class Program
     {
@@ -23,9 +24,15 @@ namespace ChooserPanels
             ServerChooserConfiguration server = new ServerChooserConfiguration();
             server.SetToDefault();
             server.PathToDatabaseDLLs = pluginFolder;
+            server.EncryptionKey = "ENCRYPTION_KEY_PLACEHOLDER";
+            server.EncryptionIV = new byte[] { 0, 0, 0, 0, 0, 0, 0, 0 };
+            server.ConfigurationFileName = Path.Combine(pluginFolder, "ServerChooserConfiguration.xml");
             DatabaseTableChooserConfiguration database = new DatabaseTableChooserConfiguration();
             database.SetToDefault();
             database.PathToDatabaseDLLs = pluginFolder;
+            database.EncryptionKey = server.EncryptionKey;
+            database.EncryptionIV = server.EncryptionIV;
+            database.ConfigurationFileName = Path.Combine(pluginFolder, "DatabaseChooserConfiguration.xml");
             DatabaseTableFieldChooserConfiguration field = new DatabaseTableFieldChooserConfiguration();
             field.SetToDefault();
             field.PathToDatabaseDLLs = pluginFolder;

@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -53,6 +55,51 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
             return visible;
         }
 
+        /// <summary>
+        /// Runs the action, closing each message box it shows; returns their texts (Mono keeps a
+        /// box's text in its msgbox_text field).
+        /// </summary>
+        public static List<string> MessagesShownBy(Action action)
+        {
+            List<string> messages = new List<string>();
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    {
+                        messages.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return messages;
+        }
+
+        /// <summary>
+        /// As a user logs in on a chooser container: the type picked, server, user and password
+        /// typed, "Remember password" checked, and the database list opened where there is one.
+        /// Returns the messages shown.
+        /// </summary>
+        public static List<string> LogIn(Control container, string type)
+        {
+            return MessagesShownBy(() =>
+            {
+                ((ComboBox)container.Controls.Find("cboDatabaseType", true)[0]).SelectedItem = type;
+                Control panel = container.Controls.Find("databasePanel", true)[0].Controls.Cast<Control>().Single(c => c.Visible);
+                panel.Controls.Find("cboServer", true)[0].Text = "localhost";
+                panel.Controls.Find("cboUserName", true)[0].Text = "sa";
+                panel.Controls.Find("txtPassword", true)[0].Text = "secret";
+                ((CheckBox)panel.Controls.Find("chkRememberPassword", true)[0]).Checked = true;
+                foreach (Control databases in panel.Controls.Find("cboDatabases", true))
+                {
+                    typeof(ComboBox).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(databases, new object[] { EventArgs.Empty });
+                }
+            });
+        }
+
         [Fact]
         public void EachContainerShowsOnlyThePanelOfTheChosenType()
         {
@@ -72,6 +119,35 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
             visible = SwitchThroughTypes(new PanelDatabaseTableFieldChooserContainer(Defaults(new DatabaseTableFieldChooserConfiguration())), out types);
             Assert.Equal(new[] { "Access", "MySql", "SqlServer", "Teradata" }, types);
             Assert.Equal(types.Select(t => new[] { t }).ToArray(), visible);
+        }
+
+        /// <summary>
+        /// The example runs here, its SqlServer and Teradata server and database panels logged in
+        /// to a server that is not there: each stores the password and tries the server.
+        /// </summary>
+        [Fact]
+        public void TheChooserExampleLogsInOnItsSqlServerAndTeradataPanels()
+        {
+            DirectoryInfo tests = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            string example = Path.Combine(tests.Parent.Parent.Parent.Parent.FullName, "examples", "ChooserPanels", "bin", tests.Parent.Name, tests.Name, "ChooserPanels.exe");
+            List<string> messages = new List<string>();
+            Timer start = new Timer { Interval = 100 };
+            start.Tick += (sender, e) =>
+            {
+                start.Stop();
+                List<Form> windows = Application.OpenForms.Cast<Form>().Where(w => w.Text.EndsWith(" chooser")).ToList();
+                foreach (Form window in windows.Where(w => w.Text != "Field chooser"))
+                {
+                    messages.AddRange(LogIn(window, "SqlServer"));
+                    messages.AddRange(LogIn(window, "Teradata"));
+                }
+                windows.ForEach(w => w.Close());
+            };
+            start.Start();
+            Assembly.LoadFrom(example).EntryPoint.Invoke(null, null);
+
+            Assert.Contains("Login failed", messages);
+            Assert.DoesNotContain(messages, m => m.StartsWith("Error occurred"));
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.ConfigurationPanels;
 using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.GeocoderPanels;
@@ -61,10 +62,12 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder
             singlePanel.ToolStripStatusLabel = ToolStripStatusLabel;
             AddPanel("Single Address", singlePanel);
 
-            // The input table's chooser finds the database plug-ins beside the program.
+            // The input table's chooser finds the database plug-ins, and keeps the credentials typed
+            // into it, beside the program.
             DatabaseTableChooserConfiguration databaseInputConfiguration = new DatabaseTableChooserConfiguration();
             databaseInputConfiguration.SetToDefault();
             databaseInputConfiguration.PathToDatabaseDLLs = AppDomain.CurrentDomain.BaseDirectory;
+            databaseInputConfiguration.ConfigurationFileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DatabaseInputConfiguration.xml");
             FrmGeocodeBatchNonParsedPanel batchPanel = new FrmGeocodeBatchNonParsedPanel(databaseInputConfiguration);
             batchPanel.GeocoderConfiguration = GeocoderConfiguration;
             batchPanel.FrmGeocodeOutput = FrmGeocodeOutput;

@@ -8,6 +8,7 @@ using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Configuratio
 using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.GeocoderPanels;
 using VALREREL.ZenneLor.Geocoding.Core.Configurations;
 using VALREREL.ZenneLor.Geocoding.Core.OutputData;
+using VALREREL.ZenneLor.Tests.CommonDatabases;
 using Xunit;
 
 namespace VALREREL.ZenneLor.Tests.BatchGeocoder
@@ -111,6 +112,55 @@ namespace VALREREL.ZenneLor.Tests.BatchGeocoder
                 Assert.Equal(suffixWeight.ToString(), Find<TextBox>(panel, "txtPenaltySuffixMax").Text);
                 Assert.Equal("0", Find<TextBox>(panel, "txtPenaltyName").Text);
                 Assert.Equal("0", Find<TextBox>(panel, "txtPenaltyNumberRange").Text);
+
+                // Another name and city: their penalties, soundex weights included, stay within
+                // their maxima.
+                Find<TextBox>(panel, "textSegmentName").Text = "BROADWAY";
+                Find<TextBox>(panel, "textSegmentCity").Text = "PASADENA";
+                Find<Button>(panel, "btnGeocodeOneParsed").PerformClick();
+                TextBox txtPenaltyName = Find<TextBox>(panel, "txtPenaltyName");
+                Pump(() => txtPenaltyName.Text != "0");
+                Assert.InRange(double.Parse(txtPenaltyName.Text), 0.1, double.Parse(Find<TextBox>(panel, "txtPenaltyNameMax").Text));
+                Assert.InRange(double.Parse(Find<TextBox>(panel, "txtPenaltyCity").Text), 0.1, double.Parse(Find<TextBox>(panel, "txtPenaltyCityMax").Text));
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheBatchInputChooserSavesTheTypedCredentialsBesideTheProgram()
+        {
+            using (FrmMain main = new FrmMain(Defaults(), null))
+            {
+                main.Show();
+                FrmGeocodeBatchNonParsedPanel panel = Panel<FrmGeocodeBatchNonParsedPanel>(main);
+                main.TabControl.SelectedTab = (TabPage)panel.Parent;
+                Application.DoEvents();
+
+                string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DatabaseInputConfiguration.xml");
+                File.Delete(path);
+
+                Assert.Empty(ChooserContainerTests.LogIn(panel, "Teradata"));
+                Assert.Contains("localhost", File.ReadAllText(path));
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheBatchGeocoderTypeListNamesEachServiceOnce()
+        {
+            GeocoderConfiguration geocoderConfiguration = Defaults();
+            geocoderConfiguration.ServerConfiguration.ShouldUseRemoteServer = false;
+            geocoderConfiguration.ServerConfiguration.LocalServerPath = "localhost";
+            geocoderConfiguration.ServerConfiguration.LocalServerUserName = "sa";
+            geocoderConfiguration.ServerConfiguration.LocalServerPassword = "secret";
+            using (FrmMain main = new FrmMain(geocoderConfiguration, null))
+            {
+                main.Show();
+                ShowEveryTab(main);
+                ComboBox types = Find<ComboBox>(Panel<FrmGeocodeBatchNonParsedPanel>(main), "cboGeocoderType");
+                List<string> names = types.Items.Cast<object>().Select(types.GetItemText).ToList();
+
+                Assert.Equal(names.Distinct(), names);
                 main.Close();
             }
         }

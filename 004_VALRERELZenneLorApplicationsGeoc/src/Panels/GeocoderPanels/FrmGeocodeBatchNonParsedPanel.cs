@@ -6,6 +6,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using VALREREL.ZenneLor.AddressProcessing.Core.Metadata.OutputFields;
 using VALREREL.ZenneLor.AddressProcessing.Core.Panels.OutputFieldPanels;
@@ -938,10 +939,11 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
                     }
                     else
                     {
-                        // Binding to Enum.GetValues lists every ExternalGeocoderType member, None
-                        // included. SelectedItem is set after DataSource so that None starts out
+                        // Every ExternalGeocoderType value is listed once, None included: an
+                        // alias shares its service's value, which Enum.GetValues returns once a
+                        // name. SelectedItem is set after DataSource so that None starts out
                         // selected.
-                        cboGeocoderType.DataSource = Enum.GetValues(typeof(ExternalGeocoderType));
+                        cboGeocoderType.DataSource = Enum.GetValues(typeof(ExternalGeocoderType)).Cast<ExternalGeocoderType>().Distinct().ToList();
                         cboGeocoderType.SelectedItem = ExternalGeocoderType.None;
                     }
                 }

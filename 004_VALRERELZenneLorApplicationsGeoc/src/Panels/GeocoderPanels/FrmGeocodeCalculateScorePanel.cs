@@ -148,9 +148,10 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
                         txtPenaltyNumberRange.Text = numberPenaltyResult.PenaltyRangeValue.ToString();
 
                         // Weights are proportions, so multiplying by 100 shows them as
-                        // percentages; for example, 0.15 becomes 15.
-                        txtPenaltyCityMax.Text = (GeocoderConfiguration.FeatureMatchingConfiguration.AttributeWeightingScheme.ProportionalWeightCity * 100.0).ToString();
-                        txtPenaltyNameMax.Text = (GeocoderConfiguration.FeatureMatchingConfiguration.AttributeWeightingScheme.ProportionalWeightName * 100.0).ToString();
+                        // percentages; for example, 0.15 becomes 15. The City and Name maxima add
+                        // the soundex weights, which the scorer adds to those two penalties.
+                        txtPenaltyCityMax.Text = ((GeocoderConfiguration.FeatureMatchingConfiguration.AttributeWeightingScheme.ProportionalWeightCity + GeocoderConfiguration.FeatureMatchingConfiguration.AttributeWeightingScheme.ProportionalWeightSoundexCity) * 100.0).ToString();
+                        txtPenaltyNameMax.Text = ((GeocoderConfiguration.FeatureMatchingConfiguration.AttributeWeightingScheme.ProportionalWeightName + GeocoderConfiguration.FeatureMatchingConfiguration.AttributeWeightingScheme.ProportionalWeightSoundexName) * 100.0).ToString();
                         txtPenaltyPostMax.Text = (GeocoderConfiguration.FeatureMatchingConfiguration.AttributeWeightingScheme.ProportionalWeightPostDirectional * 100.0).ToString();
                         txtPenaltyPreMax.Text = (GeocoderConfiguration.FeatureMatchingConfiguration.AttributeWeightingScheme.ProportionalWeightPreDirectional * 100.0).ToString();
                         txtPenaltyStateMax.Text = (GeocoderConfiguration.FeatureMatchingConfiguration.AttributeWeightingScheme.ProportionalWeightState * 100.0).ToString();

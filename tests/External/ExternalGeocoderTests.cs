@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
-using System.Net;
-using System.Net.Sockets;
 using ExternalGeocoders;
 using VALREREL.ZenneLor.Common.Addresses;
 using VALREREL.ZenneLor.Common.Core.Geocoders.GeocodingQueries;
@@ -29,10 +27,7 @@ namespace VALREREL.ZenneLor.Tests.External
 
         public StandInServices()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = TestSettings.FreePort();
             Services = new GeocodingServices(GeocodingServices.BuiltInReference(), port);
             Services.Start();
         }

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using GeocoderService;
 using MySql.Data.MySqlClient;
 using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Runners;
@@ -180,10 +178,7 @@ namespace VALREREL.ZenneLor.Tests.Geocoder
         public void CensusFieldsOfTheServiceAreWrittenForEveryRow()
         {
             Execute(Database, "UPDATE addresses SET address = CONCAT(id * 50 + 100, ' Main St'), city = 'Anytown', state = 'AK', zip = '99999'");
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = TestSettings.FreePort();
             BatchNonParsed options = Options();
             options.ShouldOutputCensusFields = options.OutputCensusFieldMappings.Enabled = options.AbortOnError = true;
             options.GeocoderConfiguration.ServerConfiguration.ApiKey = "demo";

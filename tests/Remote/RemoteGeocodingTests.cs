@@ -1,6 +1,4 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
 using GeocoderService;
 using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Runners;
 using VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.VALRERELWebGISWebServices;
@@ -26,10 +24,7 @@ namespace VALREREL.ZenneLor.Tests.Remote
 
         public RemoteGeocodingTests()
         {
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = TestSettings.FreePort();
             host = new GeocoderServiceHost(port, "demo", GeocoderServiceHost.DefaultReferencePath);
         }
 

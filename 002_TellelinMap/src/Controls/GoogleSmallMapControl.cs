@@ -45,9 +45,13 @@ namespace Tellelin.Map.Controls {
 							// The position's concrete type comes from the Type attribute written
 							// by WriteXml, so both sides must keep that attribute.
 							System.Type mapType = System.Type.GetType(reader["Type"]);
-							System.Xml.Serialization.XmlSerializer xrs = new System.Xml.Serialization.XmlSerializer(mapType);
-							Position = (GoogleControlPosition)xrs.Deserialize(reader.ReadSubtree());
+							if (mapType != null && typeof(GoogleControlPosition).IsAssignableFrom(mapType)) {
+								System.Xml.Serialization.XmlSerializer xrs = new System.Xml.Serialization.XmlSerializer(mapType);
+								Position = (GoogleControlPosition)xrs.Deserialize(reader.ReadSubtree());
+							}
+							else reader.Skip();
 						}
+						else reader.Skip();
 					}
 					else reader.Read();
 				}

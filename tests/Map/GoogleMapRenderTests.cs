@@ -108,5 +108,25 @@ namespace VALREREL.ZenneLor.Tests.Map
             Assert.Equal("tellelin.map.getItem('mapggxk', maparrOv).show(); ", new GoogleGeoXml("k", "a.kml").Show(map));
             Assert.Equal("mapCallServer('14|' + x,this); ", map.CreateMapCallback("x;", true));
         }
+
+        private static object Load(string xml, System.Type type)
+        {
+            System.Threading.Tasks.Task<object> read = System.Threading.Tasks.Task.Run(() =>
+                Tellelin.Map.Accessories.MapUtils.DeSerialize(System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(xml)), type));
+            Assert.True(read.Wait(10000), type.Name + " does not finish reading");
+            return read.Result;
+        }
+
+        [Fact]
+        public void SmallControlsPassOverAPositionWithoutAKnownType()
+        {
+            foreach (System.Type type in new[] { typeof(GoogleSmallMapControl), typeof(GoogleSmallZoomControl) })
+                foreach (string attribute in new[] { "", " Type=\"Nowhere.Position\"" })
+                {
+                    GoogleControl control = (GoogleControl)Load("<" + type.Name + "><ID>c</ID><GoogleControlPosition" + attribute + "><Anchor>G_ANCHOR_TOP_LEFT</Anchor></GoogleControlPosition></" + type.Name + ">", type);
+                    Assert.Equal("c", control.ID);
+                    Assert.Null(control.Position);
+                }
+        }
     }
 }

@@ -52,15 +52,21 @@ namespace Tellelin.Map.Controls
                         this.ID = reader.ReadElementContentAsString();
                     else if (reader.Name == "GoogleControlPosition")
                     {
-                        // A position without a Type attribute is skipped here without reading, and
-                        // the outer loop then steps into its children.
+                        // A position without a Type attribute, or naming a type that is not a
+                        // position, is passed over with a single read, and the outer loop then
+                        // steps into its children.
                         if (!string.IsNullOrEmpty(reader["Type"]))
                         {
                             Type posType = Type.GetType(reader["Type"]);
                             // Deserialize works on a subtree so that the nested serializer cannot
                             // read past the position element.
-                            this.Position = (GoogleControlPosition)new System.Xml.Serialization.XmlSerializer(posType).Deserialize(reader.ReadSubtree());
+                            if (typeof(GoogleControlPosition).IsAssignableFrom(posType))
+                                this.Position = (GoogleControlPosition)new System.Xml.Serialization.XmlSerializer(posType).Deserialize(reader.ReadSubtree());
+                            else
+                                reader.Read();
                         }
+                        else
+                            reader.Read();
                     }
                     else
                         reader.Read();

@@ -116,8 +116,8 @@ namespace Tellelin.Map.CustomMaps
 							ID = reader.ReadElementContentAsString();
 							break;
 						case "Name" :
-							// Assigned straight to the field, so quotes are not stripped on load.
-							this.strName = reader.ReadElementContentAsString();
+							// Assigned through Name, so quotes are stripped on load as well.
+							this.Name = reader.ReadElementContentAsString();
 							break;
 						case "GoogleMapTypeOptions" :
 							if(!string.IsNullOrEmpty(reader["Type"]))
@@ -135,6 +135,7 @@ namespace Tellelin.Map.CustomMaps
 								// projection types written by WriteXml are skipped when read back.
 								this.projProjection = (MercatorProjection)(new XmlSerializer(type).Deserialize(reader.ReadSubtree()));
 							}
+							else reader.Read();
 							break;
 						case "Layers" :
 							XmlReader layerReader = reader.ReadSubtree();

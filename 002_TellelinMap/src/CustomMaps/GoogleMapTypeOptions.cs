@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Text;
+using System.Web;
 using System.Web.UI;
 using System.Xml.Serialization;
 using System.Xml;
@@ -99,10 +100,10 @@ namespace Tellelin.Map.CustomMaps {
                 sb.Append(String.Format("\"shortName\": '{0}', ", ShortName));
             }
             if(!String.IsNullOrEmpty(UrlArg)) {
-                sb.Append(String.Format("\"urlArg\": '{0}', ", UrlArg));
+                sb.Append(String.Format("\"urlArg\": '{0}', ", HttpUtility.JavaScriptStringEncode(UrlArg)));
             }
             if(!String.IsNullOrEmpty(ErrorMessage)) {
-                sb.Append(String.Format("\"errorMessage\": '{0}', ", ErrorMessage));
+                sb.Append(String.Format("\"errorMessage\": '{0}', ", HttpUtility.JavaScriptStringEncode(ErrorMessage)));
             }
             if(MaxResolution != 21) {
                 sb.Append(String.Format("\"maxResolution\": {0}, ", MaxResolution.ToString()));

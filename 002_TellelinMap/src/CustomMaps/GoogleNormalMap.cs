@@ -58,9 +58,9 @@ namespace Tellelin.Map.CustomMaps
 
 		void IXmlSerializable.ReadXml(System.Xml.XmlReader reader)
 		{
-			// The reader is closed without reading any content, since the built-in type has no
+			// The element is skipped without reading any content, since the built-in type has no
 			// settings to restore.
-			reader.Close();
+			reader.Skip();
 		}
 
 		void IXmlSerializable.WriteXml(System.Xml.XmlWriter writer)

@@ -35,7 +35,7 @@ namespace Tellelin.Map.CustomMaps {
         }
 
         /// <summary>
-        /// Only ID is saved and restored, so NumZoomLevels comes back as 0 after a round trip.
+        /// ID and NumZoomLevels are saved and restored.
         /// Unlike the other readers, this one does not close the reader.
         /// </summary>
         void IXmlSerializable.ReadXml(XmlReader reader) {
@@ -43,6 +43,8 @@ namespace Tellelin.Map.CustomMaps {
                 if(reader.IsStartElement() && reader.Depth == 1) {
                     if(reader.Name == "ID") {
                         ID = reader.ReadElementContentAsString();
+                    } else if(reader.Name == "NumZoomLevels") {
+                        NumZoomLevels = reader.ReadElementContentAsInt();
                     } else {
                         reader.Read();
                     }
@@ -55,6 +57,7 @@ namespace Tellelin.Map.CustomMaps {
         void IXmlSerializable.WriteXml(XmlWriter writer) {
             writer.WriteAttributeString("Type", this.GetType().AssemblyQualifiedName);
             writer.WriteElementString("ID", ID);
+            writer.WriteElementString("NumZoomLevels", XmlConvert.ToString(NumZoomLevels));
         }
 
         #endregion

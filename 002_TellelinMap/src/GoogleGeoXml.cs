@@ -34,9 +34,9 @@ namespace Tellelin.Map
 		#endregion
         public override string RenderString(GoogleMap Map)
         {
-			// The URL goes into a single-quoted script string unescaped. The ID property set on
+			// The URL goes into a single-quoted script string, script-encoded. The ID property set on
 			// the client is the full client-side ID, not the plain ID.
-			return string.Format("var {0} = new GGeoXml('{1}'); {0}.ID = \"{0}\"; ", this.ClientSideID(Map),strUrl);
+			return string.Format("var {0} = new GGeoXml('{1}'); {0}.ID = \"{0}\"; ", this.ClientSideID(Map),HttpUtility.JavaScriptStringEncode(strUrl));
         }
         public override string ClientSideID(GoogleMap Map)
         {

@@ -109,6 +109,18 @@ namespace VALREREL.ZenneLor.Tests.Map
             Assert.Equal("mapCallServer('14|' + x,this); ", map.CreateMapCallback("x;", true));
         }
 
+        [Fact]
+        public void TextWithAnApostropheStaysInsideItsScriptString()
+        {
+            GoogleMap map = new GoogleMap("key");
+            map.ID = "map";
+            CustomMapType loaded = (CustomMapType)Load("<CustomMapType><ID>mine</ID><Name>Bob's</Name></CustomMapType>", typeof(CustomMapType));
+
+            Assert.Contains("new GMercatorProjection(21), 'Bobs', {", loaded.RenderString(map));
+            Assert.Contains("\"errorMessage\": 'Can\\u0027t load', ", new GoogleMapTypeOptions { ErrorMessage = "Can't load" }.ToString());
+            Assert.StartsWith("var mapggxk = new GGeoXml('http://127.0.0.1/it\\u0027s.kml');", new GoogleGeoXml("k", "http://127.0.0.1/it's.kml").RenderString(map));
+        }
+
         private static object Load(string xml, System.Type type)
         {
             System.Threading.Tasks.Task<object> read = System.Threading.Tasks.Task.Run(() =>

@@ -532,7 +532,12 @@ namespace Tellelin.Map
 								break;
 							case "ImageMap":
 								XmlSerializer xsImageMap = new XmlSerializer(typeof(int[]));
-								this.arrImageMap = (int[])xsImageMap.Deserialize(reader.ReadSubtree());
+								XmlReader rdrImageMap = reader.ReadSubtree();
+								rdrImageMap.Read();
+								rdrImageMap.Read();
+								rdrImageMap.MoveToContent();
+								this.arrImageMap = (int[])xsImageMap.Deserialize(rdrImageMap);
+								rdrImageMap.Close();
 								break;
 							default:
 								reader.Read();

@@ -109,6 +109,36 @@ namespace VALREREL.ZenneLor.Tests.Map
             Assert.Equal("mapCallServer('14|' + x,this); ", map.CreateMapCallback("x;", true));
         }
 
+        public class MapHolder
+        {
+            public GoogleNormalMap Map = new GoogleNormalMap();
+            public string After;
+        }
+
+        [Fact]
+        public void MapTypesAndIconsComeBackFromTheirXml()
+        {
+            GoogleMap map = new GoogleMap("key");
+            map.ID = "map";
+            CustomMapType type = new CustomMapType("mine", new List<GoogleTileLayer>(), new MercatorProjection("mp", 18), "Mine", new GoogleMapTypeOptions());
+            GoogleIcon icon = new GoogleIcon("pin", "pin.png", new GoogleSize(20, 34), new GooglePoint(10, 34), new GooglePoint(10, 2));
+            icon.ImageMap = new[] { 0, 0, 20, 34 };
+            MapHolder holder = new MapHolder { After = "after" };
+
+            Assert.Contains("new GMercatorProjection(18), 'Mine'", RoundTrip(type).RenderString(map));
+            Assert.Equal("mine", ((CustomMapType)Load("<CustomMapType><ID>mine</ID><MercatorProjection><ID>mp</ID></MercatorProjection></CustomMapType>", typeof(CustomMapType))).ID);
+            Assert.Equal(icon.ImageMap, RoundTrip(icon).ImageMap);
+            System.Xml.Serialization.XmlSerializer holderXml = new System.Xml.Serialization.XmlSerializer(typeof(MapHolder));
+            System.IO.StringWriter written = new System.IO.StringWriter();
+            holderXml.Serialize(written, holder);
+            Assert.Equal("after", ((MapHolder)holderXml.Deserialize(new System.IO.StringReader(written.ToString()))).After);
+        }
+
+        private static T RoundTrip<T>(T value)
+        {
+            return (T)Tellelin.Map.Accessories.MapUtils.DeSerialize(Tellelin.Map.Accessories.MapUtils.Serialize(value, typeof(T)), typeof(T));
+        }
+
         [Fact]
         public void TextWithAnApostropheStaysInsideItsScriptString()
         {

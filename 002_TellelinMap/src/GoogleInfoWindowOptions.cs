@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Web;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using System.Xml;
@@ -375,13 +376,13 @@ namespace Tellelin.Map
             }
             if (!String.IsNullOrEmpty(strMaxContent))
             {
-                // Content and title go inside single quotes without escaping, so a quote or line
-                // break in the text ends the string early.
-                script.Append(String.Format("\"maxContent\": '{0}', ", strMaxContent));
+                // Content and title go inside single quotes, escaped so that quotes and line
+                // breaks in the text stay inside the string.
+                script.Append(String.Format("\"maxContent\": '{0}', ", HttpUtility.JavaScriptStringEncode(strMaxContent)));
             }
             if (!String.IsNullOrEmpty(strMaxTitle))
             {
-                script.Append(String.Format("\"maxTitle\" : '{0}', ", strMaxTitle));
+                script.Append(String.Format("\"maxTitle\" : '{0}', ", HttpUtility.JavaScriptStringEncode(strMaxTitle)));
             }
 
             // The map type is emitted only when both the rendering map and a map type are present.

@@ -109,6 +109,18 @@ namespace VALREREL.ZenneLor.Tests.Map
         }
 
         [Fact]
+        public void ApostrophesInCallbackScriptStayInsideTheirStrings()
+        {
+            GoogleMap map = NewMap();
+            map.Click += (s, e) => e.MapCommand = GoogleLog.Write("Joe's") + map.OpenInfoWindowHTML(e.Point, "hi", new GoogleInfoWindowOptions { MaxTitle = "Joe's" });
+
+            string result = Callback(map, "01|1|2");
+
+            Assert.StartsWith("GLog.write('Joe\\u0027s'); ", result);
+            Assert.Contains("\"maxTitle\" : 'Joe\\u0027s', ", result);
+        }
+
+        [Fact]
         public void PostbackRestoresOverlaysControlsOptionsAndHandlers()
         {
             GoogleMap map = NewMap();

@@ -759,12 +759,12 @@ namespace Tellelin.Map
 
         public static bool operator ==(GoogleMarker Marker1, GoogleMarker Marker2)
         {
-            return Marker1.Equals(Marker1, Marker2);
+            return ReferenceEquals(Marker1, Marker2) || (!ReferenceEquals(Marker1, null) && !ReferenceEquals(Marker2, null) && Marker1.Equals(Marker1, Marker2));
         }
 
         public static bool operator !=(GoogleMarker Marker1, GoogleMarker Marker2)
         {
-            return !Marker1.Equals(Marker1, Marker2);
+            return !(Marker1 == Marker2);
         }
 
         #region "IXmlSerializable Members"

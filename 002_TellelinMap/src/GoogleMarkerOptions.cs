@@ -6,6 +6,7 @@ namespace Tellelin.Map
     using System.ComponentModel.Design.Serialization;
     using System.Runtime.CompilerServices;
     using System.Text;
+    using System.Web;
     using System.Web.UI;
     using System.Xml;
     using System.Xml.Schema;
@@ -293,11 +294,11 @@ namespace Tellelin.Map
             }
             if (!string.IsNullOrEmpty(this.Description))
             {
-                builder.AppendFormat("\"description\": '{0}', ", this.Description);
+                builder.AppendFormat("\"description\": '{0}', ", HttpUtility.JavaScriptStringEncode(this.Description));
             }
             if (!string.IsNullOrEmpty(this.Name))
             {
-                builder.Append(string.Format("\"name\": '{0}', ", this.Name));
+                builder.Append(string.Format("\"name\": '{0}', ", HttpUtility.JavaScriptStringEncode(this.Name)));
             }
             if (this.boolClick)
             {

@@ -525,9 +525,9 @@ namespace Tellelin.Map
             KmlWriter.WriteStartElement("Style");
             KmlWriter.WriteStartElement("LineStyle");
             // KML colours are written alpha first; for example, opacity 0.5 gives
-            // Convert.ToByte(127.5), which rounds to 128 (hex 80), so blue 0000FF becomes
-            // 800000FF. The channel order after alpha is whatever ColorToHex gives.
-            KmlWriter.WriteElementString("color", string.Format("{0:x2}{1}", Convert.ToByte(this.Opacity * 255), MapUtils.ColorToHex(this.Color).Substring(1)));
+            // Convert.ToByte(127.5), which rounds to 128 (hex 80), so blue becomes
+            // 80ff0000. Blue, green and red follow alpha in that order.
+            KmlWriter.WriteElementString("color", string.Format("{0:x2}{1:x2}{2:x2}{3:x2}", Convert.ToByte(this.Opacity * 255), this.Color.B, this.Color.G, this.Color.R));
             KmlWriter.WriteElementString("width", this.Width.ToString());
             KmlWriter.WriteEndElement();
             KmlWriter.WriteEndElement();
@@ -602,15 +602,13 @@ namespace Tellelin.Map
             w.WriteElementString("name", ID);
 
 
-            w.WriteStartElement("rtept");
             foreach (GoogleLatLng p in Points)
             {
-                w.WriteStartElement("wpt");
+                w.WriteStartElement("rtept");
                 w.WriteAttributeString("lat", p.Latitude.ToString(MapUtils.GoogleCulture));
                 w.WriteAttributeString("lon", p.Longitude.ToString(MapUtils.GoogleCulture));
                 w.WriteEndElement();
             }
-            w.WriteEndElement();
 
             if (StandAlone)
             {
@@ -1021,8 +1019,15 @@ namespace Tellelin.Map
                                         // The element's Type attribute names the concrete point
                                         // type to deserialize.
                                         Type t = Type.GetType(rPoints["Type"]);
-                                        XmlSerializer xsLatLng = new XmlSerializer(t);
-                                        gPoints.Add((GoogleLatLng)xsLatLng.Deserialize(rPoints.ReadSubtree()));
+                                        if (t != null && typeof(GoogleLatLng).IsAssignableFrom(t))
+                                        {
+                                            XmlSerializer xsLatLng = new XmlSerializer(t);
+                                            gPoints.Add((GoogleLatLng)xsLatLng.Deserialize(rPoints.ReadSubtree()));
+                                        }
+                                        else
+                                        {
+                                            rPoints.Read();
+                                        }
                                     }
                                     else
                                     {

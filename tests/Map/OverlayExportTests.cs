@@ -43,7 +43,7 @@ namespace VALREREL.ZenneLor.Tests.Map
             Assert.Equal("LINESTRING(2 1,4 3)", line.ToWKT2D("p1", true));
             Assert.Equal("LINESTRING(4 3,2 1)", line.ToWKT2DReversed("p1", true));
             Assert.Contains("<wpt lat=\"48.14\" lon=\"11.58\"><name>m1</name><desc>Munich</desc></wpt>", marker.ToGPX(true));
-            Assert.Contains("<rte><name>p1</name><rtept><wpt lat=\"1\" lon=\"2\" /><wpt lat=\"3\" lon=\"4\" /></rtept></rte>", line.ToGPX(true));
+            Assert.Contains("<rte><name>p1</name><rtept lat=\"1\" lon=\"2\" /><rtept lat=\"3\" lon=\"4\" /></rte>", line.ToGPX(true));
         }
 
         [Fact]

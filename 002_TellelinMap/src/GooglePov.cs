@@ -94,11 +94,15 @@ namespace Tellelin.Map
         /// </summary>
         void IXmlSerializable.ReadXml(System.Xml.XmlReader reader)
         {
-            while (!reader.EOF)
+            reader.MoveToContent();
+            int depth = reader.Depth;
+            bool isEmpty = reader.IsEmptyElement;
+            reader.Read();
+            while (!isEmpty && !reader.EOF && !(reader.MoveToContent() == XmlNodeType.EndElement && reader.Depth == depth))
             {
                 // Only direct children of the root element are read. ReadElementContent moves the
                 // reader past the element, so no extra Read is needed in those branches.
-                if (reader.IsStartElement() && reader.Depth == 1)
+                if (reader.IsStartElement() && reader.Depth == depth + 1)
                 {
                     if (reader.Name == "Yaw")
                     {
@@ -120,7 +124,7 @@ namespace Tellelin.Map
                     reader.Read();
                 }
             }
-            reader.Close();
+            if (!isEmpty) reader.ReadEndElement();
         }
 
         void IXmlSerializable.WriteXml(System.Xml.XmlWriter writer)

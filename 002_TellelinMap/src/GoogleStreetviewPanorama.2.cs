@@ -127,13 +127,17 @@ namespace Tellelin.Map
 
         void IXmlSerializable.ReadXml(System.Xml.XmlReader reader)
         {
-            // The loop reads to the end of the stream, not just to this element's end tag. Only
-            // start elements at depth 1 are considered, so identically named elements nested
+            // The loop reads only up to this element's end tag. Only start elements directly
+            // below this element are considered, so identically named elements nested
             // deeper are ignored.
-            while (!reader.EOF)
+            reader.MoveToContent();
+            int startDepth = reader.Depth;
+            bool isEmpty = reader.IsEmptyElement;
+            reader.Read();
+            while (!isEmpty && !reader.EOF && !(reader.MoveToContent() == XmlNodeType.EndElement && reader.Depth == startDepth))
             {
                 // Skip the root node, and then everything else. Read the Events, and enter them into the respective variables.
-                if (reader.IsStartElement() && reader.Depth.Equals(1))
+                if (reader.IsStartElement() && reader.Depth.Equals(startDepth + 1))
                 {
                     switch (reader.Name)
                     {
@@ -174,8 +178,9 @@ namespace Tellelin.Map
                     reader.Read();
                 }
             }
-            // Closing the reader leaves the caller nothing further to read from it.
-            reader.Close();
+            // Move past this element's end tag so the caller can continue reading.
+            if (!isEmpty)
+                reader.Read();
         }
 
         void IXmlSerializable.WriteXml(System.Xml.XmlWriter writer)

@@ -1,7 +1,10 @@
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.IO;
 using System.Text.RegularExpressions;
 using System.Web.UI;
+using System.Xml;
+using System.Xml.Serialization;
 using Tellelin.Map;
 using Tellelin.Map.Controls;
 using Tellelin.Map.CustomMaps;
@@ -118,6 +121,27 @@ namespace VALREREL.ZenneLor.Tests.Map
 
             Assert.StartsWith("GLog.write('Joe\\u0027s'); ", result);
             Assert.Contains("\"maxTitle\" : 'Joe\\u0027s', ", result);
+        }
+
+        [Fact]
+        public void StreetviewPovsAndHandlersReadBackOneAfterAnother()
+        {
+            GooglePov[] povs = (GooglePov[])ReadBack(new[] { new GooglePov(10, 5, 1), new GooglePov(20, 6, 2) });
+            StreetviewPanoramaClientSideHandlers[] handlers = (StreetviewPanoramaClientSideHandlers[])ReadBack(new[] {
+                new StreetviewPanoramaClientSideHandlers { OnError = "a();" }, new StreetviewPanoramaClientSideHandlers { OnError = "b();" } });
+
+            Assert.Equal(new[] { 10.0, 20.0 }, new[] { povs[0].Yaw, povs[1].Yaw });
+            Assert.Equal(new[] { "a();", "b();" }, new[] { handlers[0].OnError, handlers[1].OnError });
+        }
+
+        private static object ReadBack(object value)
+        {
+            XmlSerializer serializer = new XmlSerializer(value.GetType());
+            StringWriter xml = new StringWriter();
+            using (XmlWriter writer = XmlWriter.Create(xml, new XmlWriterSettings { Indent = true }))
+                serializer.Serialize(writer, value);
+            using (XmlReader reader = XmlReader.Create(new StringReader(xml.ToString())))
+                return serializer.Deserialize(reader);
         }
 
         [Fact]

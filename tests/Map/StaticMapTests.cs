@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using Tellelin.Map;
+using Tellelin.Map.Accessories;
 using Tellelin.Map.Static;
 using Xunit;
 
@@ -32,6 +33,16 @@ namespace VALREREL.ZenneLor.Tests.Map
 
             Assert.Equal("http://maps.google.com/staticmap?center=48.1,11.5&zoom=10&size=400x300&markers=48.1,11.5,midreda"
                 + "&path=rgba:0xff0000ff,weight:3|1,2|3,4&hl=de&format=png8&maptype=terrain&span=&key=KEY", map.GetMapURL());
+        }
+
+        [Fact]
+        public void MarkerKeepsItsColourThroughXml()
+        {
+            GoogleStaticMarker marker = new GoogleStaticMarker("a", new GoogleLatLng(1, 2), Color.Blue, 'B');
+
+            GoogleStaticMarker back = (GoogleStaticMarker)MapUtils.DeSerialize(MapUtils.Serialize(marker, typeof(GoogleStaticMarker)), typeof(GoogleStaticMarker));
+
+            Assert.Equal(Color.Blue.ToArgb(), back.MarkerColor.ToArgb());
         }
 
         [Fact]

@@ -131,8 +131,8 @@ namespace Tellelin.Map.Static
         }
 
         /// <summary>
-        /// Unlike the other readers, this one does not skip empty elements. Colour is neither read
-        /// nor written, so it comes back as Red.
+        /// Unlike the other readers, this one does not skip empty elements. Colour is stored as an
+        /// HTML colour string.
         /// </summary>
         public override void ReadXml(System.Xml.XmlReader reader)
         {
@@ -153,6 +153,9 @@ namespace Tellelin.Map.Static
                             // value goes straight into the field, bypassing the A-Z check in the
                             // setter.
                             this.chLetter = char.Parse(reader.ReadElementContentAsString());
+                            break;
+                        case "Color":
+                            this.MarkerColor = System.Drawing.ColorTranslator.FromHtml(reader.ReadElementContentAsString());
                             break;
                         case "Size":
                             // The enum is stored as its integer value, to match WriteXml.
@@ -176,6 +179,7 @@ namespace Tellelin.Map.Static
             writer.WriteElementString("ID", this.ID);
             writer.WriteElementString("Point", gllPoint.ToString("C"));
             writer.WriteElementString("Letter", chLetter.ToString());
+            writer.WriteElementString("Color", System.Drawing.ColorTranslator.ToHtml(colColor));
             writer.WriteStartElement("Size");
             writer.WriteValue((int)sizSize);
             writer.WriteEndElement();

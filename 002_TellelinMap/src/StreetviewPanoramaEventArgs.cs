@@ -45,10 +45,18 @@ namespace Tellelin.Map
     {
         private double yaw;
 
+        public double Yaw
+        {
+            get
+            {
+                return yaw;
+            }
+        }
+
         public YawEventArgs(GoogleStreetviewPanorama streetviewPanorama, double yaw, StringBuilder mapCommand)
             : base(streetviewPanorama, mapCommand)
         {
-            // The yaw is only stored; this class exposes no member that reads it.
+            // The yaw is stored and exposed to handlers through the Yaw property.
             this.yaw = yaw;
         }
     }

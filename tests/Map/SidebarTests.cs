@@ -1,8 +1,11 @@
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Web.UI.WebControls;
 using Tellelin.Map;
+using Tellelin.Map.Accessories;
 using Tellelin.WebControls;
+using Tellelin.WebControls.UI;
 using Xunit;
 
 namespace VALREREL.ZenneLor.Tests.Map
@@ -32,6 +35,19 @@ namespace VALREREL.ZenneLor.Tests.Map
             Assert.Contains("<div id=\"side\">", html);
             Assert.Contains("<td title=\"Home\" onclick=\"tellelin.map.map.setCenter(new GLatLng(1, 2)); \">Home</td>", html);
             Assert.Contains("onclick=\"tellelin.map.map.setCenter(new GLatLng(3, 4)); \">m2</td>", html);
+        }
+
+        [Fact]
+        public void ItemStyleKeepsPixelSizesAndNoWrapInItsSavedState()
+        {
+            SidebarStyle style = new SidebarStyle();
+            style.Width = Unit.Pixel(120);
+            style.Wrap = false;
+
+            SidebarStyle back = (SidebarStyle)MapUtils.DeSerialize(MapUtils.Serialize(style, typeof(SidebarStyle)), typeof(SidebarStyle));
+
+            Assert.Equal(Unit.Pixel(120), back.Width);
+            Assert.False(back.Wrap);
         }
 
         [Fact]

@@ -21,8 +21,8 @@ namespace Tellelin.WebControls.UI
 
         void System.Xml.Serialization.IXmlSerializable.ReadXml(System.Xml.XmlReader reader)
         {
-            // Unit types default to Pixel because the writer leaves out the "...Type" element
-            // whenever the unit is Pixel; a "...Value" element then pairs with this default.
+            // Unit types default to Pixel, so a "...Value" element without its "...Type" element
+            // pairs with the default unit of its property.
             UnitType BorderType = UnitType.Pixel; //Needs to be same as default for BorderWidth
             UnitType FontType = UnitType.Pixel; //Needs to be the same as default for Font.Size
             UnitType HeightType = UnitType.Pixel; //Needs to be the same as default for Height
@@ -167,9 +167,8 @@ namespace Tellelin.WebControls.UI
                 writer.WriteEndElement();
             }
 
-            // Both conditions must hold, so a Pixel width is never written and a value of 0 in any
-            // unit is left out; ReadXml then keeps the property at its default.
-            if (this.BorderWidth.Type != UnitType.Pixel && this.BorderWidth.Value != 0)
+            // A value of 0 in any unit is left out; ReadXml then keeps the property at its default.
+            if (this.BorderWidth.Value != 0)
             {
                 writer.WriteStartElement("BorderWidthType");
                 writer.WriteValue((int)this.BorderWidth.Type);
@@ -219,7 +218,7 @@ namespace Tellelin.WebControls.UI
                 writer.WriteEndElement();
             }
 
-            if (this.Font.Size.Unit.Type != UnitType.Pixel && this.Font.Size.Unit.Value != 0)
+            if (this.Font.Size.Unit.Value != 0)
             {
                 writer.WriteStartElement("FontSizeUnitType");
                 writer.WriteValue((int)this.Font.Size.Unit.Type);
@@ -251,7 +250,7 @@ namespace Tellelin.WebControls.UI
                 writer.WriteEndElement();
             }
 
-            if (this.Height.Type != UnitType.Pixel && this.Height.Value != 0)
+            if (this.Height.Value != 0)
             {
                 writer.WriteStartElement("HeightType");
                 writer.WriteValue((int)this.Height.Type);
@@ -276,7 +275,7 @@ namespace Tellelin.WebControls.UI
                 writer.WriteEndElement();
             }
 
-            if (this.Width.Type != UnitType.Pixel && this.Width.Value != 0)
+            if (this.Width.Value != 0)
             {
                 writer.WriteStartElement("WidthType");
                 writer.WriteValue((int)this.Width.Type);
@@ -287,7 +286,7 @@ namespace Tellelin.WebControls.UI
                 writer.WriteEndElement();
             }
 
-            if (this.Wrap)
+            if (!this.Wrap)
             {
                 writer.WriteStartElement("Wrap");
                 writer.WriteValue(this.Wrap);

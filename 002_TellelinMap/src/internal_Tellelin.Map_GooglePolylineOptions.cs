@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Web;
 using System.Web.UI;
 using System.Xml.Serialization;
 using System.Xml.Schema;
@@ -66,17 +67,17 @@ namespace Tellelin.Map
 
         /// <summary>
         /// Builds a literal such as { "id": 'a',"geodesic" : true,"outline": true }. Outline always
-        /// comes last, so there is never a trailing comma. Values are inserted inside single quotes
-        /// without escaping, and Description is not rendered.
+        /// comes last, so there is never a trailing comma. Values are escaped and inserted inside
+        /// single quotes, and Description is not rendered.
         /// </summary>
         public override string ToString()
         {
             StringBuilder output = new StringBuilder();
             output.Append("{ ");
             if (!string.IsNullOrEmpty(strId))
-                output.Append(string.Format("\"id\": '{0}',", strId));
+                output.Append(string.Format("\"id\": '{0}',", HttpUtility.JavaScriptStringEncode(strId)));
             if (!string.IsNullOrEmpty(strName))
-                output.Append(string.Format("\"name\": '{0}',", strName));
+                output.Append(string.Format("\"name\": '{0}',", HttpUtility.JavaScriptStringEncode(strName)));
             if (boolGeodesic)
                 output.Append("\"geodesic\" : true,");
             if (!boolClickable)

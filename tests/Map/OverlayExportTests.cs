@@ -47,6 +47,21 @@ namespace VALREREL.ZenneLor.Tests.Map
         }
 
         [Fact]
+        public void ApostrophesInOverlayNamesStayInsideTheirScriptStrings()
+        {
+            GoogleMap map = new GoogleMap("key");
+            map.ID = "map";
+            GoogleMarker marker = new GoogleMarker("m1", 1, 2);
+            marker.Options.Name = "Joe's";
+            marker.Options.Description = "Joe's place";
+            GooglePolyline line = new GooglePolyline("p1", new List<GoogleLatLng> { new GoogleLatLng(1, 2), new GoogleLatLng(3, 4) });
+            line.Options.Name = "Joe's way";
+
+            Assert.Contains("\"description\": 'Joe\\u0027s place', \"name\": 'Joe\\u0027s', ", marker.RenderString(map));
+            Assert.Contains("\"name\": 'Joe\\u0027s way',", line.RenderString(map));
+        }
+
+        [Fact]
         public void KmlIsLoadedBackFromAUrl()
         {
             string path = Path.Combine(Path.GetTempPath(), "tellelin-" + Guid.NewGuid().ToString("N") + ".kml");

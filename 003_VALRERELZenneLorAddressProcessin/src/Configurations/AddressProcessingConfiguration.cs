@@ -75,7 +75,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Configurations
             try
             {
                 reader = new XmlSerializer(typeof(AddressProcessingConfiguration));
-                fs = new FileStream(configFilePath, FileMode.Open);
+                fs = new FileStream(configFilePath, FileMode.Open, FileAccess.Read, FileShare.Read);
 
                 c = (AddressProcessingConfiguration)reader.Deserialize(fs);
             }

@@ -54,7 +54,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Panels.OutputFieldPanels
 
         public FrmOutputAddressFieldsPanel()
         {
-
+            InitializeComponent();
         }
 
         public FrmOutputAddressFieldsPanel(OutputDatabaseFieldMappings outputFieldMappings, string prefix)

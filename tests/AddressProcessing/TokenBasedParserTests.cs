@@ -34,6 +34,15 @@ namespace VALREREL.ZenneLor.Tests.AddressProcessing
         }
 
         [Fact]
+        public void Version210PutsATrailingUnitNumberAfterANameWithoutSuffixInTheSuite()
+        {
+            StreetAddress a = Parse(2.1, "123 Main 5");
+
+            Assert.Equal(new[] { "123", "MAIN", "#", "5" }, Parts.Of(a.Number, a.StreetName, a.SuiteType, a.SuiteNumber));
+            Assert.Equal("HIGHWAY 9", Parse(2.1, "123 Highway 9").StreetName);
+        }
+
+        [Fact]
         public void Version220GivesABareUnitNumberTheNumberSign()
         {
             StreetAddress a = Parse(2.2, "123 Main St 5");

@@ -461,10 +461,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                                         {
 
                                                             bool suiteNumberFoundTest = false;
-                                                            // When hasPrev is true, suiteNumberFoundTest is
-                                                            // never set to true, so the numeric and short-token
-                                                            // tests below run only when there is no previous
-                                                            // token.
+                                                            bool streetNameOnlyTest = false;
+                                                            // The numeric and short-token tests below run
+                                                            // unless the previous token marks this as part
+                                                            // of the street name.
                                                             if (hasPrev)
                                                             {
 
@@ -476,10 +476,14 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                                                     // We must have a suite number, and not 34th St.
                                                                     if (StreetSuffixUtils.isStreetSuffix(prev) && (String.Compare(prevPrev, prev, true) == 0))
                                                                     {
-                                                                        suiteNumberFoundTest = false;
+                                                                        streetNameOnlyTest = true;
                                                                     }
                                                                 }
 
+                                                            }
+                                                            if (streetNameOnlyTest)
+                                                            {
+                                                                suiteNumberFoundTest = false;
                                                             }
                                                             else if (NumberUtils.isAnyTypeOfNumber(part) || NumberUtils.ContainsNumeral(part))
                                                             {

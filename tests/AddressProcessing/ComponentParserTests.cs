@@ -65,5 +65,13 @@ namespace VALREREL.ZenneLor.Tests.AddressProcessing
             Assert.Equal(new[] { "KANSAS CITY", "MO", "64101", "1234" }, Parts.Of(cityStateZip.City, cityStateZip.State, cityStateZip.ZIP, cityStateZip.ZIPPlus4));
             Assert.Equal(new[] { "SPRINGFIELD", "IL", "62701" }, Parts.Of(parenthetical.City, parenthetical.State, parenthetical.ZIP));
         }
+
+        [Fact]
+        public void CityStateParserKeepsACityWithoutAStateAsTheCity()
+        {
+            StreetAddress a = new AddressParser_CityState().Parse("Austin");
+
+            Assert.Equal(new[] { "AUSTIN", "" }, Parts.Of(a.City, a.State));
+        }
     }
 }

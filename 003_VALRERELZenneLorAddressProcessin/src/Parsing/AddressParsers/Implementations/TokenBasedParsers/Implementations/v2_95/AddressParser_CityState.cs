@@ -87,8 +87,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                     stateString = s + " " + stateString;
                                     stateString = stateString.Trim();
                                     // stateString keeps growing leftward until it matches. If no
-                                    // state is ever found, every token lands in stateString, city
-                                    // stays empty, and State is set to "".
+                                    // state is ever found, every token lands in stateString, which
+                                    // then becomes the city, and State is set to "".
                                     if (StateUtils.isState(stateString))
                                     {
                                         state = StateUtils.getStateOfficialAbbreviation(stateString);
@@ -104,6 +104,11 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                 city = city.Trim();
                             }
                         }
+                    }
+
+                    if (!doneWithState)
+                    {
+                        city = stateString;
                     }
 
                     AddressParser_City cityAP = new AddressParser_City();

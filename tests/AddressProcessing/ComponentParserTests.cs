@@ -27,6 +27,17 @@ namespace VALREREL.ZenneLor.Tests.AddressProcessing
         }
 
         [Fact]
+        public void StreetNameParserKeepsRoute66InTheNameAndNotAsARuralRoute()
+        {
+            IAddressParser parser = new AddressParser_PreNamePostSuffixPostDir();
+            StreetAddress route66 = parser.Parse("Route 66");
+
+            Assert.False(route66.HasRuralRoute);
+            Assert.Equal(new[] { "", "RT", "", "66", "", "" }, StreetParts(route66));
+            Assert.True(parser.Parse("Route 5").HasRuralRoute);
+        }
+
+        [Fact]
         public void NonDirectionalStreetNameParserKeepsTheDirectionalInTheName()
         {
             StreetAddress a = new AddressParser_PreNamePostSuffix_NonDirectional().Parse("US Highway 101 N");

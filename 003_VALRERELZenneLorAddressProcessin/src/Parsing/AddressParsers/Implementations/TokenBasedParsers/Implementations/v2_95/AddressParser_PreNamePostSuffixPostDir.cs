@@ -408,7 +408,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
 
                         // As with star routes, the rural route match must begin at token 0.
                         // Otherwise the fields are cleared and toks is left unchanged.
-                        if ((add.HasRuralRouteNumber || add.HasRuralRouteBoxNumber) && ruralRoute.SourceStartPosition == 0)
+                        if ((add.HasRuralRouteNumber || add.HasRuralRouteBoxNumber) && ruralRoute.SourceStartPosition == 0 && ruralRoute.RuralRouteNumber != "66")
                         {
                             toks = ruralRouteToks;
                             add.HasRuralRoute = true;

@@ -47,6 +47,12 @@ namespace VALREREL.ZenneLor.Tests.AddressProcessing
         }
 
         [Fact]
+        public void NonDirectionalStreetNameParserReadsAnArticleInsideTheNameOnce()
+        {
+            Assert.Equal("MAIN DEL MAR", new AddressParser_PreNamePostSuffix_NonDirectional().Parse("Main Del Mar").StreetName);
+        }
+
+        [Fact]
         public void CityStateAndZipParsersStandardizeTheirPart()
         {
             IAddressParser city = new AddressParser_City(), state = new AddressParser_State(), zip = new AddressParser_ZIP();

@@ -888,6 +888,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                         {
                                             street_name_components.Add(preArticleMatchedToken.OfficialFullName);
                                         }
+                                        foundMatch = true;
                                     }
                                     else
                                     {

@@ -38,6 +38,13 @@ namespace VALREREL.ZenneLor.Tests.AddressProcessing
         }
 
         [Fact]
+        public void CommonNameSubstitutionTakesTheSeparatedInitialsWithoutJr()
+        {
+            MatchableAddressComponent king = new CommonNameSubstitutionMatcher().GetLongestMatch(0, Tokens("M L K BLVD"));
+            Assert.Equal(new object[] { "MARTIN LUTHER KING", 3 }, new object[] { king.OfficialFullName, king.NumberOfMatchTokens });
+        }
+
+        [Fact]
         public void BoxMatchersTakeTheBoxOrRouteWithItsNumber()
         {
             PostOfficeBox box = PostOfficeBoxMatcher.GetPostOfficeBoxWithNumber(Tokens("P O BOX 123"));

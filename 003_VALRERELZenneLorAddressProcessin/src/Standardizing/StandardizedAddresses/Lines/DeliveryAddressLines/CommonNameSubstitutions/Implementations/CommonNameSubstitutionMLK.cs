@@ -49,6 +49,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
             TriGrams = new List<string[]>();
             TriGrams.Add(new string[] { "MARTIN", "LUTHER", "KING" });
             TriGrams.Add(new string[] { "ML", "KING", "JR" });
+            TriGrams.Add(new string[] { "M", "L", "K" });
 
             QuadGrams = new List<string[]>();
             QuadGrams.Add(new string[] { "MARTIN", "LUTHER", "KING", "JR" });

@@ -71,5 +71,11 @@ namespace VALREREL.ZenneLor.Tests.AddressProcessing
             Assert.Null(StarRouteMatcher.GetStarRouteWithNumber(street));
             Assert.Null(StarRouteBoxMatcher.GetStarRouteBoxWithNumber(street));
         }
+
+        [Fact]
+        public void BoxMatchersPassOverTheEmptyTokenOfADoubleSpace()
+        {
+            Assert.Equal("12", HighwayContractRouteBoxMatcher.GetHighwayContractRouteBoxWithNumber("BOX  12").HighwayContractRouteBoxNumber);
+        }
     }
 }

@@ -57,8 +57,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
 
 			if (!String.IsNullOrEmpty(s))
 			{
-				// Splits on single spaces only, so doubled spaces give empty tokens that can be
-				// taken as the box number.
+				// Splits on single spaces only, so doubled spaces give empty tokens, which the
+				// box number search passes over.
 				string[] tokens = s.Split(' ');
 				ret = HasHighwayContractRouteBox(tokens);
 			}
@@ -128,9 +128,9 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
 					{
 						for (int i = matchEnd; i < tokens.Length; i++)
 						{
-							// Unlike rural routes there are no stop words, so any first non-skip
-							// token becomes the number.
-							if (!(PRE_NUMBER_SKIP_WORDS.Contains(tokens[i])))
+							// Unlike rural routes there are no stop words, so any first non-empty,
+							// non-skip token becomes the number.
+							if (!String.IsNullOrEmpty(tokens[i]) && !(PRE_NUMBER_SKIP_WORDS.Contains(tokens[i])))
 							{
 								ret.HasHighwayContractRouteBoxNumber = true;
 								ret.HighwayContractRouteBoxNumber = tokens[i];

@@ -76,6 +76,7 @@ namespace VALREREL.ZenneLor.Tests.AddressProcessing
         public void BoxMatchersPassOverTheEmptyTokenOfADoubleSpace()
         {
             Assert.Equal("12", HighwayContractRouteBoxMatcher.GetHighwayContractRouteBoxWithNumber("BOX  12").HighwayContractRouteBoxNumber);
+            Assert.Equal("3", HighwayContractRouteMatcher.GetHighwayContractRouteWithNumber("HC  3").HighwayContractRouteNumber);
         }
     }
 }

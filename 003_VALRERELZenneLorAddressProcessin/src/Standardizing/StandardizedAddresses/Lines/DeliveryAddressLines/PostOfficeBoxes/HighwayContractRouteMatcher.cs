@@ -155,9 +155,9 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
                             {
                                 break;
                             }
-                            // Any token that is not a skip word is taken as the number, digits or
-                            // not.
-                            if (!PRE_NUMBER_SKIP_WORDS.Contains(tokens[i]))
+                            // Any non-empty token that is not a skip word is taken as the number,
+                            // digits or not.
+                            if (tokens[i] != String.Empty && !PRE_NUMBER_SKIP_WORDS.Contains(tokens[i]))
                             {
                                 ret.HasHighwayContractRouteNumber = true;
                                 ret.HighwayContractRouteNumber = tokens[i];

@@ -32,6 +32,13 @@ namespace VALREREL.ZenneLor.Tests.AddressProcessing
         }
 
         [Fact]
+        public void PrimaryAddressNumberIsTheFirstRunOfNumbers()
+        {
+            Assert.Equal("57 1/43", PrimaryAddressNumberUtils.getPrimaryAddressNumberFromCompleteStreetAddress("57 1/43 Sample Terrace #3"));
+            Assert.Equal("123", PrimaryAddressNumberUtils.getPrimaryAddressNumberFromCompleteStreetAddress("123 Route 66"));
+        }
+
+        [Fact]
         public void DirectionalsGiveTheirOfficialAbbreviation()
         {
             Assert.Equal("NE", DirectionalUtils.getDirectionalOfficialAbbreviation("north east"));

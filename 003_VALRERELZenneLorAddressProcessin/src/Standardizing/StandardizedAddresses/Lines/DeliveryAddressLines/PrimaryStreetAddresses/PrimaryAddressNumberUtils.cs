@@ -8,8 +8,9 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
     public class PrimaryAddressNumberUtils
     {
         /// <summary>
-        /// Collects every token that is a number, fraction or dashed number, anywhere in the line,
-        /// joined by single spaces in their original order. "57 1/43 Sample Terrace #3" gives "57
+        /// Collects the first run of tokens that are numbers, fractions or dashed numbers, stopping
+        /// at the next non-empty token that is none of these, joined by single spaces in their
+        /// original order. "57 1/43 Sample Terrace #3" gives "57
         /// 1/43" when both tokens pass the NumberUtils checks. Returns null when no token
         /// qualifies; a null input throws on Split.
         /// </summary>
@@ -36,6 +37,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
                     {
                         primaryAddressNumberString = primaryAddressNumberString + " " + tokens[i];
                     }                    
+                }
+                else if (primaryAddressNumberString != null && tokens[i].Length > 0)
+                {
+                    break;
                 }
             }
 

@@ -918,11 +918,11 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         public static string[] SYN_FORT =                                   {"Ft", "Frt", "Fort"};
         public static string[] SYN_FREEWAY =                                {"Fway", "Frway", "Frwy", "Fwy", "Freeway", "Freway", "Freewy"};
         /// <summary>
-        /// "Gardens" is listed under the singular Garden set, so it standardizes to "Gdn", not
-        /// "Gdns". SYN_GARDENS holds only "Gdns" and "Grdns".
+        /// "Gardens" is listed under the plural Gardens set, so it standardizes to "Gdns".
+        /// SYN_GARDEN holds only the singular spellings.
         /// </summary>
-        public static string[] SYN_GARDEN =                                 {"Gdn", "Gardn", "Grden", "Grdn", "Gardens", "Garden"};
-        public static string[] SYN_GARDENS =                                {"Gdns", "Grdns"};
+        public static string[] SYN_GARDEN =                                 {"Gdn", "Gardn", "Grden", "Grdn", "Garden"};
+        public static string[] SYN_GARDENS =                                {"Gdns", "Grdns", "Gardens"};
         public static string[] SYN_GLEN =                                   {"Gln", "Glen"};
         public static string[] SYN_GLENS =                                  {"Glns"     , "Glens"};
         public static string[] SYN_GREEN =                                  {"Grn", "Green"};
@@ -1041,10 +1041,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         public static string[] SYN_SKYWAY =                                 {"Skwy", "Skyway"};
         public static string[] SYN_SUMMIT =                                 {"Smt", "Sumit", "Sumitt", "Summit"};
         /// <summary>
-        /// The full word "Spring" is not in this array. "Sprng" also appears in SYN_SPRINGS, so its
+        /// The full word "Spring" is in this array. "Sprng" also appears in SYN_SPRINGS, so its
         /// result depends on which set is checked first.
         /// </summary>
-        public static string[] SYN_SPRING =                                 {"Spg", "Spng", "Sprng"};
+        public static string[] SYN_SPRING =                                 {"Spg", "Spng", "Sprng", "Spring"};
         public static string[] SYN_SPRINGS =                                {"Spgs", "Spngs", "Sprngs", "Sprng"};
         /// <summary>
         /// SYN_SPURS and SYN_SPUR hold the same two words but map to different standard forms

@@ -72,6 +72,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.OutputFieldPane
 
 		public FrmOutputGeocodeFieldsPanel()
 		{
+			InitializeComponent();
 		}
 
         public FrmOutputGeocodeFieldsPanel(OutputDatabaseFieldMappings outputFieldMappings, string prefix)

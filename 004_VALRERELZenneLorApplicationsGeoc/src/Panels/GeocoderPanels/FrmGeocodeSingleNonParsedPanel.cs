@@ -252,6 +252,8 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
         private void btnYahooGeocoder_Click(object sender, EventArgs e)
         {
             btnGeocodeOneNonParsed.Enabled = false;
+            try
+            {
             StreetAddress sa = null;
 
             if (GeocoderConfiguration.Version >= 2.95)
@@ -291,6 +293,19 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
             GeocoderConfiguration.ExternalGeocoderType = ExternalGeocoderType.Yahoo;
 
             backgroundWorker1.RunWorkerAsync(sa);
+            }
+            catch (Exception ex)
+            {
+                string msg = "An exception occurred during btnYahooGeocoder_Click: " + ex.Message + " " + ex.StackTrace;
+
+                if (TraceSource != null)
+                {
+                    TraceSource.TraceEvent(TraceEventType.Error, 0, msg);
+                }
+
+                MessageBox.Show(this, msg, "Geocoding Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                btnGeocodeOneNonParsed.Enabled = true;
+            }
 
         }
         
@@ -298,6 +313,8 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
         private void btnYahooSearchApiGeocoder_Click(object sender, EventArgs e)
         {
             btnGeocodeOneNonParsed.Enabled = false;
+            try
+            {
 
             StreetAddress sa = null;
 
@@ -338,11 +355,26 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
             GeocoderConfiguration.ExternalGeocoderType = ExternalGeocoderType.YahooApi;
 
             backgroundWorker1.RunWorkerAsync(sa);
+            }
+            catch (Exception ex)
+            {
+                string msg = "An exception occurred during btnYahooSearchApiGeocoder_Click: " + ex.Message + " " + ex.StackTrace;
+
+                if (TraceSource != null)
+                {
+                    TraceSource.TraceEvent(TraceEventType.Error, 0, msg);
+                }
+
+                MessageBox.Show(this, msg, "Geocoding Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                btnGeocodeOneNonParsed.Enabled = true;
+            }
         }
 
         private void btnBingGeocode_Click(object sender, EventArgs e)
         {
             btnGeocodeOneNonParsed.Enabled = false;
+            try
+            {
 
             StreetAddress sa = null;
 
@@ -383,11 +415,26 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
             GeocoderConfiguration.ExternalGeocoderType = ExternalGeocoderType.Bing;
 
             backgroundWorker1.RunWorkerAsync(sa);
+            }
+            catch (Exception ex)
+            {
+                string msg = "An exception occurred during btnBingGeocode_Click: " + ex.Message + " " + ex.StackTrace;
+
+                if (TraceSource != null)
+                {
+                    TraceSource.TraceEvent(TraceEventType.Error, 0, msg);
+                }
+
+                MessageBox.Show(this, msg, "Geocoding Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                btnGeocodeOneNonParsed.Enabled = true;
+            }
         }
 
         private void btnMapquestSearchApiGeocoder_Click(object sender, EventArgs e)
         {
             btnGeocodeOneNonParsed.Enabled = false;
+            try
+            {
             StreetAddress sa = null;
 
             if (GeocoderConfiguration.Version >= 2.95)
@@ -427,6 +474,19 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
             GeocoderConfiguration.ExternalGeocoderType = ExternalGeocoderType.MapquestApi;
 
             backgroundWorker1.RunWorkerAsync(sa);
+            }
+            catch (Exception ex)
+            {
+                string msg = "An exception occurred during btnMapquestSearchApiGeocoder_Click: " + ex.Message + " " + ex.StackTrace;
+
+                if (TraceSource != null)
+                {
+                    TraceSource.TraceEvent(TraceEventType.Error, 0, msg);
+                }
+
+                MessageBox.Show(this, msg, "Geocoding Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                btnGeocodeOneNonParsed.Enabled = true;
+            }
         }
 
         private void backgroundWorker1_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
@@ -598,8 +658,11 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
                         {
                             geocodeResultSet = (GeocodeResultSet)e.UserState;
 
-                            TraceSource.TraceEvent(TraceEventType.Information, (int)ProcessEvents.Completing, geocodeResultSet.ToString());
-                            TraceSource.TraceEvent(TraceEventType.Information, (int)ProcessEvents.Completing, geocodeResultSet.ToString(true));
+                            if (TraceSource != null)
+                            {
+                                TraceSource.TraceEvent(TraceEventType.Information, (int)ProcessEvents.Completing, geocodeResultSet.ToString());
+                                TraceSource.TraceEvent(TraceEventType.Information, (int)ProcessEvents.Completing, geocodeResultSet.ToString(true));
+                            }
 
                             // Only the best match under the current configuration goes to the
                             // output window. The whole set is written to the trace log just above.
@@ -673,14 +736,20 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
 
                     string msg = "An exception occurred running geocode process: " + ex.Message + " " + ex.StackTrace;
 
-                    TraceSource.TraceEvent(TraceEventType.Error, 0, msg);
+                    if (TraceSource != null)
+                    {
+                        TraceSource.TraceEvent(TraceEventType.Error, 0, msg);
+                    }
                     MessageBox.Show(this, msg, "Exception Occurred", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 else if (e.Result is Exception)
                 {
                     string msg = "An exception occurred running geocode process: " + e.Result.ToString();
 
-                    TraceSource.TraceEvent(TraceEventType.Error, 0, msg);
+                    if (TraceSource != null)
+                    {
+                        TraceSource.TraceEvent(TraceEventType.Error, 0, msg);
+                    }
                     MessageBox.Show(this, msg, "Exception Occurred", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 

@@ -118,7 +118,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Excel
                 "Extended Properties=\"text;HDR=Yes;FMT=" + Format + ";\";";
 
             //create the database query
-            string query = "SELECT * FROM " + file;
+            string query = "SELECT * FROM [" + file + "]";
 
             //create a DataTable to hold the query results
             DataTable dTable = new DataTable();
@@ -140,7 +140,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Excel
 
         /// <summary>
         /// A null sheet list from GetExcelSheetNames makes the foreach throw. Sheet names here are
-        /// not bracketed, unlike ReadExcelToDataTable.
+        /// bracketed, as in ReadExcelToDataTable.
         /// </summary>
         public static DataSet ReadExcelToDataSet(string ExcelFilePath)
 		{
@@ -165,7 +165,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Excel
 				// Build the query string and fill the DataSet.
 				dataTable = new DataTable();
 
-				dataAdapter.SelectCommand.CommandText = "Select * from " + sheetName;
+				dataAdapter.SelectCommand.CommandText = "Select * from [" + sheetName + "]";
 				dataAdapter.Fill(dataTable);
 				dataSet.Tables.Add(dataTable);
 			}

@@ -121,11 +121,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Odbc
                     break;
 
                 case OdbcType.Timestamp:
-                    type = typeof(byte);
+                    type = typeof(System.Byte[]);
                     break;
 
                 case OdbcType.TinyInt:
-                    type = typeof(System.SByte);
+                    type = typeof(System.Byte);
                     break;
 
                 case OdbcType.UniqueIdentifier:

@@ -124,12 +124,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Odbc
 						{
 							conn.Open();
 						}
-						DataTable schemaTable = conn.GetSchema("Columns");
+						DataTable schemaTable = conn.GetSchema("Columns", new string[] { null, null, tableName, null });
 						for (int i = 0; i < schemaTable.Rows.Count; i++)
 						{
 							// Column 3 of the "Columns" schema row holds the column name, and it
-							// is uppercased. This loop covers every table in the directory, not
-							// only tableName.
+							// is uppercased. The schema is restricted to tableName.
 							fields.Add(schemaTable.Rows[i].ItemArray[3].ToString().ToUpper());
 						}
 					}

@@ -339,10 +339,10 @@ namespace VALREREL.ZenneLor.Common.Databases.OleDb
                     break;
 
                 // DateTime and DateTime2 are not OleDB types but because OleDb simulate other databases a guess is made here
-                case DatabaseSuperDataType.DateTime: leadType = OleDbType.DBDate;
+                case DatabaseSuperDataType.DateTime: leadType = OleDbType.DBTimeStamp;
                     break;
 
-                case DatabaseSuperDataType.DateTime2: leadType = OleDbType.DBDate;
+                case DatabaseSuperDataType.DateTime2: leadType = OleDbType.DBTimeStamp;
                     break;
 
                // DateTimeOffset is not an OleDB types but because OleDb simulate other databases a guess is made here
@@ -392,7 +392,7 @@ namespace VALREREL.ZenneLor.Common.Databases.OleDb
                     break;
 
                 // Int is not a OleDbType but because OleDb simulates other databases a guess is made here
-                case DatabaseSuperDataType.Int16: leadType = OleDbType.TinyInt;
+                case DatabaseSuperDataType.Int16: leadType = OleDbType.SmallInt;
                     break;
 
                 // Int24 is not an OleDbType but because OleDb simulates other databases a guess is made here
@@ -534,7 +534,7 @@ namespace VALREREL.ZenneLor.Common.Databases.OleDb
                     break;
 
                 // UInt16 is not an OleDbType but because OleDb simulates other databases a guess is made here
-                case DatabaseSuperDataType.UInt16: leadType = OleDbType.UnsignedTinyInt;
+                case DatabaseSuperDataType.UInt16: leadType = OleDbType.UnsignedSmallInt;
                     break;
 
                 // UInt24 is not an OleDbType but because OleDb simulates other databases a guess is made here

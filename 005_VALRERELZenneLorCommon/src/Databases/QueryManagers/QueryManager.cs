@@ -9,6 +9,7 @@ using VALREREL.ZenneLor.Common.Utils.Numbers;
 using VALREREL.ZenneLor.Common.Core.Databases.BulkCopys;
 using VALREREL.ZenneLor.Common.Core.Utils.Booleans;
 using System.Data.SqlClient;
+using System.Text.RegularExpressions;
 
 namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 {
@@ -242,7 +243,7 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
                 this.Command.Connection = this.Connection;
 
                 this.PrepareCommand(this.Command, this.Connection, this.Transaction, commandType, commandText, this.Parameters, commandTimeout);
-                this.DataReader = this.Command.ExecuteReader();
+                this.DataReader = shouldOpenAndClose ? this.Command.ExecuteReader(CommandBehavior.CloseConnection) : this.Command.ExecuteReader();
                 // Detaching the parameters lets the same parameter objects be added to the next
                 // command. A SqlParameter cannot belong to two parameter collections at once.
                 this.Command.Parameters.Clear();
@@ -256,11 +257,14 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
                     Connection.Close();
                 }
 
+                if (Command != null)
+                    Command.Parameters.Clear();
+
                 throw new Exception("Error in ExecuteNonQuery: " + e.Message, e);
             }
             finally
             {
-                if (shouldOpenAndClose)
+                if (shouldOpenAndClose && this.DataReader == null)
                 {
                     if (this.Connection != null && this.Connection.State != ConnectionState.Closed)
                     {
@@ -491,17 +495,18 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
         }
 
         /// <summary>
-        /// Runs each piece between "go" or "GO" separately and adds up their counts. Each piece
-        /// gets the same Parameters again. With shouldOpenAndClose, the connection is opened and
-        /// closed once per piece.
+        /// Runs each piece between lines holding only "go" or "GO" separately and adds up their
+        /// counts. Each piece gets the same Parameters again. With shouldOpenAndClose, the
+        /// connection is opened and closed once per piece.
         /// </summary>
         public int ExecuteNonQueryBatch(CommandType commandType, string commandText, int commandTimeout, bool shouldOpenAndClose)
         {
             int count = 0;
-            string[] queries = commandText.Split(new string[] { "go", "GO" }, StringSplitOptions.RemoveEmptyEntries);
+            string[] queries = Regex.Split(commandText, @"^[ \t]*(?:go|GO)[ \t]*\r?$", RegexOptions.Multiline);
             foreach (string query in queries)
             {
-                count += ExecuteNonQuery(commandType, query, commandTimeout, shouldOpenAndClose);
+                if (query.Trim().Length > 0)
+                    count += ExecuteNonQuery(commandType, query, commandTimeout, shouldOpenAndClose);
             }
 
             return count;
@@ -707,8 +712,8 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
                 Command = QueryManagerFactory.GetCommand(ProviderType);
                 PrepareCommand(Command, Connection, Transaction, commandType, commandText, Parameters, commandTimeout);
                 retObj = Command.ExecuteScalar();
-                // Parameters are detached only after success here. On failure the catch closes the
-                // connection and wraps the exception.
+                // Parameters are detached here after success. On failure the catch closes the
+                // connection, detaches them and wraps the exception.
                 Command.Parameters.Clear();
             }
             catch (Exception e)
@@ -717,6 +722,9 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
                 {
                     Connection.Close();
                 }
+
+                if (Command != null)
+                    Command.Parameters.Clear();
 
                 throw new Exception("Error in ExecuteScalar: " + e.Message, e);
             }
@@ -771,6 +779,9 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
                 {
                     Connection.Close();
                 }
+
+                if (Command != null)
+                    Command.Parameters.Clear();
 
                 throw new Exception("Error in ExecuteDataSet: " + e.Message, e);
             }

@@ -54,10 +54,9 @@ namespace VALREREL.ZenneLor.Common.Databases.SchemaManagers
 
 
             ISchemaManager sm = null;
-            // The path is checked before the switch, so every provider, SQL Server included, needs
-            // a non-empty pathToDatabaseDLLs even where the path is never used. A null or empty
-            // value throws here.
-            if (string.IsNullOrEmpty(pathToDatabaseDLLs))
+            // The path is checked before the switch, so every provider except SQL Server needs a
+            // non-empty pathToDatabaseDLLs. A null or empty value throws here for those providers.
+            if (providerType != DataProviderType.SqlServer && string.IsNullOrEmpty(pathToDatabaseDLLs))
             {
                 throw new Exception("Path to database DLLs cannot be null");
             }

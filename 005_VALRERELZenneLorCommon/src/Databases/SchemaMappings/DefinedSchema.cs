@@ -452,8 +452,17 @@ namespace VALREREL.ZenneLor.Common.Databases.SchemaMappings
             sql += " FROM ";
             sql += " ( ";
             sql += " SELECT ";
-            sql += " COUNT(*) ";
+            sql += " COUNT(*) AS GroupCount ";
             sql += " FROM [" + tableName + "]";
+
+            // This WHERE is appended before GROUP BY so it filters rows ahead of grouping.
+            if (nonProcessedOnly)
+            {
+                sql += " WHERE ";
+                sql += "[" + tableName + "].";
+                sql += OutputAttribute(updateField).getValues();
+                sql += " != 1";
+            }
 
             sql += " GROUP BY ";
 
@@ -468,19 +477,7 @@ namespace VALREREL.ZenneLor.Common.Databases.SchemaMappings
                 sql += groupField;
             }
 
-            // This WHERE is appended after GROUP BY, so its position in the text follows GROUP BY
-            // rather than preceding it.
-            if (nonProcessedOnly)
-            {
-                sql += " WHERE ";
-                sql += "[" + tableName + "].";
-                sql += OutputAttribute(updateField).getValues();
-                sql += " != 1";
-            }
-
-
-
-            sql += " ) ";
+            sql += " ) AS GroupedRecords ";
 
             return sql;
         }

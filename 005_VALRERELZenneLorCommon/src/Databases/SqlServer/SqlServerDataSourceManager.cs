@@ -97,7 +97,10 @@ namespace VALREREL.ZenneLor.Common.Databases.SqlServer
             }
             finally
             {
-                qm.Dispose();
+                if (qm != null)
+                {
+                    qm.Dispose();
+                }
             }
             return isValid;
         }

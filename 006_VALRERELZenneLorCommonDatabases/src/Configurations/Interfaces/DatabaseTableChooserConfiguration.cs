@@ -69,7 +69,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces
             try
             {
                 xs = new XmlSerializer(typeof(DatabaseTableChooserConfiguration));
-                fs = new FileStream(configFilePath, FileMode.Open);
+                fs = new FileStream(configFilePath, FileMode.Open, FileAccess.Read);
                 config = (DatabaseTableChooserConfiguration)xs.Deserialize(fs);
 
             }

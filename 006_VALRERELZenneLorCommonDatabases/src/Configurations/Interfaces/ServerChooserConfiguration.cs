@@ -139,7 +139,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces
             string _ConnectionString = "";
             _ConnectionString += ", DatabaseServer: " + DatabaseServer;
             _ConnectionString += ", DatabaseUserName: " + DatabaseUserName;
-            _ConnectionString += ", DatabasePassword: " + DatabasePassword;
+            _ConnectionString += ", DatabasePassword: " + (String.IsNullOrEmpty(DatabasePassword) ? "" : "******");
             return _ConnectionString;
         }
 
@@ -166,7 +166,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces
             try
             {
                 xs = new XmlSerializer(typeof(ServerChooserConfiguration));
-                fs = new FileStream(configFilePath, FileMode.Open);
+                fs = new FileStream(configFilePath, FileMode.Open, FileAccess.Read);
                 config = (ServerChooserConfiguration)xs.Deserialize(fs);
 
             }

@@ -653,6 +653,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
             }
             catch (Exception e)
             {
+                ret = false;
                 // Shown regardless of showError.
                 MessageBox.Show("An exception occurred CheckConnection: " + e.Message);
             }

@@ -83,7 +83,7 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
         /// typed, "Remember password" checked, and the database list opened where there is one.
         /// Returns the messages shown.
         /// </summary>
-        public static List<string> LogIn(Control container, string type)
+        public static List<string> LogIn(Control container, string type, bool rememberPassword = true)
         {
             return MessagesShownBy(() =>
             {
@@ -92,7 +92,7 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
                 panel.Controls.Find("cboServer", true)[0].Text = "localhost";
                 panel.Controls.Find("cboUserName", true)[0].Text = "sa";
                 panel.Controls.Find("txtPassword", true)[0].Text = "secret";
-                ((CheckBox)panel.Controls.Find("chkRememberPassword", true)[0]).Checked = true;
+                ((CheckBox)panel.Controls.Find("chkRememberPassword", true)[0]).Checked = rememberPassword;
                 foreach (Control databases in panel.Controls.Find("cboDatabases", true))
                 {
                     typeof(ComboBox).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(databases, new object[] { EventArgs.Empty });
@@ -148,6 +148,39 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
 
             Assert.Contains("Login failed", messages);
             Assert.DoesNotContain(messages, m => m.StartsWith("Error occurred"));
+        }
+
+        /// <summary>
+        /// A login with "Remember password" checked keeps the password in the saved file; the same
+        /// login with the box unchecked takes it out again.
+        /// </summary>
+        [Theory]
+        [InlineData("Database", "Teradata")]
+        public void AnUncheckedRememberPasswordLeavesNoPasswordInTheFile(string chooser, string type)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+            ServerChooserConfiguration configuration = Defaults(chooser == "Server" ? new ServerChooserConfiguration() : new DatabaseTableChooserConfiguration());
+            configuration.EncryptionKey = "a key";
+            configuration.EncryptionIV = new byte[8];
+            configuration.ConfigurationFileName = path;
+            Form container = chooser == "Server" ? new PanelServerChooserContainer(configuration)
+                : chooser == "Database" ? (Form)new PanelDatabaseChooserContainer((IDatabaseChooserConfiguration)configuration)
+                : new PanelDatabaseTableChooserContainer((IDatabaseTableChooserConfiguration)configuration);
+            Form host = new Form();
+            host.Controls.Add(container);
+            host.Show();
+            container.Show();
+            ((IConfigurationPanel)container).BindToConfiguration();
+
+            LogIn(container, type);
+            string remembered = File.ReadAllText(path);
+            LogIn(container, type, false);
+            string forgotten = File.ReadAllText(path);
+            host.Close();
+            File.Delete(path);
+
+            Assert.Contains("<EncryptedPassword>", remembered);
+            Assert.DoesNotContain("<EncryptedPassword>", forgotten);
         }
 
         [Fact]

@@ -238,18 +238,18 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
             {
                 // The credential is added or updated and saved to file before the login is tried,
                 // so a password typed here is kept even if the login then fails. The password is
-                // encrypted and stored whether or not Remember password is checked.
-                // RememberPassword only decides whether it is restored on a later user name
-                // selection.
+                // encrypted and stored only when Remember password is checked; otherwise an empty
+                // password is stored. RememberPassword also decides whether it is restored on a
+                // later user name selection.
                 if (!CredentialIsStored(cboServer.Text, cboUserName.Text))
                 {
 
-                    AddCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
+                    AddCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
 
                 }
                 else
                 {
-                    UpdateCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
+                    UpdateCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
                 }
 
                 ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).SaveToFile();
@@ -554,6 +554,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
             }
             catch (Exception e)
             {
+                ret = false;
                 MessageBox.Show("An exception occurred CheckConnection: " + e.Message);
             }
 
@@ -654,6 +655,10 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                         sc.DataProviderType = dataProviderType;
                         sc.DatabaseServer = server;
                         sc.DatabaseUserName = userName;
+                        if (!shouldStorePassword)
+                        {
+                            sc.EncryptedPassword = null;
+                        }
                         sc.SetEncryptedPassword(password);
                         sc.RememberPassword = shouldStorePassword;
 

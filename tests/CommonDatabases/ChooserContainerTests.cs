@@ -31,6 +31,19 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
         }
 
         /// <summary>
+        /// Shows the container in a window of its own and binds it; returns the window.
+        /// </summary>
+        private static Form Host(Form container)
+        {
+            Form host = new Form();
+            host.Controls.Add(container);
+            host.Show();
+            container.Show();
+            ((IConfigurationPanel)container).BindToConfiguration();
+            return host;
+        }
+
+        /// <summary>
         /// Binds the container, then picks each database type in its list and returns, per pick,
         /// the names of the hosted panels left visible.
         /// </summary>
@@ -166,11 +179,7 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
             Form container = chooser == "Server" ? new PanelServerChooserContainer(configuration)
                 : chooser == "Database" ? (Form)new PanelDatabaseChooserContainer((IDatabaseChooserConfiguration)configuration)
                 : new PanelDatabaseTableChooserContainer((IDatabaseTableChooserConfiguration)configuration);
-            Form host = new Form();
-            host.Controls.Add(container);
-            host.Show();
-            container.Show();
-            ((IConfigurationPanel)container).BindToConfiguration();
+            Form host = Host(container);
 
             LogIn(container, type);
             string remembered = File.ReadAllText(path);
@@ -181,6 +190,35 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
 
             Assert.Contains("<EncryptedPassword>", remembered);
             Assert.DoesNotContain("<EncryptedPassword>", forgotten);
+        }
+
+        /// <summary>
+        /// The Access panel shown and hidden again, as another type is picked, leaves the chosen
+        /// file in the configuration and shows it when Access is picked again.
+        /// </summary>
+        [Theory]
+        [InlineData("Table")]
+        public void TheAccessPanelKeepsItsFileWhenAnotherTypeIsPicked(string chooser)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "addresses.mdb");
+            DatabaseTableChooserConfiguration configuration = Defaults(new DatabaseTableChooserConfiguration());
+            configuration.DatabaseFilePath = path;
+            Form container = chooser == "Database" ? (Form)new PanelDatabaseChooserContainer(configuration) : new PanelDatabaseTableChooserContainer(configuration);
+            Form host = Host(container);
+            ComboBox types = Field<ComboBox>(container, "cboDatabaseType");
+
+            MessagesShownBy(() =>
+            {
+                types.SelectedItem = "Access";
+                types.SelectedItem = "SqlServer";
+            });
+            string kept = configuration.DatabaseFilePath;
+            MessagesShownBy(() => types.SelectedItem = "Access");
+            string shown = container.Controls.Find("txtDatabase", true)[0].Text;
+            host.Close();
+
+            Assert.Equal(path, kept);
+            Assert.Equal(path, shown);
         }
 
         [Fact]

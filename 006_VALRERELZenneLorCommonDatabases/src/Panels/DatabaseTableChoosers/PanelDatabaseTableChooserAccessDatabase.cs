@@ -113,13 +113,14 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
             txtDatabase.DataBindings.Clear();
             txtDatabase.DataBindings.Add("Text", DatabaseChooserConfiguration, "DatabaseFilePath", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged);
 
+            cboTables.Items.Clear();
+
             // Silent check. Tables are only loaded when the file exists and validates.
             if (CheckConnection(false))
             {
                 UpdateTableList();
             }
 
-            cboTables.Items.Clear();
             cboTables.DataBindings.Clear();
             cboTables.DataBindings.Add("Text", DatabaseChooserConfiguration, "Table", true, System.Windows.Forms.DataSourceUpdateMode.OnPropertyChanged);
         }
@@ -281,8 +282,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
             try
             {
                 // Showing the panel rebinds it to the configuration. Hiding it clears the table
-                // list and the path box. Exceptions are shown here so they do not escape the
-                // event.
+                // list but leaves the bound path box, so the chosen path stays in the
+                // configuration. Exceptions are shown here so they do not escape the event.
                 if (this.Visible)
                 {
                     BindToConfiguration();
@@ -290,7 +291,6 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
                 else
                 {
                     cboTables.Items.Clear();
-                    txtDatabase.Text = "";
                 }
             }
             catch (Exception exc)

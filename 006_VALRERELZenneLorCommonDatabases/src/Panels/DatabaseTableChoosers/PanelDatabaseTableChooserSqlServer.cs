@@ -563,6 +563,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
             }
             catch (Exception exc)
             {
+                success = false;
                 MessageBox.Show("An exception occurred CheckConnection: " + exc.Message);
             }
 

@@ -285,7 +285,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableFieldChoosers
 
                 string[] fields = GetFields();
 
-                if (fields != null)
+                if (fields != null && fields.Length > 0)
                 {
                     cboFieldId.Items.AddRange(fields);
                     cboFieldId.SelectedIndex = 0;

@@ -278,7 +278,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
             }
             catch (Exception exc)
             {
-                MessageBox.Show("An exception occurred CheckConnection: " + exc.Message);
+                ret = false;
+                if (showError)
+                {
+                    MessageBox.Show("An exception occurred CheckConnection: " + exc.Message);
+                }
             }
 
             return ret;

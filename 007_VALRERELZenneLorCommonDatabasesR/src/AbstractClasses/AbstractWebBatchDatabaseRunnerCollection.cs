@@ -95,13 +95,19 @@ namespace VALREREL.ZenneLor.Common.Databases.Runners.AbstractClasses
         /// </summary>
         public void Remove(Guid id)
         {
-            if (this.ThreadsTable.Contains(id))
+            lock (this.ThreadsTable)
             {
-                this.ThreadsTable.Remove(id);
+                if (this.ThreadsTable.Contains(id))
+                {
+                    this.ThreadsTable.Remove(id);
+                }
             }
-            if (this.RunnersTable.Contains(id))
+            lock (this.RunnersTable)
             {
-                this.RunnersTable.Remove(id);
+                if (this.RunnersTable.Contains(id))
+                {
+                    this.RunnersTable.Remove(id);
+                }
             }
         }
     }

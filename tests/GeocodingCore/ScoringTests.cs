@@ -127,7 +127,7 @@ namespace VALREREL.ZenneLor.Tests.GeocodingCore
             Assert.Equal(FeatureMatchTypes.Exact, exact.FeatureMatchTypes);
             Assert.Equal(FeatureMatchTypes.Soundex, soundsLike.FeatureMatchTypes);
             Assert.Equal(FeatureMatchTypes.Relaxed, relaxed.FeatureMatchTypes);
-            Assert.True(relaxed.MatchScore < soundsLike.MatchScore && soundsLike.MatchScore < 100);
+            Assert.True(soundsLike.MatchScore < relaxed.MatchScore && relaxed.MatchScore < 100);
         }
 
         [Fact]

@@ -67,9 +67,9 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Configurations.FeatureMatchingConfigu
 						4,				//preDirectional
 						7, 				//preQualifier
 						4, 				//preArticle
-						5,				//name
+						45,				//name
 						2,				//postArticle
-						45,				//suffix
+						5,				//suffix
 						2, 				//postQualifier
 						10,				//postDirectional
 						3, 				//city

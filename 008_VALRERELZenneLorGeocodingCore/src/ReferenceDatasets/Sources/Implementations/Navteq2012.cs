@@ -605,7 +605,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 // close with nothing inside them.
                 if (!string.IsNullOrEmpty(validatedStreetAddress.ZIP))
                 {
-                    low += @"		    zip like @param2";
+                    low += @"		    " + (string.Compare(side, "left", true) == 0 ? "L_POSTCODE" : "R_POSTCODE") + " like @param2";
                     if (!string.IsNullOrEmpty(validatedStreetAddress.City))
                     {
                         low += @"		    OR ";
@@ -613,15 +613,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 }
                 if (!string.IsNullOrEmpty(validatedStreetAddress.City))
                 {
-                    low += @"		    placeName10_Soundex=@param3 ";
-                    low += @"          OR ";
-                    low += @"		    conCtyName10_Soundex=@param4 ";
-                    low += @"          OR ";
-                    low += @"		    subMcdName10_Soundex=@param5 ";
-                    low += @"          OR ";
-                    low += @"		    couSubName10_Soundex=@param6 ";
-                    low += @"          OR ";
-                    low += @"		    countyName10_Soundex=@param7 ";
+                    low += @"		    " + (string.Compare(side, "left", true) == 0 ? "cityNameLeft_Soundex" : "cityNameRight_Soundex") + "=@param3 ";
                 }
                 low += @"		)  ";
 

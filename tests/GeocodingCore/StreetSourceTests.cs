@@ -154,6 +154,7 @@ namespace VALREREL.ZenneLor.Tests.GeocodingCore
         {
             TigerLines2008AsTables source = new TigerLines2008AsTables(DataProviderType.SqlServer, DatabaseType.SqlServer, ConnectionString);
             ParameterSet parameters = Parameters("123", "MAIN");
+            parameters.GeocoderConfiguration.FeatureMatchingConfiguration.ShouldUseStreetFullnameAlias = true;
 
             ReferenceSourceQuery[] queries = source.BuildExactSoundexQueries(parameters);
             Assert.Equal(new[] { "Left", "Right" }, queries.Select(q => q.Side));
@@ -164,12 +165,14 @@ namespace VALREREL.ZenneLor.Tests.GeocodingCore
             ReferenceSourceQueryResult result = Read(source, parameters, queries[1], Rows(queries[1].Sql, new object[] {
                 "featurePrimaryId", "2001", "tlid", "2001", "fromLon", -118.30, "fromLat", 34.02, "toLon", -118.29, "toLat", 34.02,
                 "name", "MAIN", "sufTypAbrv", "ST", "rFromAdd_Number", "101", "rToAdd_Number", "199", "rfromHN_Number", "101", "rtoHN_Number", "199", "rZip", "90089",
-                "rplaceName00", "LOS ANGELES", "rtractCe00", "207400" }));
+                "rplaceName00", "LOS ANGELES", "rtractCe00", "207400", "edges_fullname", "N BROADWAY AVE" }));
 
             AssertExactAlongTheSegment(source, result);
             NickleStreet street = (NickleStreet)result.GetTopCandidate().MatchedReferenceFeature.StreetAddressableGeographicFeature;
             Assert.Equal(StreetSide.Right, street.StreetSide);
             Assert.Equal("207400", street.CensusTract);
+            // The alias is parsed as the street of the input address.
+            Assert.Equal(new[] { "N", "BROADWAY", "AVE", "" }, new[] { street.AliasPreDirectional, street.AliasName, street.AliasSuffix, street.AliasSuiteNumber });
         }
 
         [Fact]

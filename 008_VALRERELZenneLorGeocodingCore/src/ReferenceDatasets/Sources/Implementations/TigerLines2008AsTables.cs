@@ -445,14 +445,15 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
                 referenceFeatureSet.TimeStartAliasAddressParsing = DateTime.Now;
 
-                // The alias full name is appended to the input address and normalized again, so
-                // the alias pieces come out in the same parsed form as the address. This runs only
-                // for valid candidates that have an alias, when aliases are turned on.
+                // The alias full name is put in place of the street in the input address and
+                // normalized again, so the alias pieces come out in the same parsed form as the
+                // address. This runs only for valid candidates that have an alias, when aliases
+                // are turned on.
                 if ((referenceFeature.IsValidCandidate) && (parameterSet.GeocoderConfiguration.FeatureMatchingConfiguration.ShouldUseStreetFullnameAlias) && (!String.IsNullOrEmpty(referenceFeature.StreetAddressableGeographicFeature.AliasFullName)))
                 {
                     AddressNormalizer addressNormalizer = new AddressNormalizer(AddressParserType.VALREREL, parameterSet.GeocoderConfiguration.Version, AddressFormatType);
-                    String fullAddress = address + " " + referenceFeature.StreetAddressableGeographicFeature.AliasFullName;
-                    StreetAddress normalizedAliasAddress = addressNormalizer.NormalizeStreetAddress(fullAddress);
+                    String fullAddress = address.Number + " " + referenceFeature.StreetAddressableGeographicFeature.AliasFullName + " " + address.SuiteType + " " + address.SuiteNumber;
+                    StreetAddress normalizedAliasAddress = addressNormalizer.NormalizeStreetAddress(fullAddress, address.City, address.State, address.ZIP);
 
                     referenceFeature.StreetAddressableGeographicFeature.AliasName = normalizedAliasAddress.StreetName;
                     referenceFeature.StreetAddressableGeographicFeature.AliasPostArticle = normalizedAliasAddress.PostArticle;

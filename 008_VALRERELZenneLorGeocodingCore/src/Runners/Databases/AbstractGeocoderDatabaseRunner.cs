@@ -941,8 +941,8 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Runners.Databases
 
 
 
-                                    command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldPrimaryIdField", SqlDbType.NVarChar, geocode.MatchedFeature.PrimaryIdField));
-                                    command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldPrimaryIdValue", SqlDbType.NVarChar, geocode.MatchedFeature.PrimaryIdValue));
+                                    command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldPrimaryIdField", SqlDbType.NVarChar, geocode.MatchedFeature != null ? geocode.MatchedFeature.PrimaryIdField : null));
+                                    command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldPrimaryIdValue", SqlDbType.NVarChar, geocode.MatchedFeature != null ? geocode.MatchedFeature.PrimaryIdValue : null));
                                     command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldNumber", SqlDbType.NVarChar, geocode.MatchedFeatureAddress.Number));
                                     command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldNumberFractional", SqlDbType.NVarChar, geocode.MatchedFeatureAddress.NumberFractional));
                                     command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("FieldPreDirectional", SqlDbType.NVarChar, geocode.MatchedFeatureAddress.PreDirectional));

@@ -405,9 +405,8 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
             OriginalData = new string[records.Length];
             for (index = 0; index < OriginalData.Length; index++)
             {
-                // ToString is called on every record, so a null record throws here even though the
-                // mapping loop below skips nulls.
-                OriginalData[index] = records[index].ToString();
+                // A null record is kept as a null entry, as the mapping loop below also skips nulls.
+                OriginalData[index] = records[index] == null ? null : records[index].ToString();
             }
 
             for (index = 0; index < mapping.FieldList.Count; index++)

@@ -167,7 +167,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DatabaseManager
         {
             string time = "";
             double span = (DateTime.Now - s.Start).TotalMinutes; //minutes
-            if (s.Percent < 2 && span < 2)
+            if (s.Percent <= 0 || (s.Percent < 2 && span < 2))
             {
                 time = "(estimating remaining time ...)";
             }

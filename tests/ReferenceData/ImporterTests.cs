@@ -107,5 +107,13 @@ namespace VALREREL.ZenneLor.Tests.ReferenceData
             Assert.StartsWith("A critical error occurred and process ended:" + Environment.NewLine + "Main shapefile is missing.", missing.ToString());
             Assert.Contains("Validating mappings...", messages);
         }
+
+        [Fact]
+        public void RemainingTimeWaitsForTheFirstPercent()
+        {
+            ShapefileImporter importer = new ShapefileImporter(Configuration(), new BackgroundWorker(), new TraceSource("ImporterTests"));
+            ImporterProgressReport status = new ImporterProgressReport { Start = DateTime.Now.AddMinutes(-3) };
+            Assert.Equal("(estimating remaining time ...)", importer.GetRemainingTime(status));
+        }
     }
 }

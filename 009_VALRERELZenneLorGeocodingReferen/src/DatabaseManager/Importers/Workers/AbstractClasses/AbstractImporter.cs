@@ -169,7 +169,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DatabaseManager.Importers.Wo
             double span = (DateTime.Now - s.Start).TotalMinutes; //minutes
             // Below 2% and within the first 2 minutes, the rate is too noisy to extrapolate. This
             // check also stops a 0% start from being divided by.
-            if (s.Percent < 2 && span < 2)
+            if ((s.Percent < 2 && span < 2) || s.Percent <= 0)
             {
                 time = "(estimating remaining time ...)";
             }

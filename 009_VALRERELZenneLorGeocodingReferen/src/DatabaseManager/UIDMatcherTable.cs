@@ -44,9 +44,11 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DatabaseManager
                         + Environment.NewLine + "ALTER TABLE dbo.[" + TableName + "] ADD CONSTRAINT PK_" + TableName + " PRIMARY KEY CLUSTERED (FileID, LocalUID) ON [PRIMARY];"
                         + " END";
 
-                    // Any result above -1 counts as success; database errors are caught below,
+                    // The batch holds only DDL and reports no row count, so completing it counts as
+                    // success; database errors are caught below,
                     // traced as warnings and reported as false rather than thrown.
-                    ret = qm.ExecuteNonQuery(CommandType.Text, query, true) > -1;
+                    qm.ExecuteNonQuery(CommandType.Text, query, true);
+                    ret = true;
                 }
                 catch (Exception e)
                 {

@@ -68,9 +68,13 @@ namespace Tellelin.Map.Controls
 								break;
 							case "GoogleControlPosition":
 								// The concrete position type comes from the element's "Type"
-								// attribute; reading stops with an exception when that attribute
-								// is absent or the type cannot be resolved.
-								this.Position = (GoogleControlPosition)(new XmlSerializer(Type.GetType(reader["Type"]))).Deserialize(reader.ReadSubtree()); 
+								// attribute; a position without it, or naming a type that is not
+								// a position, is passed over with a single read.
+								Type posType = string.IsNullOrEmpty(reader["Type"]) ? null : Type.GetType(reader["Type"]);
+								if (posType != null && typeof(GoogleControlPosition).IsAssignableFrom(posType))
+									this.Position = (GoogleControlPosition)(new XmlSerializer(posType)).Deserialize(reader.ReadSubtree()); 
+								else
+									reader.Read();
 								break;
 							default:
 								reader.Read();

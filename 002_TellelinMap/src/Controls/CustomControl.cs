@@ -140,7 +140,10 @@ namespace Tellelin.Map.Controls
                             if (!string.IsNullOrEmpty(reader["Type"]))
                             {
                                 Type posType = Type.GetType(reader["Type"]);
-                                this.Position = (GoogleControlPosition)new System.Xml.Serialization.XmlSerializer(posType).Deserialize(reader.ReadSubtree());
+                                if (posType != null && typeof(GoogleControlPosition).IsAssignableFrom(posType))
+                                    this.Position = (GoogleControlPosition)new System.Xml.Serialization.XmlSerializer(posType).Deserialize(reader.ReadSubtree());
+                                else
+                                    reader.Read();
                             }
                             else
                                 reader.Read();

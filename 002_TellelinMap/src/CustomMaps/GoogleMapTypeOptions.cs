@@ -131,15 +131,15 @@ namespace Tellelin.Map.CustomMaps {
         }
 
         /// <summary>
-        /// Values are assigned to the fields directly, so the property setters do not run: negative
-        /// numbers are kept and quotes stay in ShortName.
+        /// Values are assigned to the fields directly, so the property setters do not run and
+        /// negative numbers are kept; ShortName goes through its setter, so quotes are stripped.
         /// </summary>
         void IXmlSerializable.ReadXml(XmlReader reader) {
             while(!reader.EOF) {
                 if(reader.IsStartElement() && reader.Depth == 1 && !reader.IsEmptyElement) {
                     switch(reader.Name) {
                         case "ShortName":
-                            strShortName = reader.ReadElementContentAsString();
+                            ShortName = reader.ReadElementContentAsString();
                             break;
                         case "UrlArg":
                             strUrlArg = reader.ReadElementContentAsString();

@@ -87,7 +87,7 @@ namespace Tellelin.Map.CustomMaps
                     switch (reader.Name)
                     {
                         case "Copyright":
-                            strCR = reader.ReadElementContentAsString();
+                            CopyrightText = reader.ReadElementContentAsString();
                             break;
                         case "ID":
                             intID = reader.ReadElementContentAsInt();
@@ -99,8 +99,15 @@ namespace Tellelin.Map.CustomMaps
                             if (!string.IsNullOrEmpty(reader["Type"]))
                             {
                                 Type t = Type.GetType(reader["Type"]);
-                                XmlSerializer xsLatLng = new XmlSerializer(t);
-                                boundsCR = (GoogleBounds)xsLatLng.Deserialize(reader.ReadSubtree());
+                                if (t != null && typeof(GoogleBounds).IsAssignableFrom(t))
+                                {
+                                    XmlSerializer xsLatLng = new XmlSerializer(t);
+                                    boundsCR = (GoogleBounds)xsLatLng.Deserialize(reader.ReadSubtree());
+                                }
+                                else
+                                {
+                                    reader.Read();
+                                }
                             }
                             else
                             {

@@ -145,11 +145,14 @@ namespace Tellelin.Map.CustomMaps
                         case "V1Zoom":
                             Version1ZoomOrder = reader.ReadElementContentAsBoolean();
                             break;
-                        // The Type attribute is passed to Type.GetType with no check here, so it
-                        // must be present and resolvable.
+                        // Copyrights without a Type attribute, or naming a type that is not a
+                        // copyright collection, are passed over with a single read.
                         case "GoogleCopyrightCollection":
-                            Type colType = Type.GetType(reader["Type"]);
-                            this.Copyrights = (GoogleCopyrightCollection)new System.Xml.Serialization.XmlSerializer(colType).Deserialize(reader.ReadSubtree());
+                            Type colType = string.IsNullOrEmpty(reader["Type"]) ? null : Type.GetType(reader["Type"]);
+                            if (colType != null && typeof(GoogleCopyrightCollection).IsAssignableFrom(colType))
+                                this.Copyrights = (GoogleCopyrightCollection)new System.Xml.Serialization.XmlSerializer(colType).Deserialize(reader.ReadSubtree());
+                            else
+                                reader.Read();
                             break;
                         case "BaseUrls":
                             // The URLs are read through a subtree so that their own depth-1

@@ -220,8 +220,11 @@ namespace Tellelin.Map.CustomMaps
                         case "GoogleCopyrightCollection":
                             // The concrete collection type comes from the Type attribute that
                             // WriteXml writes, so subclasses round-trip.
-                            Type copyrightType = Type.GetType(reader["Type"]);
-                            collCR = (GoogleCopyrightCollection)new XmlSerializer(copyrightType).Deserialize(reader.ReadSubtree());
+                            Type copyrightType = string.IsNullOrEmpty(reader["Type"]) ? null : Type.GetType(reader["Type"]);
+                            if (copyrightType != null && typeof(GoogleCopyrightCollection).IsAssignableFrom(copyrightType))
+                                collCR = (GoogleCopyrightCollection)new XmlSerializer(copyrightType).Deserialize(reader.ReadSubtree());
+                            else
+                                reader.Read();
                             break;
                         case "BaseUrls":
                             // Base URLs are appended to the existing list rather than replacing

@@ -435,9 +435,9 @@ namespace Tellelin.Map
 								{
 									if (rdrImageSize.IsStartElement() && rdrImageSize.Depth == 1)
 									{
-										if (!String.IsNullOrEmpty(rdrImageSize["Type"]))
+										Type type = String.IsNullOrEmpty(rdrImageSize["Type"]) ? null : Type.GetType(rdrImageSize["Type"]);
+										if (type != null && typeof(GoogleSize).IsAssignableFrom(type))
 										{
-											Type type = Type.GetType(rdrImageSize["Type"]);
 											this.sizSize = (GoogleSize)(new XmlSerializer(type)).Deserialize(rdrImageSize.ReadSubtree()); 
 										}
 										else
@@ -488,9 +488,9 @@ namespace Tellelin.Map
 								{
 									if (rdrShadowSize.IsStartElement() && rdrShadowSize.Depth == 1)
 									{
-										if (!String.IsNullOrEmpty(rdrShadowSize["Type"]))
+										Type type = String.IsNullOrEmpty(rdrShadowSize["Type"]) ? null : Type.GetType(rdrShadowSize["Type"]);
+										if (type != null && typeof(GoogleSize).IsAssignableFrom(type))
 										{
-											Type type = Type.GetType(rdrShadowSize["Type"]);
 											this.sizShadow = (GoogleSize)(new XmlSerializer(type)).Deserialize(rdrShadowSize.ReadSubtree()); 
 										}
 										else

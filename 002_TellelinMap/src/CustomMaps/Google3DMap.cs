@@ -50,9 +50,9 @@ namespace Tellelin.Map.CustomMaps
 
 		void IXmlSerializable.ReadXml(System.Xml.XmlReader reader)
 		{
-			// Nothing is read back, because the type carries no settings. The reader is closed as
-			// soon as it is reached.
-			reader.Close();
+			// Nothing is read back, because the type carries no settings. The element is skipped
+			// as soon as it is reached.
+			reader.Skip();
 		}
 
 		void IXmlSerializable.WriteXml(System.Xml.XmlWriter writer)

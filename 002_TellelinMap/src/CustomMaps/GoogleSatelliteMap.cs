@@ -56,7 +56,7 @@ namespace Tellelin.Map.CustomMaps
 		/// </summary>
 		void System.Xml.Serialization.IXmlSerializable.ReadXml(System.Xml.XmlReader reader)
 		{
-			reader.Close();
+			reader.Skip();
 		}
 
 		void System.Xml.Serialization.IXmlSerializable.WriteXml(System.Xml.XmlWriter writer)

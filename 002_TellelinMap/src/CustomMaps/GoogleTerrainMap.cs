@@ -69,7 +69,7 @@ namespace Tellelin.Map.CustomMaps
 
         void IXmlSerializable.ReadXml(System.Xml.XmlReader reader)
         {
-            reader.Close();
+            reader.Skip();
         }
 
         void IXmlSerializable.WriteXml(System.Xml.XmlWriter writer)

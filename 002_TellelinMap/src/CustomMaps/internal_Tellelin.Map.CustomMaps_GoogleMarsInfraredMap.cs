@@ -55,8 +55,8 @@ namespace Tellelin.Map.CustomMaps
 
         void IXmlSerializable.ReadXml(System.Xml.XmlReader reader)
         {
-            // Nothing is restored, since every value is fixed; the reader is only closed.
-            reader.Close();
+            // Nothing is restored, since every value is fixed; the element is only skipped.
+            reader.Skip();
         }
 
         void IXmlSerializable.WriteXml(System.Xml.XmlWriter writer)

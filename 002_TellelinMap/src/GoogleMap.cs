@@ -813,7 +813,7 @@ namespace Tellelin.Map
 		/// <param name="Address">The address string to geocode.</param>
 		public string GeocodeFromClient(string Address)
 		{
-			return string.Format("{0}gc.getLocations('{1}', {0}Geocode); ", this.ClientID, Address);
+			return string.Format("{0}gc.getLocations('{1}', {0}Geocode); ", this.ClientID, HttpUtility.JavaScriptStringEncode(Address));
 		}
 
 		/// <summary>
@@ -1640,7 +1640,7 @@ namespace Tellelin.Map
 		/// <param name="Processing">The clientside processing function.</param>
 		public string DownloadURL(string File, string Processing)
 		{
-			return string.Format("GDownloadUrl('{0}', {1}); ", File, Processing);
+			return string.Format("GDownloadUrl('{0}', {1}); ", HttpUtility.JavaScriptStringEncode(File), Processing);
 		}
 
 		/// <summary>
@@ -1650,7 +1650,7 @@ namespace Tellelin.Map
 		/// <param name="Processing">The clientside processing function.</param>
 		public string DownloadURL(Uri File, string Processing)
 		{
-			return string.Format("GDownloadUrl('{0}', {1}); ", File.ToString(), Processing);
+			return string.Format("GDownloadUrl('{0}', {1}); ", HttpUtility.JavaScriptStringEncode(File.ToString()), Processing);
 		}
 		#endregion
 		#region Roundtrip handling

@@ -724,18 +724,18 @@ namespace Tellelin.Map
             }
             xtw.WriteStartElement("Style");
             xtw.WriteStartElement("LineStyle");
-            // KML color is alpha followed by the color hex. Opacity is always within 0..1 through
+            // KML color is alpha, blue, green, red. Opacity is always within 0..1 through
             // the setters, so opacity*255 fits a byte. Convert.ToByte rounds half to even, so the
             // default 0.5 gives 127.5, then 128, then "80".
-            xtw.WriteElementString("color", string.Format("{0:x2}{1}",
+            xtw.WriteElementString("color", string.Format("{0:x2}{1:x2}{2:x2}{3:x2}",
                 Convert.ToByte(BorderOpacity * 255),
-                MapUtils.ColorToHex(BorderColor).Substring(1)));
+                BorderColor.B, BorderColor.G, BorderColor.R));
             xtw.WriteElementString("width", BorderWidth.ToString());
             xtw.WriteEndElement();
             xtw.WriteStartElement("PolyStyle");
-            xtw.WriteElementString("color", string.Format("{0:x2}{1}",
+            xtw.WriteElementString("color", string.Format("{0:x2}{1:x2}{2:x2}{3:x2}",
                 Convert.ToByte(FillOpacity * 255),
-                MapUtils.ColorToHex(FillColor).Substring(1)));
+                FillColor.B, FillColor.G, FillColor.R));
             xtw.WriteEndElement();
             xtw.WriteEndElement();
             xtw.WriteStartElement("Polygon");

@@ -62,6 +62,21 @@ namespace VALREREL.ZenneLor.Tests.Map
         }
 
         [Fact]
+        public void KmlColoursGoAlphaBlueGreenRed()
+        {
+            GooglePolyline line = new GooglePolyline("p", new List<GoogleLatLng> { new GoogleLatLng(1, 2), new GoogleLatLng(3, 4) }, System.Drawing.Color.Blue, 2, 1);
+            GooglePolygon shape = new GooglePolygon("g", new List<GoogleLatLng> { new GoogleLatLng(0, 0), new GoogleLatLng(0, 1), new GoogleLatLng(1, 1) });
+            shape.BorderColor = System.Drawing.Color.Blue;
+            shape.FillColor = System.Drawing.Color.Red;
+            shape.BorderOpacity = 1;
+            shape.FillOpacity = 1;
+
+            Assert.Contains("<color>ffff0000</color>", line.ToKML("p", false));
+            Assert.Contains("<LineStyle><color>ffff0000</color>", shape.ToKML("g", false));
+            Assert.Contains("<PolyStyle><color>ff0000ff</color>", shape.ToKML("g", false));
+        }
+
+        [Fact]
         public void KmlIsLoadedBackFromAUrl()
         {
             string path = Path.Combine(Path.GetTempPath(), "tellelin-" + Guid.NewGuid().ToString("N") + ".kml");

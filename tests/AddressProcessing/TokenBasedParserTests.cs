@@ -95,6 +95,15 @@ namespace VALREREL.ZenneLor.Tests.AddressProcessing
         }
 
         [Fact]
+        public void Version293ReadsAnArticleInsideTheNameOnce()
+        {
+            StreetAddress lane = Parse(2.93, "123 Main La");
+
+            Assert.Equal("MAIN DEL MAR", Parse(2.93, "123 Main Del Mar").StreetName);
+            Assert.Equal(new[] { "MAIN", "LN" }, Parts.Of(lane.StreetName, lane.Suffix));
+        }
+
+        [Fact]
         public void EveryVersionStillReadsTheLastLineWhenTheStreetLineIsEmpty()
         {
             foreach (double version in new[] { 2.0, 2.1, 2.2, 2.3, 2.5, 2.6, 2.93 })

@@ -859,6 +859,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                         {
                                             addressStreetNameArrayList.Add(match.OfficialFullName);
                                         }
+                                        processed = true;
                                     }
                                     else
                                     {

@@ -78,8 +78,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
 
 			if (!String.IsNullOrEmpty(s))
 			{
-				// Splits on single spaces only, so doubled spaces give empty tokens that can be
-				// taken as the route number.
+				// Splits on single spaces only, so doubled spaces give empty tokens, which the
+				// route number search passes over.
 				string[] tokens = s.Split(' ');
 				ret = HasRuralRoute(tokens);
 			}
@@ -156,9 +156,9 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
 								break;
 							}
 
-							// The first token that is not a skip word is taken as the number,
-							// whether or not it is numeric.
-							if (!(PRE_NUMBER_SKIP_WORDS.Contains(tokens[i])))
+							// The first non-empty token that is not a skip word is taken as the
+							// number, whether or not it is numeric.
+							if (!String.IsNullOrEmpty(tokens[i]) && !(PRE_NUMBER_SKIP_WORDS.Contains(tokens[i])))
 							{
 								ret.HasRuralRouteNumber = true;
 								ret.RuralRouteNumber = tokens[i];

@@ -78,6 +78,7 @@ namespace VALREREL.ZenneLor.Tests.AddressProcessing
             Assert.Equal("12", HighwayContractRouteBoxMatcher.GetHighwayContractRouteBoxWithNumber("BOX  12").HighwayContractRouteBoxNumber);
             Assert.Equal("3", HighwayContractRouteMatcher.GetHighwayContractRouteWithNumber("HC  3").HighwayContractRouteNumber);
             Assert.Equal("2", RuralRouteMatcher.GetRuralRouteWithNumber("RR  2").RuralRouteNumber);
+            Assert.Equal("45", RuralRouteBoxMatcher.GetRuralRouteBoxWithNumber("BOX  45").RuralRouteBoxNumber);
         }
     }
 }

@@ -46,8 +46,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
             bool ret = false;
             if (!string.IsNullOrEmpty(s))
             {
-                // Splitting on single spaces keeps empty tokens for repeated spaces, so "BOX  12"
-                // gives an empty token as the box number.
+                // Splitting on single spaces keeps empty tokens for repeated spaces, which the
+                // box number search passes over, so "BOX  12" gives 12.
                 string[] tokens = s.Split(' ');
                 ret = HasRuralRouteBox(tokens);
             }
@@ -116,10 +116,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
                     {
                         for (int i = nextIndex; i < tokens.Length; i++)
                         {
-                            // The first token not in the skip list is taken as the number whatever
-                            // it contains; if only skip words follow, the match is returned
+                            // The first non-empty token not in the skip list is taken as the number
+                            // whatever it contains; if only skip words follow, the match is returned
                             // without a number.
-                            if (!PRE_NUMBER_SKIP_WORDS.Contains(tokens[i]))
+                            if (!string.IsNullOrEmpty(tokens[i]) && !PRE_NUMBER_SKIP_WORDS.Contains(tokens[i]))
                             {
                                 prrb.HasRuralRouteBoxNumber = true;
                                 prrb.RuralRouteBoxNumber = tokens[i];

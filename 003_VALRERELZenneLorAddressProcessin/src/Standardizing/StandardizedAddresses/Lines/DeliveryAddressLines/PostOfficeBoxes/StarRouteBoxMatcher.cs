@@ -49,8 +49,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
             bool ret = false;
             if (!string.IsNullOrEmpty(s))
             {
-                // Split on single spaces only: two spaces in a row give an empty token, and an
-                // empty token is taken as the number.
+                // Split on single spaces only: two spaces in a row give an empty token, which the
+                // number search passes over.
                 string[] tokens = s.Split(' ');
                 ret = HasStarRouteBox(tokens);
             }
@@ -125,9 +125,9 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
                         // Skip past words that mean number, like "#" or "no"
                         for (int i = ni; i < tokens.Length; i++)
                         {
-                            // The first word that is not a skip word is taken as the number, with
-                            // no check for digits. If only skip words follow, no number is set.
-                            if (!PRE_NUMBER_SKIP_WORDS.Contains(tokens[i]))
+                            // The first non-empty word that is not a skip word is taken as the number,
+                            // with no check for digits. If only skip words follow, no number is set.
+                            if (!string.IsNullOrEmpty(tokens[i]) && !PRE_NUMBER_SKIP_WORDS.Contains(tokens[i]))
                             {
                                 // revise the return object
                                 ret.HasStarRouteBoxNumber = true;

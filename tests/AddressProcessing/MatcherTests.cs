@@ -80,6 +80,7 @@ namespace VALREREL.ZenneLor.Tests.AddressProcessing
             Assert.Equal("2", RuralRouteMatcher.GetRuralRouteWithNumber("RR  2").RuralRouteNumber);
             Assert.Equal("45", RuralRouteBoxMatcher.GetRuralRouteBoxWithNumber("BOX  45").RuralRouteBoxNumber);
             Assert.Equal("7", StarRouteBoxMatcher.GetStarRouteBoxWithNumber("BOX  7").StarRouteBoxNumber);
+            Assert.Equal("123", PostOfficeBoxMatcher.GetPostOfficeBoxWithNumber("PO BOX  123").PostOfficeBoxNumber);
         }
     }
 }

@@ -117,8 +117,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
             bool ret = false;
             if (!string.IsNullOrEmpty(s))
             {
-                // Split on single spaces only: two spaces in a row give an empty token, and an
-                // empty token is not a skip word.
+                // Split on single spaces only: two spaces in a row give an empty token, which the
+                // number search passes over.
                 string[] tokens = s.Split(' ');
                 ret = HasPostOfficeBox(tokens);
             }
@@ -198,10 +198,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
                         // Skip past words that mean number, like "#" or "no", and search for "numberish-ness"
                         for (int i = ni; i < tokens.Length; i++)
                         {
-                            // The first word that is not a skip word is taken as the number,
-                            // whether or not it has digits: "BOX NO A" gives "A". If only skip
-                            // words follow, no number is set.
-                            if (!PRE_NUMBER_SKIP_WORDS.Contains(tokens[i]))
+                            // The first non-empty word that is not a skip word is taken as the
+                            // number, whether or not it has digits: "BOX NO A" gives "A". If only
+                            // skip words follow, no number is set.
+                            if (!string.IsNullOrEmpty(tokens[i]) && !PRE_NUMBER_SKIP_WORDS.Contains(tokens[i]))
                             {
                                 // The first word that is not a skip word is taken as the 'number' portion of
                                 // the post office box

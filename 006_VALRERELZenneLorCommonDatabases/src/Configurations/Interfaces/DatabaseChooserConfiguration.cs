@@ -83,7 +83,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces
             try
             {
                 xs = new XmlSerializer(typeof(DatabaseChooserConfiguration));
-                fs = new FileStream(configFilePath, FileMode.Open);
+                fs = new FileStream(configFilePath, FileMode.Open, FileAccess.Read);
                 config = (DatabaseChooserConfiguration)xs.Deserialize(fs);
 
             }

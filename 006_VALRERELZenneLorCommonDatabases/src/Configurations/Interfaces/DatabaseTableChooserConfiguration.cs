@@ -42,7 +42,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces
             _ConnectionString += ", DatabaseName: " + DatabaseName;
             _ConnectionString += ", DatabaseServer: " + DatabaseServer;
             _ConnectionString += ", DatabaseUserName: " + DatabaseUserName;
-            _ConnectionString += ", DatabasePassword: " + DatabasePassword;
+            _ConnectionString += ", DatabasePassword: " + (string.IsNullOrEmpty(DatabasePassword) ? "" : "********");
             _ConnectionString += ", Table: " + Table;
             return _ConnectionString;
         }

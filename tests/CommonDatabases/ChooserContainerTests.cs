@@ -198,6 +198,7 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
         /// </summary>
         [Theory]
         [InlineData("Table")]
+        [InlineData("Database")]
         public void TheAccessPanelKeepsItsFileWhenAnotherTypeIsPicked(string chooser)
         {
             string path = Path.Combine(Path.GetTempPath(), "addresses.mdb");

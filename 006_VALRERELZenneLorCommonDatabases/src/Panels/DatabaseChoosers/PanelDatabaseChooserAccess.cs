@@ -149,6 +149,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
             // DatabaseFilePath.
             txtDatabase.DataBindings.Add("Text", DatabaseChooserConfiguration, "DatabaseFilePath", true, DataSourceUpdateMode.OnPropertyChanged);
 
+            cboTables.Items.Clear();
+
             // Passing false keeps this silent: an empty path, a missing file or a failed
             // validation just skips loading the tables.
             if (CheckConnection(false))
@@ -156,7 +158,6 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                 UpdateTableList();
             }
 
-            cboTables.Items.Clear();
             cboTables.DataBindings.Clear();
             // The combo box text is bound to Table, so a typed or selected name is written back to
             // the configuration.
@@ -333,10 +334,9 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                 }
                 else
                 {
-                    // While the text box is bound, clearing its text also writes an empty path
-                    // into the configuration.
+                    // The bound path box is left as it is, so the chosen path stays in the
+                    // configuration.
                     cboTables.Items.Clear();
-                    txtDatabase.Text = "";
                 }
             }
             catch (Exception exc)

@@ -169,6 +169,7 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
         /// </summary>
         [Theory]
         [InlineData("Database", "Teradata")]
+        [InlineData("Database", "SqlServer")]
         public void AnUncheckedRememberPasswordLeavesNoPasswordInTheFile(string chooser, string type)
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");

@@ -411,11 +411,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                 // to file before connecting.
                 if (!CredentialIsStored(cboServer.Text, cboUserName.Text))
                 {
-                    AddCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
+                    AddCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
                 }
                 else
                 {
-                    UpdateCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
+                    UpdateCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
 
                 }
                 ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).SaveToFile();
@@ -737,6 +737,10 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                         databaseServersLoginReq.DataProviderType = dataProviderType;
                         databaseServersLoginReq.DatabaseServer = server;
                         databaseServersLoginReq.DatabaseUserName = userName;
+                        if (!shouldStorePassword)
+                        {
+                            databaseServersLoginReq.EncryptedPassword = null;
+                        }
                         databaseServersLoginReq.SetEncryptedPassword(password);
                         databaseServersLoginReq.RememberPassword = shouldStorePassword;
                     }

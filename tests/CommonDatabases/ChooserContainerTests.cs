@@ -170,6 +170,7 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
         [Theory]
         [InlineData("Database", "Teradata")]
         [InlineData("Database", "SqlServer")]
+        [InlineData("Table", "Teradata")]
         public void AnUncheckedRememberPasswordLeavesNoPasswordInTheFile(string chooser, string type)
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");

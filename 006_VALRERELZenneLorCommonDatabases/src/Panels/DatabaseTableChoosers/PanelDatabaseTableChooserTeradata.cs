@@ -298,11 +298,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
                 // is checked. Values that fail to log in are still stored.
                 if (!CredentialIsStored(cboServer.Text, cboUserName.Text))
                 {
-                    AddCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
+                    AddCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
                 }
                 else
                 {
-                    UpdateCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
+                    UpdateCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
                 }
 
                 DatabaseChooserConfiguration.SaveToFile();
@@ -665,6 +665,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
             }
             catch (Exception exc)
             {
+                success = false;
                 MessageBox.Show("An exception occurred CheckConnection: " + exc.Message);
             }
      
@@ -725,8 +726,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
             databaseServerCredentials.DataProviderType = dataProviderType;
             databaseServerCredentials.DatabaseServer = server;
             databaseServerCredentials.DatabaseUserName = userName;
-            // The password is encrypted with the configuration's key material even when it is not
-            // to be remembered.
+            // The password is encrypted with the configuration's key material; the caller passes
+            // it only when it is to be remembered.
             databaseServerCredentials.SetEncryptedPassword(password);
             databaseServerCredentials.RememberPassword = shouldStorePassword;
 
@@ -761,6 +762,10 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
                             serverCredentials.DataProviderType = dataProviderType;
                             serverCredentials.DatabaseServer = server;
                             serverCredentials.DatabaseUserName = userName;
+                            if (!shouldStorePassword)
+                            {
+                                serverCredentials.EncryptedPassword = null;
+                            }
                             serverCredentials.SetEncryptedPassword(password);
                             serverCredentials.RememberPassword = shouldStorePassword;
                         }

@@ -331,8 +331,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
 
         /// <summary>
         /// The key material goes to the constructor because SetEncryptedPassword needs it. The
-        /// password is encrypted and stored even when shouldStorePassword is false;
-        /// RememberPassword only decides whether it is restored on selection.
+        /// caller passes the password only when shouldStorePassword is true; RememberPassword
+        /// also decides whether it is restored on selection.
         /// </summary>
         private void AddCredential(DatabaseType databaseType, DataProviderType dataProviderType, string server, string userName, string password, bool shouldStorePassword)
         {
@@ -374,6 +374,10 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
                         databaseServerCredentials.DataProviderType = dataProviderType;
                         databaseServerCredentials.DatabaseServer = server;
                         databaseServerCredentials.DatabaseUserName = userName;
+                        if (!shouldStorePassword)
+                        {
+                            databaseServerCredentials.EncryptedPassword = null;
+                        }
                         databaseServerCredentials.SetEncryptedPassword(password);
                         databaseServerCredentials.RememberPassword = shouldStorePassword;
                     }
@@ -423,11 +427,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
                 SetSelectedServer();
                 if (!CredentialIsStored(this.cboServer.Text, this.cboUserName.Text))
                 {
-                    AddCredential(DatabaseType, DataProviderType, this.cboServer.Text, this.cboUserName.Text, this.txtPassword.Text, this.chkRememberPassword.Checked);
+                    AddCredential(DatabaseType, DataProviderType, this.cboServer.Text, this.cboUserName.Text, this.chkRememberPassword.Checked ? this.txtPassword.Text : "", this.chkRememberPassword.Checked);
                 }
                 else
                 {
-                    UpdateCredential(DatabaseType, DataProviderType, this.cboServer.Text, this.cboUserName.Text, this.txtPassword.Text, this.chkRememberPassword.Checked);
+                    UpdateCredential(DatabaseType, DataProviderType, this.cboServer.Text, this.cboUserName.Text, this.chkRememberPassword.Checked ? this.txtPassword.Text : "", this.chkRememberPassword.Checked);
                 }
 
                 ((IServerChooserConfiguration)ServerChooserConfiguration).SaveToFile();

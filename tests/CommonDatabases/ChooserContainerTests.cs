@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using VALREREL.ZenneLor.Common.Core.Configurations.ConfigurationPanels.Interfaces;
+using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces;
 using VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers;
 using VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers;
@@ -171,6 +172,9 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
         [InlineData("Database", "Teradata")]
         [InlineData("Database", "SqlServer")]
         [InlineData("Table", "Teradata")]
+        [InlineData("Server", "Teradata")]
+        [InlineData("Table", "SqlServer")]
+        [InlineData("Server", "SqlServer")]
         public void AnUncheckedRememberPasswordLeavesNoPasswordInTheFile(string chooser, string type)
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
@@ -252,6 +256,38 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
 
             Assert.Contains("WHERE d.OwnerName = USER", queries[0]);
             Assert.DoesNotContain("OwnerName", queries[1]);
+        }
+
+        /// <summary>
+        /// A login check that throws, here for want of the plug-in folder, fails on each server,
+        /// database and table chooser panel.
+        /// </summary>
+        [Fact]
+        public void ALoginCheckThatThrowsFails()
+        {
+            DatabaseTableChooserConfiguration configuration = Defaults(new DatabaseTableChooserConfiguration());
+            configuration.PathToDatabaseDLLs = "";
+            configuration.DatabaseServer = "localhost";
+            configuration.DatabaseName = "geo";
+            configuration.DatabaseUserName = "sa";
+            configuration.DatabasePassword = "secret";
+            PanelDatabaseTableChooserTeradata teradataTables = new PanelDatabaseTableChooserTeradata(configuration);
+            teradataTables.ConnectionIsDirty = true;
+            List<bool> passed = new List<bool>();
+
+            MessagesShownBy(() =>
+            {
+                configuration.DatabaseType = DatabaseType.SqlServer;
+                passed.Add(new PanelServerChooserSqlServer(configuration).CheckConnection(false));
+                passed.Add(new PanelDatabaseChooserSqlServer(configuration).CheckConnection(false));
+                passed.Add(new PanelDatabaseTableChooserSqlServer(configuration).CheckConnection(false));
+                configuration.DatabaseType = DatabaseType.Teradata;
+                passed.Add(new PanelServerChooserTeradata(configuration).CheckConnection(false));
+                passed.Add(new PanelDatabaseChooserTeradata(configuration).CheckConnection(false));
+                passed.Add(teradataTables.CheckConnection(false));
+            });
+
+            Assert.Equal(new bool[6], passed);
         }
     }
 }

@@ -308,7 +308,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
             }
             catch (Exception exc)
             {
-                MessageBox.Show("An exception occurred CheckConnection: " + exc.Message);
+                ret = false;
+                if (showError)
+                {
+                    MessageBox.Show("An exception occurred CheckConnection: " + exc.Message);
+                }
             }
 
             return ret;
@@ -358,8 +362,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
         }
 
         /// <summary>
-        /// The password is encrypted and stored even when shouldStorePassword is false.
-        /// RememberPassword only decides whether it is filled back in when the user is selected.
+        /// The caller passes the password only when shouldStorePassword is true. RememberPassword
+        /// also decides whether it is filled back in when the user is selected.
         /// </summary>
         private void AddCredential(DatabaseType databaseType, DataProviderType dataProviderType, string server, string userName, string password, bool shouldStorePassword)
         {
@@ -401,6 +405,10 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
                         databaseServerCredentials.DataProviderType = dataProviderType;
                         databaseServerCredentials.DatabaseServer = server;
                         databaseServerCredentials.DatabaseUserName = userName;
+                        if (!shouldStorePassword)
+                        {
+                            databaseServerCredentials.EncryptedPassword = null;
+                        }
                         databaseServerCredentials.SetEncryptedPassword(password);
                         databaseServerCredentials.RememberPassword = shouldStorePassword;
                     }
@@ -457,11 +465,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
                 SetSelectedServer();
                 if (!(CredentialIsStored(cboServer.Text, cboUserName.Text)))
                 {
-                    AddCredential(this.DatabaseType, this.DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
+                    AddCredential(this.DatabaseType, this.DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
                 }
                 else
                 {
-                    UpdateCredential(this.DatabaseType, this.DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
+                    UpdateCredential(this.DatabaseType, this.DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
                 }
 
                 ((IServerChooserConfiguration)ServerChooserConfiguration).SaveToFile();

@@ -207,6 +207,8 @@ namespace VALREREL.ZenneLor.Tests.GeocodingCore
         public void Navteq2008And2012QueryByAddressSchemeAndReadMergedRanges()
         {
             ParameterSet parameters = Parameters("123", "MAIN");
+            ParameterSet nearbyParameters = Parameters("123", "MAIN");
+            nearbyParameters.ShouldAllowNearbyMatches = true;
             foreach (AbstractTigerLineSource source in new AbstractTigerLineSource[] {
                 new Navteq2008(DataProviderType.SqlServer, DatabaseType.SqlServer, ConnectionString),
                 new Navteq2012(DataProviderType.SqlServer, DatabaseType.SqlServer, ConnectionString) })
@@ -217,6 +219,11 @@ namespace VALREREL.ZenneLor.Tests.GeocodingCore
                 Assert.Contains("L_ADDRSCH = 'O'", queries[0].Sql);
                 Assert.Equal("M500", queries[0].SqlCommand.Parameters["param1"].Value);
                 Assert.Equal("90089", queries[0].SqlCommand.Parameters["param2"].Value);
+
+                // Without the number filter, the ZIP and city are still the side's own columns.
+                string nearby = source.BuildExactSoundexQueries(nearbyParameters)[1].Sql;
+                Assert.Contains("R_POSTCODE like @param2", nearby);
+                Assert.Contains("cityNameRight_Soundex=@param3", nearby);
 
                 ReferenceSourceQueryResult result = Read(source, parameters, queries[0], Rows(queries[0].Sql, new object[] {
                     "featurePrimaryId", "4001", "featureSecondaryId", "1", "tlid", "4001", "fromLon", -118.30, "fromLat", 34.02, "toLon", -118.29, "toLat", 34.02,

@@ -597,7 +597,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 // the group is "( )", which is not valid SQL.
                 if (!String.IsNullOrEmpty(a.ZIP))
                 {
-                    where += "\t\t    zip like @param2";
+                    where += "\t\t    " + (String.Compare(side, "left", true) == 0 ? "L_POSTCODE" : "R_POSTCODE") + " like @param2";
 
                     if (!String.IsNullOrEmpty(a.City))
                     {
@@ -607,15 +607,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
                 if (!String.IsNullOrEmpty(a.City))
                 {
-                    where += "\t\t    placeName10_Soundex=@param3 ";
-                    where += "          OR ";
-                    where += "\t\t    conCtyName10_Soundex=@param4 ";
-                    where += "          OR ";
-                    where += "\t\t    subMcdName10_Soundex=@param5 ";
-                    where += "          OR ";
-                    where += "\t\t    couSubName10_Soundex=@param6 ";
-                    where += "          OR ";
-                    where += "\t\t    countyName10_Soundex=@param7 ";
+                    where += "\t\t    " + (String.Compare(side, "left", true) == 0 ? "cityNameLeft_Soundex" : "cityNameRight_Soundex") + "=@param3 ";
                 }
 
                 where += "\t\t)  ";

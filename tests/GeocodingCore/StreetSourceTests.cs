@@ -100,6 +100,7 @@ namespace VALREREL.ZenneLor.Tests.GeocodingCore
             TigerLines2010 source = new TigerLines2010(DataProviderType.SqlServer, DatabaseType.SqlServer, ConnectionString);
             ParameterSet parameters = Parameters("123", "MAIN");
             parameters.GeocoderConfiguration.FeatureMatchingConfiguration.AttributeWeightingScheme.WeightNumberParity = 10;
+            parameters.GeocoderConfiguration.FeatureMatchingConfiguration.ShouldUseStreetFullnameAlias = true;
 
             ReferenceSourceQuery[] queries = source.BuildExactSoundexQueries(parameters);
             Assert.Equal(new[] { "Left", "Right" }, queries.Select(q => q.Side));
@@ -111,12 +112,14 @@ namespace VALREREL.ZenneLor.Tests.GeocodingCore
 
             object[] segment = { "featurePrimaryId", "1001", "tlid", "1001", "fromLon", -118.30, "fromLat", 34.02, "toLon", -118.29, "toLat", 34.02,
                 "name", "MAIN", "sufTypAbrv", "ST", "lFromAdd_Number", "101", "lToAdd_Number", "199", "lfromHN_Number", "101", "ltoHN_Number", "199",
-                "lZip", "90089", "lplaceName10", "LOS ANGELES" };
+                "lZip", "90089", "lplaceName10", "LOS ANGELES", "edges_fullname", "N BROADWAY AVE" };
             object[] evenSide = segment.Select(v => (object)(v as string == "1001" ? "1002" : v as string == "101" ? "100" : v as string == "199" ? "198" : v)).ToArray();
             object[] pastRange = segment.Select(v => (object)(v as string == "1001" ? "1003" : v as string == "101" ? "201" : v as string == "199" ? "299" : v)).ToArray();
             ReferenceSourceQueryResult result = Read(source, parameters, queries[0], Rows(queries[0].Sql, pastRange, evenSide, segment));
 
             AssertExactAlongTheSegment(source, result);
+            NickleStreet street = (NickleStreet)result.GetTopCandidate().MatchedReferenceFeature.StreetAddressableGeographicFeature;
+            Assert.Equal(new[] { "N", "BROADWAY", "AVE", "" }, new[] { street.AliasPreDirectional, street.AliasName, street.AliasSuffix, street.AliasSuiteNumber });
             Assert.Equal(3, result.MatchedFeatureCandidateSet.MatchedFeatures.Count);
             MatchedFeature even = result.MatchedFeatureCandidateSet.MatchedFeatures.Single(m => m.PrimaryIdValue == "1002");
             MatchedFeature past = result.MatchedFeatureCandidateSet.MatchedFeatures.Single(m => m.PrimaryIdValue == "1003");

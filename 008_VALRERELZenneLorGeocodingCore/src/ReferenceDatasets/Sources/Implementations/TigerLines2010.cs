@@ -488,9 +488,9 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                             AddressNormalizer normalizer = new AddressNormalizer(AddressParserType.Default, parameterSet.GeocoderConfiguration.Version, AddressFormatType);
 
                             //normalize alias
-                            string tmpAliasAddressStr = address + " " + referenceFeature.StreetAddressableGeographicFeature.AliasFullName;
+                            string tmpAliasAddressStr = address.Number + " " + referenceFeature.StreetAddressableGeographicFeature.AliasFullName + " " + address.SuiteType + " " + address.SuiteNumber;
                             
-                            StreetAddress tmpAddress = normalizer.NormalizeStreetAddress(tmpAliasAddressStr);
+                            StreetAddress tmpAddress = normalizer.NormalizeStreetAddress(tmpAliasAddressStr, address.City, address.State, address.ZIP);
 
                             referenceFeature.StreetAddressableGeographicFeature.AliasName = tmpAddress.StreetName;
                             referenceFeature.StreetAddressableGeographicFeature.AliasPostArticle = tmpAddress.PostArticle;

@@ -782,7 +782,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DatabaseManager.Implementati
             double elapsed = (DateTime.Now - s.Start).TotalMinutes;
             // No estimate is given until 2 percent or 2 minutes have passed. This keeps a tiny
             // Percent from producing a huge figure.
-            if (s.Percent < 2d && elapsed < 2d)
+            if (s.Percent <= 0d || (s.Percent < 2d && elapsed < 2d))
             {
                 info = "(estimating remaining time ...)";
             }

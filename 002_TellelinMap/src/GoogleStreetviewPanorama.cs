@@ -330,14 +330,14 @@ namespace Tellelin.Map
 
 			// Only the presence of Error subscribers matters here. The listener runs the
 			// script-side handleNoFlash and never calls the server.
-			if (r != null)
+			if (error != null)
 			{
 				// error
 				sbRenderScript.AppendFormat("GEvent.addListener({0}, \"error\", handleNoFlash);\n", ClientSideID);
 			}
 			// Yaw changes are sent as "01|" plus the yaw value; HandleCallbackEvent reads code
 			// "01" on the server.
-			if (n != null)
+			if (yawChanged != null)
 			{
 				// yawchanged
 				sbRenderScript.AppendFormat("GEvent.addListener({0}, \"yawchanged\", function(yaw) {{ {1}CallServer(\"01|\" + yaw, this); }} ); ", ClientSideID, ClientID);
@@ -372,33 +372,33 @@ namespace Tellelin.Map
 
 
 		/// <summary>
-		/// Lock-free add: if another thread changed n between the read and the swap,
+		/// Lock-free add: if another thread changed yawChanged between the read and the swap,
 		/// CompareExchange returns the newer value and the loop retries with it.
 		/// </summary>
 		public event YawChangedHandler YawChanged
 		{
 			add
 			{
-				YawChangedHandler handler = n;
+				YawChangedHandler handler = yawChanged;
 				YawChangedHandler obj;
 				YawChangedHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (YawChangedHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<YawChangedHandler>(ref n, value2, obj);
+					handler = Interlocked.CompareExchange<YawChangedHandler>(ref yawChanged, value2, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
-				YawChangedHandler handler = n;
+				YawChangedHandler handler = yawChanged;
 				YawChangedHandler obj;
 				YawChangedHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (YawChangedHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<YawChangedHandler>(ref n, value2, obj);
+					handler = Interlocked.CompareExchange<YawChangedHandler>(ref yawChanged, value2, obj);
 				} while (handler != obj);
 			}
 		}
@@ -407,26 +407,26 @@ namespace Tellelin.Map
 		{
 			add
 			{
-				LoadHandler handler = p;
+				LoadHandler handler = pitchChanged;
 				LoadHandler obj;
 				LoadHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (LoadHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref p, value2, obj);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref pitchChanged, value2, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
-				LoadHandler handler = p;
+				LoadHandler handler = pitchChanged;
 				LoadHandler obj;
 				LoadHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (LoadHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref p, value2, obj);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref pitchChanged, value2, obj);
 				} while (handler != obj);
 			}
 		}
@@ -435,26 +435,26 @@ namespace Tellelin.Map
 		{
 			add
 			{
-				LoadHandler handler = q;
+				LoadHandler handler = zoomChanged;
 				LoadHandler obj;
 				LoadHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (LoadHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref q, value2, obj);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref zoomChanged, value2, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
-				LoadHandler handler = q;
+				LoadHandler handler = zoomChanged;
 				LoadHandler obj;
 				LoadHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (LoadHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref q, value2, obj);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref zoomChanged, value2, obj);
 				} while (handler != obj);
 			}
 		}
@@ -463,26 +463,26 @@ namespace Tellelin.Map
 		{
 			add
 			{
-				LoadHandler handler = r;
+				LoadHandler handler = error;
 				LoadHandler obj;
 				LoadHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (LoadHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref r, value2, obj);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref error, value2, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
-				LoadHandler handler = r;
+				LoadHandler handler = error;
 				LoadHandler obj;
 				LoadHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (LoadHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref r, value2, obj);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref error, value2, obj);
 				} while (handler != obj);
 			}
 		}
@@ -491,26 +491,26 @@ namespace Tellelin.Map
 		{
 			add
 			{
-				LoadHandler handler = u;
+				LoadHandler handler = initialized;
 				LoadHandler obj;
 				LoadHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (LoadHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref u, value2, obj);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref initialized, value2, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
-				LoadHandler handler = u;
+				LoadHandler handler = initialized;
 				LoadHandler obj;
 				LoadHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (LoadHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref u, value2, obj);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref initialized, value2, obj);
 				} while (handler != obj);
 			}
 		}
@@ -537,10 +537,10 @@ namespace Tellelin.Map
 			{
 				case "01":
 					// yawChanged
-					if (n != null)
+					if (yawChanged != null)
 					{
 						YawEventArgs yea = new YawEventArgs(this, double.Parse(ea[1], MapUtils.GoogleCulture), sb);
-						n(this, yea);
+						yawChanged(this, yea);
 					}
 					break;
 
@@ -605,15 +605,15 @@ namespace Tellelin.Map
 		/// NonSerialized keeps subscriber delegates out of any serialization of the control.
 		/// </summary>
 		[NonSerialized]
-		private YawChangedHandler n;
+		private YawChangedHandler yawChanged;
 		[NonSerialized]
-		private LoadHandler p;
+		private LoadHandler pitchChanged;
 		[NonSerialized]
-		private LoadHandler q;
+		private LoadHandler zoomChanged;
 		[NonSerialized]
-		private LoadHandler r;
+		private LoadHandler error;
 		[NonSerialized]
-		private LoadHandler u;
+		private LoadHandler initialized;
 
 		#endregion
 

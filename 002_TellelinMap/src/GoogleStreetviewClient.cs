@@ -153,7 +153,7 @@ namespace Tellelin.Map
 			// Each result handler first forwards the result to the server, when that event has
 			// subscribers, and then runs the script from the matching client-side handler.
 			sbRenderScript.AppendFormat("function {0}HandleNearestPanoramaResult(result){{", ClientID);
-			if (v != null)
+			if (nearestPanoramaResult != null)
 			{
 				sbRenderScript.AppendFormat("{0}CallServer('01|' + JSON.stringify(result), this);", ClientID);
 			}
@@ -164,7 +164,7 @@ namespace Tellelin.Map
 			sbRenderScript.Append("}");
 
 			sbRenderScript.AppendFormat("function {0}HandlePanoramaByIdResult(result){{", ClientID);
-			if (w != null)
+			if (panoramaByIdResult != null)
 			{
 				sbRenderScript.AppendFormat("{0}CallServer('02|' + JSON.stringify(result), this);", ClientID);
 			}
@@ -175,7 +175,7 @@ namespace Tellelin.Map
 			sbRenderScript.Append("}");
 
 			sbRenderScript.AppendFormat("function {0}HandleNearestPanoramaLatLngResult(result){{",ClientID);
-			if (z != null)
+			if (nearestPanoramaLatLngResult != null)
 			{
 				sbRenderScript.Append("var callbackparams = '';");
 				sbRenderScript.Append("if(result != null){");
@@ -234,26 +234,26 @@ namespace Tellelin.Map
 		{
 			add
 			{
-				StreetviewHandler handler = v;
+				StreetviewHandler handler = nearestPanoramaResult;
 				StreetviewHandler obj;
 				StreetviewHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (StreetviewHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<StreetviewHandler>(ref v, value2, obj);
+					handler = Interlocked.CompareExchange<StreetviewHandler>(ref nearestPanoramaResult, value2, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
-				StreetviewHandler handler = v;
+				StreetviewHandler handler = nearestPanoramaResult;
 				StreetviewHandler obj;
 				StreetviewHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (StreetviewHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<StreetviewHandler>(ref v, value2, obj);
+					handler = Interlocked.CompareExchange<StreetviewHandler>(ref nearestPanoramaResult, value2, obj);
 				} while (handler != obj);
 			}
 		}
@@ -262,26 +262,26 @@ namespace Tellelin.Map
 		{
 			add
 			{
-				StreetviewHandler handler = w;
+				StreetviewHandler handler = panoramaByIdResult;
 				StreetviewHandler obj;
 				StreetviewHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (StreetviewHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<StreetviewHandler>(ref w, value2, obj);
+					handler = Interlocked.CompareExchange<StreetviewHandler>(ref panoramaByIdResult, value2, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
-				StreetviewHandler handler = w;
+				StreetviewHandler handler = panoramaByIdResult;
 				StreetviewHandler obj;
 				StreetviewHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (StreetviewHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<StreetviewHandler>(ref w, value2, obj);
+					handler = Interlocked.CompareExchange<StreetviewHandler>(ref panoramaByIdResult, value2, obj);
 				} while (handler != obj);
 			}
 		}
@@ -290,26 +290,26 @@ namespace Tellelin.Map
 		{
 			add
 			{
-				ClickHandler handler = z;
+				ClickHandler handler = nearestPanoramaLatLngResult;
 				ClickHandler obj;
 				ClickHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (ClickHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<ClickHandler>(ref z, value2, obj);
+					handler = Interlocked.CompareExchange<ClickHandler>(ref nearestPanoramaLatLngResult, value2, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
-				ClickHandler handler = z;
+				ClickHandler handler = nearestPanoramaLatLngResult;
 				ClickHandler obj;
 				ClickHandler value2;
 				do
 				{
 					obj = handler;
 					value2 = (ClickHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<ClickHandler>(ref z, value2, obj);
+					handler = Interlocked.CompareExchange<ClickHandler>(ref nearestPanoramaLatLngResult, value2, obj);
 				} while (handler != obj);
 			}
 		}
@@ -331,14 +331,14 @@ namespace Tellelin.Map
 			{
 				case "01":
 					// NearestPanoramaResult
-					if (v != null)
+					if (nearestPanoramaResult != null)
 					{
 						// Semicolons are stripped from the JSON before it is deserialized. This
 						// also removes any semicolons inside string values.
 						ea[1] = ea[1].Replace(";", "");
 						GoogleStreetviewData sd = MapUtils.JsonSerializer.Deserialize<GoogleStreetviewData>(ea[1]);
 						PanoramaEventArgs pea = new PanoramaEventArgs(this,sd,sb);
-						v(this, pea);
+						nearestPanoramaResult(this, pea);
 					}
 					break;
 
@@ -349,8 +349,8 @@ namespace Tellelin.Map
 					GoogleStreetviewData sd2 = MapUtils.JsonSerializer.Deserialize<GoogleStreetviewData>(ea[1]);
 					PanoramaEventArgs pea2 = new PanoramaEventArgs(this, sd2, sb);
 					// Unlike code "01", this case has no null check; it relies on the script
-					// sending "02" only when w had subscribers at render time.
-					w(this, pea2);
+					// sending "02" only when panoramaByIdResult had subscribers at render time.
+					panoramaByIdResult(this, pea2);
 
 					break;
 
@@ -362,7 +362,7 @@ namespace Tellelin.Map
 						glng = new GoogleLatLng(double.Parse(ea[1], MapUtils.GoogleCulture),double.Parse(ea[2], MapUtils.GoogleCulture));
 					// The sender argument is null here, while the other event args receive this.
 					CoordinatesEventArgs cea = new CoordinatesEventArgs(null, glng, sb);
-					z(this, cea);
+					nearestPanoramaLatLngResult(this, cea);
 
 					break;
 
@@ -395,9 +395,9 @@ namespace Tellelin.Map
 		private CultureInfo langMap = MapUtils.GoogleCulture;
 		private StreetviewClientClientSideHandlers svch;
 
-		private StreetviewHandler v;
-		private StreetviewHandler w;
-		private ClickHandler z;
+		private StreetviewHandler nearestPanoramaResult;
+		private StreetviewHandler panoramaByIdResult;
+		private ClickHandler nearestPanoramaLatLngResult;
 
 		#endregion
 

@@ -115,7 +115,7 @@ namespace Tellelin.Map
 				Page.ClientScript.RegisterClientScriptInclude("GoogleMapAPI", string.Format("http://maps.google.com/maps?file=api&v=2{2}&key={0}&hl={1}", GoogleKey, MapLanguage.TwoLetterISOLanguageName.ToLowerInvariant(), GetCodeVersion()));
 			}
 
-			Page.ClientScript.RegisterStartupScript(typeof(GoogleStreetviewClient), ClientID + "RenderScript", sc(), false);
+			Page.ClientScript.RegisterStartupScript(typeof(GoogleStreetviewClient), ClientID + "RenderScript", RenderClientScript(), false);
 			Page.ClientScript.RegisterStartupScript(typeof(GoogleStreetviewClient), ClientID + "Rendering", string.Format("setTimeout('{0}Render()', {1}); ", ClientID, RenderDelay.ToString()), true);
 		}
 
@@ -131,7 +131,7 @@ namespace Tellelin.Map
 		#region Render Methods
 
 
-		private string sc()
+		private string RenderClientScript()
 		{
 			StringBuilder sbRenderScript = new StringBuilder();
 			sbRenderScript.Append("<script type=\"text/javascript\" defer=\"defer\">\n");

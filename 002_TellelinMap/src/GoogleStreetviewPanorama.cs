@@ -231,7 +231,7 @@ namespace Tellelin.Map
 			get
 			{
 				// Created on first read so that declarative inner markup has an object to fill;
-				// Render and sc still see null if the getter is never read.
+				// Render and RenderClientScript still see null if the getter is never read.
 				if (svch == null)
 				{
 					svch = new StreetviewPanoramaClientSideHandlers();
@@ -256,9 +256,9 @@ namespace Tellelin.Map
 			{
 				Page.ClientScript.RegisterClientScriptInclude("GoogleMapAPI", string.Format("http://maps.google.com/maps?file=api&v=2{2}&key={0}&hl={1}", GoogleKey, MapLanguage.TwoLetterISOLanguageName.ToLowerInvariant(), GetCodeVersion()));
 			}
-			// The script is registered without script tags because sc writes its own. The timer
+			// The script is registered without script tags because RenderClientScript writes its own. The timer
 			// below calls {ClientID}Render, which that script defines.
-			Page.ClientScript.RegisterStartupScript(typeof(GoogleStreetviewPanorama), ClientID + "RenderScript", sc(), false);
+			Page.ClientScript.RegisterStartupScript(typeof(GoogleStreetviewPanorama), ClientID + "RenderScript", RenderClientScript(), false);
 			Page.ClientScript.RegisterStartupScript(typeof(GoogleStreetviewPanorama), ClientID + "Rendering", string.Format("setTimeout('{0}Render()', {1}); ", ClientID, RenderDelay.ToString()), true);
 		}
 
@@ -313,7 +313,7 @@ namespace Tellelin.Map
 		/// Builds the Render function: it creates the panorama, positions it, and attaches
 		/// listeners only for events that have server subscribers.
 		/// </summary>
-		private string sc()
+		private string RenderClientScript()
 		{
 			StringBuilder sbRenderScript = new StringBuilder();
 			sbRenderScript.Append("<script type=\"text/javascript\" defer=\"defer\">\n");

@@ -236,24 +236,24 @@ namespace Tellelin.Map
 			{
 				StreetviewHandler handler = nearestPanoramaResult;
 				StreetviewHandler obj;
-				StreetviewHandler value2;
+				StreetviewHandler combined;
 				do
 				{
 					obj = handler;
-					value2 = (StreetviewHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<StreetviewHandler>(ref nearestPanoramaResult, value2, obj);
+					combined = (StreetviewHandler)Delegate.Combine(obj, value);
+					handler = Interlocked.CompareExchange<StreetviewHandler>(ref nearestPanoramaResult, combined, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
 				StreetviewHandler handler = nearestPanoramaResult;
 				StreetviewHandler obj;
-				StreetviewHandler value2;
+				StreetviewHandler remaining;
 				do
 				{
 					obj = handler;
-					value2 = (StreetviewHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<StreetviewHandler>(ref nearestPanoramaResult, value2, obj);
+					remaining = (StreetviewHandler)Delegate.Remove(obj, value);
+					handler = Interlocked.CompareExchange<StreetviewHandler>(ref nearestPanoramaResult, remaining, obj);
 				} while (handler != obj);
 			}
 		}
@@ -264,24 +264,24 @@ namespace Tellelin.Map
 			{
 				StreetviewHandler handler = panoramaByIdResult;
 				StreetviewHandler obj;
-				StreetviewHandler value2;
+				StreetviewHandler combined;
 				do
 				{
 					obj = handler;
-					value2 = (StreetviewHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<StreetviewHandler>(ref panoramaByIdResult, value2, obj);
+					combined = (StreetviewHandler)Delegate.Combine(obj, value);
+					handler = Interlocked.CompareExchange<StreetviewHandler>(ref panoramaByIdResult, combined, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
 				StreetviewHandler handler = panoramaByIdResult;
 				StreetviewHandler obj;
-				StreetviewHandler value2;
+				StreetviewHandler remaining;
 				do
 				{
 					obj = handler;
-					value2 = (StreetviewHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<StreetviewHandler>(ref panoramaByIdResult, value2, obj);
+					remaining = (StreetviewHandler)Delegate.Remove(obj, value);
+					handler = Interlocked.CompareExchange<StreetviewHandler>(ref panoramaByIdResult, remaining, obj);
 				} while (handler != obj);
 			}
 		}
@@ -292,24 +292,24 @@ namespace Tellelin.Map
 			{
 				ClickHandler handler = nearestPanoramaLatLngResult;
 				ClickHandler obj;
-				ClickHandler value2;
+				ClickHandler combined;
 				do
 				{
 					obj = handler;
-					value2 = (ClickHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<ClickHandler>(ref nearestPanoramaLatLngResult, value2, obj);
+					combined = (ClickHandler)Delegate.Combine(obj, value);
+					handler = Interlocked.CompareExchange<ClickHandler>(ref nearestPanoramaLatLngResult, combined, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
 				ClickHandler handler = nearestPanoramaLatLngResult;
 				ClickHandler obj;
-				ClickHandler value2;
+				ClickHandler remaining;
 				do
 				{
 					obj = handler;
-					value2 = (ClickHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<ClickHandler>(ref nearestPanoramaLatLngResult, value2, obj);
+					remaining = (ClickHandler)Delegate.Remove(obj, value);
+					handler = Interlocked.CompareExchange<ClickHandler>(ref nearestPanoramaLatLngResult, remaining, obj);
 				} while (handler != obj);
 			}
 		}

@@ -381,24 +381,24 @@ namespace Tellelin.Map
 			{
 				YawChangedHandler handler = yawChanged;
 				YawChangedHandler obj;
-				YawChangedHandler value2;
+				YawChangedHandler combined;
 				do
 				{
 					obj = handler;
-					value2 = (YawChangedHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<YawChangedHandler>(ref yawChanged, value2, obj);
+					combined = (YawChangedHandler)Delegate.Combine(obj, value);
+					handler = Interlocked.CompareExchange<YawChangedHandler>(ref yawChanged, combined, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
 				YawChangedHandler handler = yawChanged;
 				YawChangedHandler obj;
-				YawChangedHandler value2;
+				YawChangedHandler remaining;
 				do
 				{
 					obj = handler;
-					value2 = (YawChangedHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<YawChangedHandler>(ref yawChanged, value2, obj);
+					remaining = (YawChangedHandler)Delegate.Remove(obj, value);
+					handler = Interlocked.CompareExchange<YawChangedHandler>(ref yawChanged, remaining, obj);
 				} while (handler != obj);
 			}
 		}
@@ -409,24 +409,24 @@ namespace Tellelin.Map
 			{
 				LoadHandler handler = pitchChanged;
 				LoadHandler obj;
-				LoadHandler value2;
+				LoadHandler combined;
 				do
 				{
 					obj = handler;
-					value2 = (LoadHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref pitchChanged, value2, obj);
+					combined = (LoadHandler)Delegate.Combine(obj, value);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref pitchChanged, combined, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
 				LoadHandler handler = pitchChanged;
 				LoadHandler obj;
-				LoadHandler value2;
+				LoadHandler remaining;
 				do
 				{
 					obj = handler;
-					value2 = (LoadHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref pitchChanged, value2, obj);
+					remaining = (LoadHandler)Delegate.Remove(obj, value);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref pitchChanged, remaining, obj);
 				} while (handler != obj);
 			}
 		}
@@ -437,24 +437,24 @@ namespace Tellelin.Map
 			{
 				LoadHandler handler = zoomChanged;
 				LoadHandler obj;
-				LoadHandler value2;
+				LoadHandler combined;
 				do
 				{
 					obj = handler;
-					value2 = (LoadHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref zoomChanged, value2, obj);
+					combined = (LoadHandler)Delegate.Combine(obj, value);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref zoomChanged, combined, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
 				LoadHandler handler = zoomChanged;
 				LoadHandler obj;
-				LoadHandler value2;
+				LoadHandler remaining;
 				do
 				{
 					obj = handler;
-					value2 = (LoadHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref zoomChanged, value2, obj);
+					remaining = (LoadHandler)Delegate.Remove(obj, value);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref zoomChanged, remaining, obj);
 				} while (handler != obj);
 			}
 		}
@@ -465,24 +465,24 @@ namespace Tellelin.Map
 			{
 				LoadHandler handler = error;
 				LoadHandler obj;
-				LoadHandler value2;
+				LoadHandler combined;
 				do
 				{
 					obj = handler;
-					value2 = (LoadHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref error, value2, obj);
+					combined = (LoadHandler)Delegate.Combine(obj, value);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref error, combined, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
 				LoadHandler handler = error;
 				LoadHandler obj;
-				LoadHandler value2;
+				LoadHandler remaining;
 				do
 				{
 					obj = handler;
-					value2 = (LoadHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref error, value2, obj);
+					remaining = (LoadHandler)Delegate.Remove(obj, value);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref error, remaining, obj);
 				} while (handler != obj);
 			}
 		}
@@ -493,24 +493,24 @@ namespace Tellelin.Map
 			{
 				LoadHandler handler = initialized;
 				LoadHandler obj;
-				LoadHandler value2;
+				LoadHandler combined;
 				do
 				{
 					obj = handler;
-					value2 = (LoadHandler)Delegate.Combine(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref initialized, value2, obj);
+					combined = (LoadHandler)Delegate.Combine(obj, value);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref initialized, combined, obj);
 				} while (handler != obj);
 			}
 			remove
 			{
 				LoadHandler handler = initialized;
 				LoadHandler obj;
-				LoadHandler value2;
+				LoadHandler remaining;
 				do
 				{
 					obj = handler;
-					value2 = (LoadHandler)Delegate.Remove(obj, value);
-					handler = Interlocked.CompareExchange<LoadHandler>(ref initialized, value2, obj);
+					remaining = (LoadHandler)Delegate.Remove(obj, value);
+					handler = Interlocked.CompareExchange<LoadHandler>(ref initialized, remaining, obj);
 				} while (handler != obj);
 			}
 		}

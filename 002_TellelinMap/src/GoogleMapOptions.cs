@@ -16,10 +16,10 @@ namespace Tellelin.Map
     public class GoogleMapOptions : IXmlSerializable
     {
         private List<GoogleMapType> maps;
-        private GoogleSize s;
+        private GoogleSize sizSize;
         private bool boolCP;
-        private string strAble = string.Empty;
-        private string strIng = string.Empty;
+        private string strDraggableCursor = string.Empty;
+        private string strDraggingCursor = string.Empty;
         private CodeVersion version;
         private bool boolLogo = true;
         private bool boolLoadImage = true;
@@ -137,11 +137,11 @@ namespace Tellelin.Map
         {
             get
             {
-                return this.s;
+                return this.sizSize;
             }
             set
             {
-                this.s = value;
+                this.sizSize = value;
             }
         }
 
@@ -150,11 +150,11 @@ namespace Tellelin.Map
         {
             get
             {
-                return this.strAble;
+                return this.strDraggableCursor;
             }
             set
             {
-                this.strAble = value;
+                this.strDraggableCursor = value;
             }
         }
 
@@ -163,11 +163,11 @@ namespace Tellelin.Map
         {
             get
             {
-                return this.strIng;
+                return this.strDraggingCursor;
             }
             set
             {
-                this.strIng = value;
+                this.strDraggingCursor = value;
             }
         }
 
@@ -175,9 +175,9 @@ namespace Tellelin.Map
         {
             StringBuilder builder = new StringBuilder();
             builder.Append("{ ");
-            if (this.s != null)
+            if (this.sizSize != null)
             {
-                builder.Append(string.Format("\"size\": {0}, ", this.s.ToString()));
+                builder.Append(string.Format("\"size\": {0}, ", this.sizSize.ToString()));
             }
             if (!string.IsNullOrEmpty(this.DraggableCursor))
             {
@@ -234,12 +234,12 @@ namespace Tellelin.Map
                         case "DraggingCursor":
                         case "DragginCursor":
                             {
-                                this.strIng = reader.ReadElementContentAsString();
+                                this.strDraggingCursor = reader.ReadElementContentAsString();
                                 continue;
                             }
                         case "DraggableCursor":
                             {
-                                this.strAble = reader.ReadElementContentAsString();
+                                this.strDraggableCursor = reader.ReadElementContentAsString();
                                 continue;
                             }
                         case "Size":
@@ -259,7 +259,7 @@ namespace Tellelin.Map
                                                 Type type = Type.GetType(reader2["Type"]);
                                                 if ((type != null) && typeof(GoogleSize).IsAssignableFrom(type))
                                                 {
-                                                    this.s = (GoogleSize) new XmlSerializer(type).Deserialize(reader2.ReadSubtree());
+                                                    this.sizSize = (GoogleSize) new XmlSerializer(type).Deserialize(reader2.ReadSubtree());
                                                 }
                                                 else
                                                 {
@@ -356,18 +356,18 @@ namespace Tellelin.Map
             writer.WriteStartElement("SuppressCopyright");
             writer.WriteValue(this.boolCP);
             writer.WriteEndElement();
-            if (!string.IsNullOrEmpty(this.strIng))
+            if (!string.IsNullOrEmpty(this.strDraggingCursor))
             {
-                writer.WriteElementString("DraggingCursor", this.strIng);
+                writer.WriteElementString("DraggingCursor", this.strDraggingCursor);
             }
-            if (!string.IsNullOrEmpty(this.strAble))
+            if (!string.IsNullOrEmpty(this.strDraggableCursor))
             {
-                writer.WriteElementString("DraggableCursor", this.strAble);
+                writer.WriteElementString("DraggableCursor", this.strDraggableCursor);
             }
-            if (this.s != null)
+            if (this.sizSize != null)
             {
                 writer.WriteStartElement("Size");
-                new XmlSerializer(typeof(GoogleSize)).Serialize(writer, this.s);
+                new XmlSerializer(typeof(GoogleSize)).Serialize(writer, this.sizSize);
                 writer.WriteEndElement();
             }
             if (this.maps != null)

@@ -44,9 +44,9 @@ namespace Tellelin.Map.Controls {
 						if (!string.IsNullOrEmpty(reader["Type"])) {
 							// The position's concrete type comes from the Type attribute written
 							// by WriteXml, so both sides must keep that attribute.
-							System.Type mapType = System.Type.GetType(reader["Type"]);
-							if (mapType != null && typeof(GoogleControlPosition).IsAssignableFrom(mapType)) {
-								System.Xml.Serialization.XmlSerializer xrs = new System.Xml.Serialization.XmlSerializer(mapType);
+							System.Type posType = System.Type.GetType(reader["Type"]);
+							if (posType != null && typeof(GoogleControlPosition).IsAssignableFrom(posType)) {
+								System.Xml.Serialization.XmlSerializer xrs = new System.Xml.Serialization.XmlSerializer(posType);
 								Position = (GoogleControlPosition)xrs.Deserialize(reader.ReadSubtree());
 							}
 							else reader.Skip();

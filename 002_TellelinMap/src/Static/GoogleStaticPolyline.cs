@@ -168,24 +168,24 @@ namespace Tellelin.Map.Static
 							colColor = Color.FromArgb(reader.ReadElementContentAsInt());
 							break;
 						case "Points":
-							XmlReader markerReader = reader.ReadSubtree();
-							while (!markerReader.EOF)
+							XmlReader pointReader = reader.ReadSubtree();
+							while (!pointReader.EOF)
 							{
-								if (markerReader.IsStartElement() && markerReader.Depth == 1)
+								if (pointReader.IsStartElement() && pointReader.Depth == 1)
 								{
-									if (!String.IsNullOrEmpty(markerReader["Type"]))
+									if (!String.IsNullOrEmpty(pointReader["Type"]))
 									{
-										Type type = Type.GetType(markerReader["Type"]);
+										Type type = Type.GetType(pointReader["Type"]);
 										if (type != null && typeof(GoogleLatLng).IsAssignableFrom(type))
-											lstPoints.Add((GoogleLatLng)new XmlSerializer(type).Deserialize(markerReader.ReadSubtree()));
+											lstPoints.Add((GoogleLatLng)new XmlSerializer(type).Deserialize(pointReader.ReadSubtree()));
 										else
-											markerReader.Read();
+											pointReader.Read();
 									}
 									else
-										markerReader.Read();
+										pointReader.Read();
 								}
 								else
-									markerReader.Read();
+									pointReader.Read();
 							}
 							break;
 						default:

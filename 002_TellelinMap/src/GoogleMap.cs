@@ -2088,11 +2088,11 @@ namespace Tellelin.Map
 				return !(overl is IGroupOverlay);
 			}));
 
-			List<GoogleOverlay> lstv = this.Overlays.FindAll(delegate(GoogleOverlay o)
+			List<GoogleOverlay> activeGroupOverlays = this.Overlays.FindAll(delegate(GoogleOverlay o)
 			{
 				return (o is IGroupOverlay) && (o as IGroupOverlay).Active;
 			});
-			foreach (IGroupOverlay overlay in lstv)
+			foreach (IGroupOverlay overlay in activeGroupOverlays)
 			{
 				col.Remove(overlay.Coverage);
 			}
@@ -2102,7 +2102,7 @@ namespace Tellelin.Map
 				b.Append(this.AddOverlay(o));
 			}
 
-			foreach (GoogleOverlay o in lstv)
+			foreach (GoogleOverlay o in activeGroupOverlays)
 			{
 				b.Append(this.AddOverlay(o));
 			}
@@ -2366,9 +2366,9 @@ namespace Tellelin.Map
 					if (this.MapLoaded != null)
 					{
 						// Parse string BBOX
-						GoogleBounds coll = new GoogleBounds(double.Parse(dataCarrier[1], ui), double.Parse(dataCarrier[2], ui), double.Parse(dataCarrier[3], ui), double.Parse(dataCarrier[4], ui));
+						GoogleBounds bounds = new GoogleBounds(double.Parse(dataCarrier[1], ui), double.Parse(dataCarrier[2], ui), double.Parse(dataCarrier[3], ui), double.Parse(dataCarrier[4], ui));
 
-						BoundsEventArgs e = new BoundsEventArgs(this, coll, retBuf);
+						BoundsEventArgs e = new BoundsEventArgs(this, bounds, retBuf);
 						this.MapLoaded(this, e);
 					}
 					break;
@@ -2432,8 +2432,8 @@ namespace Tellelin.Map
 				strCallback += this.UpdateOverlays();
 				if (!string.IsNullOrEmpty(strSb))
 				{
-					Sidebar ss = (Sidebar)MapUtils.FindControlRecursive(this.Page, strSb);
-					strCallback += ss.RedrawSidebar();
+					Sidebar sidebar = (Sidebar)MapUtils.FindControlRecursive(this.Page, strSb);
+					strCallback += sidebar.RedrawSidebar();
 				}
 			}
 

@@ -1002,8 +1002,7 @@ namespace Tellelin.Map
 		/// <param name="Overlay">The GoogleOverlay object to add.</param>
 		public string AddOverlay(GoogleOverlay Overlay)
 		{
-			var bapOverlays = Overlay.RenderString(this) + this.ClientID + "arrOv.push(" + Overlay.ClientSideID(this) + "); " + this.ClientSideID + ".addOverlay(" + Overlay.ClientSideID(this) + "); ";
-			return bapOverlays;
+			return Overlay.RenderString(this) + this.ClientID + "arrOv.push(" + Overlay.ClientSideID(this) + "); " + this.ClientSideID + ".addOverlay(" + Overlay.ClientSideID(this) + "); ";
 		}
 
 		/// <summary>
@@ -1070,13 +1069,11 @@ namespace Tellelin.Map
 		{
 			if (Control.Position == null)
 			{
-				var bapControls = Control.RenderString(this) + " " + this.ClientID + "arrCo.push(" + Control.ClientSideID(this) + "); " + this.ClientSideID + ".addControl(" + Control.ClientSideID(this) + "); ";
-				return bapControls;
+				return Control.RenderString(this) + " " + this.ClientID + "arrCo.push(" + Control.ClientSideID(this) + "); " + this.ClientSideID + ".addControl(" + Control.ClientSideID(this) + "); ";
 			}
 			else
 			{
-				var bapControls = Control.RenderString(this) + " " + this.ClientID + "arrCo.push(" + Control.ClientSideID(this) + "); " + this.ClientSideID + ".addControl(" + Control.ClientSideID(this) + ", new " + Control.Position.ToString() + "); ";
-				return bapControls;
+				return Control.RenderString(this) + " " + this.ClientID + "arrCo.push(" + Control.ClientSideID(this) + "); " + this.ClientSideID + ".addControl(" + Control.ClientSideID(this) + ", new " + Control.Position.ToString() + "); ";
 			}
 		}
 

@@ -122,8 +122,7 @@ namespace Tellelin.Map
 
 		private string GetCodeVersion()
 		{
-			string vs = string.Empty;
-			return vs;
+			return string.Empty;
 		}
 
 

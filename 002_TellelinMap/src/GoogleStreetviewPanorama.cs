@@ -265,8 +265,7 @@ namespace Tellelin.Map
 
 		private string GetCodeVersion()
 		{
-			string vs = string.Empty;
-			return vs;
+			return string.Empty;
 		}
 
 		protected override void Render(HtmlTextWriter writer)

@@ -22,9 +22,8 @@ namespace Tellelin.Map.Controls {
 		}
 
 		public override string RenderString(GoogleMap Map) {
-			string str = "var " + ClientSideID(Map) + " = " +
+			return "var " + ClientSideID(Map) + " = " +
 				"new GSmallMapControl(); " + ClientSideID(Map) + ".ID = '" + ClientSideID(Map) + "'; ";
-			return str;
 		}
 
 		System.Xml.Schema.XmlSchema System.Xml.Serialization.IXmlSerializable.GetSchema() {

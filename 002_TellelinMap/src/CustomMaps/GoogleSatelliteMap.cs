@@ -42,8 +42,7 @@ namespace Tellelin.Map.CustomMaps
 
 		public override string RenderString(GoogleMap Map)
 		{
-			string str = "G_SATELLITE_MAP";
-			return str;
+			return "G_SATELLITE_MAP";
 		}
 
 		System.Xml.Schema.XmlSchema System.Xml.Serialization.IXmlSerializable.GetSchema()

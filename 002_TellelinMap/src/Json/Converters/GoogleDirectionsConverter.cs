@@ -46,8 +46,7 @@ namespace Tellelin.Map.Json.Converters
                 polyline = new GooglePolyline(id + DateTime.UtcNow.Ticks, GooglePolyline.ParseEncodedString(points));
             }
 
-            GoogleDirections res2 = new GoogleDirections(copyrightsHTML, summaryHTML, distanceM, durationSec, routes, polyline);
-            return res2;
+            return new GoogleDirections(copyrightsHTML, summaryHTML, distanceM, durationSec, routes, polyline);
         }
 
         /// <summary>

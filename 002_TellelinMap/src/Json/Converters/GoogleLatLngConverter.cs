@@ -48,8 +48,7 @@ namespace Tellelin.Map.Json.Converters
 
             // A non-GoogleLatLng object serializes as [0, 0, 0]. The third element is always 0 and
             // Deserialize ignores it.
-            var result = new Dictionary<string, object> { { "coordinates", new[] { lng, lat, 0 } } };
-            return result;
+            return new Dictionary<string, object> { { "coordinates", new[] { lng, lat, 0 } } };
         }
 
         /// <summary>

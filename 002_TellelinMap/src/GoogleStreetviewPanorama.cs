@@ -104,13 +104,13 @@ namespace Tellelin.Map
 			{
 				// Only one turn of 360 is added or subtracted, so 190 becomes -170 but 600 becomes
 				// 240, still out of range.
-				if (value < (double)-180)
+				if (value < -180)
 				{
-					dblLng = value + (double)360;
+					dblLng = value + 360;
 				}
-				else if (value > (double)180)
+				else if (value > 180)
 				{
-					dblLng = value - (double)360;
+					dblLng = value - 360;
 				}
 				else
 				{

@@ -584,11 +584,11 @@ namespace Tellelin.Map.Static
 
             writer.WriteElementString("Culture", langDisp.Name);
             writer.WriteStartElement("Format");
-            writer.WriteValue((int)(byte)imageFormat);
+            writer.WriteValue((byte)imageFormat);
             writer.WriteEndElement();
 
             writer.WriteStartElement("MapType");
-            writer.WriteValue((int)(byte)typeMap);
+            writer.WriteValue((byte)typeMap);
             writer.WriteEndElement();
 
             writer.WriteStartElement("State");

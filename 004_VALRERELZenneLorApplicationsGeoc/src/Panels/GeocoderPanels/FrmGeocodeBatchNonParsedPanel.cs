@@ -547,22 +547,22 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
                     // "12.35% (1234/10000)".
                     string percent = Math.Round(progressState.PercentCompleted, 2).ToString();
 
-                    string message5 = "";
-                    message5 += percent;
-                    message5 += "%";
-                    message5 += " ";
-                    message5 += "(";
-                    message5 += progressState.Completed.ToString();
-                    message5 += "/";
-                    message5 += progressState.Total;
-                    message5 += ")";
+                    string progressText = "";
+                    progressText += percent;
+                    progressText += "%";
+                    progressText += " ";
+                    progressText += "(";
+                    progressText += progressState.Completed.ToString();
+                    progressText += "/";
+                    progressText += progressState.Total;
+                    progressText += ")";
 
-                    txtCompleted.Text = message5;
+                    txtCompleted.Text = progressText;
                     txtRemaining.Text = progressState.RemainingTimeString;
 
                     // The remaining-time text is appended without a separator and appears only in
                     // the status label.
-                    message5 += progressState.RemainingTimeString;
+                    progressText += progressState.RemainingTimeString;
 
 
                     Geocode geocode = null;
@@ -595,7 +595,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
                         FrmGeocodeOutput.AddGeocode(geocode, grs);
                     }
 
-                    ToolStripStatusLabel.Text = message5;
+                    ToolStripStatusLabel.Text = progressText;
 
                 }
                 // The reported percentage must lie between the bar's Minimum and Maximum;

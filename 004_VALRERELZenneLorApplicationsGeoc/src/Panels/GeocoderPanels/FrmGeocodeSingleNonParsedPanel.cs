@@ -530,13 +530,13 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
                 {
                     if (GeocoderConfiguration.ServerConfiguration.ShouldUseSoapClient)
                     {
-                        WebServiceGeocodeQueryResultSet resultSet2 = null;
+                        WebServiceGeocodeQueryResultSet webServiceResultSet = null;
 
-                        GeocoderService_V04_01 wsClientv4 = new GeocoderService_V04_01();
+                        GeocoderService_V04_01 webServiceClient = new GeocoderService_V04_01();
 
                         // The endpoint comes from the configuration, not from the proxy's built-in
                         // address.
-                        wsClientv4.Url = GeocoderConfiguration.ServerConfiguration.ApiSoapUrl;
+                        webServiceClient.Url = GeocoderConfiguration.ServerConfiguration.ApiSoapUrl;
 
                         // The service takes one ZIP string. For example, ZIP "90089" with ZIPPlus4
                         // "0255" is sent as "90089-0255", and without a ZIPPlus4 it is sent as
@@ -557,7 +557,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
                         // The arguments are positional and must follow the service's parameter
                         // order exactly. Relaxation, substring, soundex and uncertainty settings
                         // are taken from the configuration at the time of the call.
-                        resultSet2 = wsClientv4.GeocodeAddressParsedAdvanced(
+                        webServiceResultSet = webServiceClient.GeocodeAddressParsedAdvanced(
                             streetAddress.Number, streetAddress.NumberFractional,
                             streetAddress.PreDirectional,
                             streetAddress.PreQualifier,
@@ -591,7 +591,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
 
                         // The SOAP result is converted here, so the UI thread only ever receives a
                         // GeocodeResultSet from this path.
-                        List<Geocode> geocodes = NonParsedRemoteSoapGeocoderDatabaseRunner.ConvertToGeocodeList(resultSet2);
+                        List<Geocode> geocodes = NonParsedRemoteSoapGeocoderDatabaseRunner.ConvertToGeocodeList(webServiceResultSet);
 
                         geocodeResultSet = new GeocodeResultSet();
 

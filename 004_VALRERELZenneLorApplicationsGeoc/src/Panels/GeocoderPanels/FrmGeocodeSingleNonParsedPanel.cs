@@ -524,7 +524,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
                 {
                     IGeocoder geocoder = GeocoderConfiguration.BuildGeocoder();
                     GeocodingQuery geocodingQuery = new GeocodingQuery(streetAddress, options);
-                    geocodeResultSet = (GeocodeResultSet)geocoder.Geocode(geocodingQuery);
+                    geocodeResultSet = geocoder.Geocode(geocodingQuery);
                 }
                 else
                 {

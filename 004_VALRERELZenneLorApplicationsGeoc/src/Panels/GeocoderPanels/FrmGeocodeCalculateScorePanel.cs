@@ -141,9 +141,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
                         // The Number entry must be the number-specific result type, or the cast
                         // throws and lands in the catch.
                         MatchScoreNumberPenaltyResult numberPenaltyResult = (MatchScoreNumberPenaltyResult)matchScoreResult.GetMatchScorePenaltyResult(AddressComponents.Number);
-                        // Casting to the base type reads the base PenaltyValue, not any member of
-                        // the same name declared on the derived type.
-                        txtPenaltyNumber.Text = ((MatchScorePenaltyResult)numberPenaltyResult).PenaltyValue.ToString();
+                        txtPenaltyNumber.Text = numberPenaltyResult.PenaltyValue.ToString();
                         txtPenaltyNumberParity.Text = numberPenaltyResult.PenaltyParityValue.ToString();
                         txtPenaltyNumberRange.Text = numberPenaltyResult.PenaltyRangeValue.ToString();
 

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParserManagers.Factories;
+using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implementations.TokenBasedParsers;
 using VALREREL.ZenneLor.AddressProcessing.Core.AddressNormalization.Implementations;
 using VALREREL.ZenneLor.Common.Databases.SchemaManagers;
 using VALREREL.ZenneLor.Common.Utils.Databases;
@@ -102,7 +103,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
                 // component set. Each normalizer writes into the same StreetAddress. Older
                 // versions normalize all four strings in a single call, and the Other box is not
                 // used there.
-                if (GeocoderConfiguration.Version >= 2.95)
+                if (GeocoderConfiguration.Version >= TokenBasedAddressParserManager.ComponentParsersVersion)
                 {
                     AddressComponents ac = AddressComponents.StreetLine | AddressComponents.SubBuilding;
                     
@@ -190,7 +191,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
             {
                 StreetAddress sa = null;
 
-                if (GeocoderConfiguration.Version >= 2.95)
+                if (GeocoderConfiguration.Version >= TokenBasedAddressParserManager.ComponentParsersVersion)
                 {
                     AddressComponents ac = AddressComponents.StreetLine | AddressComponents.SubBuilding;
 
@@ -256,7 +257,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
             {
             StreetAddress sa = null;
 
-            if (GeocoderConfiguration.Version >= 2.95)
+            if (GeocoderConfiguration.Version >= TokenBasedAddressParserManager.ComponentParsersVersion)
             {
                 AddressComponents ac = AddressComponents.StreetLine | AddressComponents.SubBuilding;
 
@@ -318,7 +319,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
 
             StreetAddress sa = null;
 
-            if (GeocoderConfiguration.Version >= 2.95)
+            if (GeocoderConfiguration.Version >= TokenBasedAddressParserManager.ComponentParsersVersion)
             {
                 AddressComponents ac = AddressComponents.StreetLine | AddressComponents.SubBuilding;
 
@@ -378,7 +379,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
 
             StreetAddress sa = null;
 
-            if (GeocoderConfiguration.Version >= 2.95)
+            if (GeocoderConfiguration.Version >= TokenBasedAddressParserManager.ComponentParsersVersion)
             {
                 AddressComponents ac = AddressComponents.StreetLine | AddressComponents.SubBuilding;
 
@@ -437,7 +438,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
             {
             StreetAddress sa = null;
 
-            if (GeocoderConfiguration.Version >= 2.95)
+            if (GeocoderConfiguration.Version >= TokenBasedAddressParserManager.ComponentParsersVersion)
             {
                 AddressComponents ac = AddressComponents.StreetLine | AddressComponents.SubBuilding;
 

@@ -53,12 +53,12 @@ namespace VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces
         /// </summary>
         public override string ToString()
         {
-            string _ConnectionString = "DatabaseFilePath " + DatabaseFilePath;
-            _ConnectionString += ", DatabaseName: " + DatabaseName;
-            _ConnectionString += ", DatabaseServer: " + DatabaseServer;
-            _ConnectionString += ", DatabaseUserName: " + DatabaseUserName;
-            _ConnectionString += ", DatabasePassword: " + (string.IsNullOrEmpty(DatabasePassword) ? "" : "********");
-            return _ConnectionString;
+            string description = "DatabaseFilePath " + DatabaseFilePath;
+            description += ", DatabaseName: " + DatabaseName;
+            description += ", DatabaseServer: " + DatabaseServer;
+            description += ", DatabaseUserName: " + DatabaseUserName;
+            description += ", DatabasePassword: " + (string.IsNullOrEmpty(DatabasePassword) ? "" : "********");
+            return description;
         }
 
         public string GetConnectionString()

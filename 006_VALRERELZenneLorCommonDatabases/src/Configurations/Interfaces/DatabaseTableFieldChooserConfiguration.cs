@@ -38,12 +38,12 @@ namespace VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces
 		{
             // Builds on the table-level text, so the output keeps the table output's order with
             // the field names last.
-            string _ConnectionString = base.ToString();
+            string description = base.ToString();
 
-            _ConnectionString += ", FieldId: " + FieldId;
-            _ConnectionString += ", FieldX: " + FieldX;
-            _ConnectionString += ", FieldY: " + FieldY;
-            return _ConnectionString;
+            description += ", FieldId: " + FieldId;
+            description += ", FieldX: " + FieldX;
+            description += ", FieldY: " + FieldY;
+            return description;
 		}
 		
 		

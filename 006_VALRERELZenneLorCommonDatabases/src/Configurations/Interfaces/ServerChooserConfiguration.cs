@@ -136,11 +136,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces
         /// </summary>
         public override string ToString()
         {
-            string _ConnectionString = "";
-            _ConnectionString += ", DatabaseServer: " + DatabaseServer;
-            _ConnectionString += ", DatabaseUserName: " + DatabaseUserName;
-            _ConnectionString += ", DatabasePassword: " + (String.IsNullOrEmpty(DatabasePassword) ? "" : "******");
-            return _ConnectionString;
+            string description = "";
+            description += ", DatabaseServer: " + DatabaseServer;
+            description += ", DatabaseUserName: " + DatabaseUserName;
+            description += ", DatabasePassword: " + (String.IsNullOrEmpty(DatabasePassword) ? "" : "******");
+            return description;
         }
 
         public string GetConnectionString()

@@ -49,9 +49,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces
 
         public string GetConnectionString()
         {
-            string connectionString = "";
-
-            return connectionString;
+            return "";
         }
 
         /// <summary>

@@ -145,9 +145,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Configurations.Interfaces
 
         public string GetConnectionString()
         {
-            string connectionString = "";
-
-            return connectionString;
+            return "";
         }
 
         /// <summary>

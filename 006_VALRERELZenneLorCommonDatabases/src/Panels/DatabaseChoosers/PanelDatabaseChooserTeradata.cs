@@ -759,8 +759,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
             get
             {
                 VALREREL.ZenneLor.Common.Databases.ConnectionStringManagers.IConnectionStringManager cs = new Databases.ConnectionStringManagers.ConnectionStringManager(((IDatabaseTableChooserConfiguration)DatabaseChooserConfiguration).PathToDatabaseDLLs, DatabaseType, ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseServer, ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseName, ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseUserName, ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabasePassword, null);
-                string connectionString = cs.GetConnectionString(DataProviderType);
-                return connectionString;
+                return cs.GetConnectionString(DataProviderType);
             }
         }
 

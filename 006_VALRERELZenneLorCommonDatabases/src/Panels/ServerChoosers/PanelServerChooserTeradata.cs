@@ -33,8 +33,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
                 // only after SetSelectedServer has run. The database name is passed as an empty
                 // string.
                 IConnectionStringManager csm = new ConnectionStringManager(((IServerChooserConfiguration)ServerChooserConfiguration).PathToDatabaseDLLs, DatabaseType, ((IServerChooserConfiguration)ServerChooserConfiguration).DatabaseServer, "", ((IServerChooserConfiguration)ServerChooserConfiguration).DatabaseUserName, ((IServerChooserConfiguration)ServerChooserConfiguration).DatabasePassword);
-                string connectionString = csm.GetConnectionString(DataProviderType);
-                return connectionString;
+                return csm.GetConnectionString(DataProviderType);
             }
         }
 

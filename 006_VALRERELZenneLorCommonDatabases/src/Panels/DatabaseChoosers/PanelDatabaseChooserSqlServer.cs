@@ -207,7 +207,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                 // SetSelectedServer and SetSelectedDatabase have run. The configuration must
                 // implement IDatabaseTableChooserConfiguration, IDatabaseChooserConfiguration and
                 // IServerChooserConfiguration, or the casts throw.
-                IConnectionStringManager connectionManager = new ConnectionStringManager(((IServerChooserConfiguration)((IDatabaseTableChooserConfiguration)DatabaseChooserConfiguration)).PathToDatabaseDLLs, DatabaseType, ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).DatabaseServer, ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseName, ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).DatabaseUserName, ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).DatabasePassword);
+                IConnectionStringManager connectionManager = new ConnectionStringManager(((IDatabaseTableChooserConfiguration)DatabaseChooserConfiguration).PathToDatabaseDLLs, DatabaseType, ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseServer, ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseName, ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseUserName, ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabasePassword);
                 ret = connectionManager.GetConnectionString(DataProviderType);
                 return ret;
             }
@@ -327,12 +327,12 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
         /// </summary>
         void SetSelectedServer()
         {
-            ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).DatabasePassword = txtPassword.Text;
-            ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).DatabaseServer = cboServer.Text;
-            ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).DatabaseUserName = cboUserName.Text;
+            ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabasePassword = txtPassword.Text;
+            ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseServer = cboServer.Text;
+            ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseUserName = cboUserName.Text;
 
-            ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).DataProviderType = DataProviderType;
-            ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).DatabaseType = DatabaseType;
+            ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DataProviderType = DataProviderType;
+            ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseType = DatabaseType;
         }
         void cboServer_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -342,7 +342,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                 // refilling for the new server.
                 ClearForm(true);
 
-                foreach (DatabaseServerCredentials databaseServersLoginReq in ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).StoredDatabasesServerCredentials)
+                foreach (DatabaseServerCredentials databaseServersLoginReq in ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).StoredDatabasesServerCredentials)
                 {
                     if (string.Compare(cboServer.Text, databaseServersLoginReq.DatabaseServer, true) == 0)
                     {
@@ -365,7 +365,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
 
         void cboUserName_SelectedIndexChanged(object sender, EventArgs e)
         {
-            foreach (DatabaseServerCredentials databaseServersLoginReq in ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).StoredDatabasesServerCredentials)
+            foreach (DatabaseServerCredentials databaseServersLoginReq in ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).StoredDatabasesServerCredentials)
             {
                 // Server and user name match case-insensitively. Only entries with
                 // RememberPassword restore the password and list databases. Otherwise the password
@@ -376,9 +376,9 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                     {
                         // The stored entry is given the configuration's key, bytes and IV before
                         // its password is decrypted.
-                        databaseServersLoginReq.EncryptionKey = ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).EncryptionKey;
-                        databaseServersLoginReq.EncryptionBytes = ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).EncryptionBytes;
-                        databaseServersLoginReq.EncryptionIV = ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).EncryptionIV;
+                        databaseServersLoginReq.EncryptionKey = ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).EncryptionKey;
+                        databaseServersLoginReq.EncryptionBytes = ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).EncryptionBytes;
+                        databaseServersLoginReq.EncryptionIV = ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).EncryptionIV;
                         txtPassword.Text = databaseServersLoginReq.GetDecryptedPassword();
                         chkRememberPassword.Checked = true;
                         // CheckConnection reads the configuration, so the restored password must
@@ -418,7 +418,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                     UpdateCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
 
                 }
-                ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).SaveToFile();
+                ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).SaveToFile();
                 SetSelectedServer();
 
                 // With showError false a failed check shows nothing. The "Login failed" box
@@ -571,12 +571,12 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                 // Every check reads the configuration, not the controls, so SetSelectedServer must
                 // run first for typed values to count. DatabaseType also comes from the
                 // configuration, and any other type returns false with no message.
-                if (((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).DatabaseType == DatabaseType.SqlServer)
+                if (((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseType == DatabaseType.SqlServer)
                 {
-                    string databaseServer = ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).DatabaseServer;
+                    string databaseServer = ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseServer;
                     string databaseName = ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseName;
-                    string databaseUserName = ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).DatabaseUserName;
-                    string databasePassword = ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).DatabasePassword;
+                    string databaseUserName = ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseUserName;
+                    string databasePassword = ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabasePassword;
 
                     IDataSourceManager sqlDataSourceManager = new DataSourceManager(((DatabaseChooserConfiguration)DatabaseChooserConfiguration).PathToDatabaseDLLs, DataProviderType, databaseServer, databaseName, databaseUserName, databasePassword);
 
@@ -594,7 +594,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
 
                     if (ret == true)
                     {
-                        if (string.IsNullOrEmpty(((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).DatabaseServer))
+                        if (string.IsNullOrEmpty(((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseServer))
                         {
                             ret = false;
                             if (showError)
@@ -602,7 +602,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                                 MessageBox.Show(prepend + "Database server is missing", "Missing input field", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                             }
                         }
-                        else if (string.IsNullOrEmpty(((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).DatabasePassword))
+                        else if (string.IsNullOrEmpty(((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabasePassword))
                         {
                             ret = false;
                             if (showError)
@@ -610,7 +610,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                                 MessageBox.Show(prepend + "Database password is missing", "Missing input field", MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
                             }
                         }
-                        else if (string.IsNullOrEmpty(((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).DatabaseUserName))
+                        else if (string.IsNullOrEmpty(((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseUserName))
                         {
                             ret = false;
                             if (showError)
@@ -668,7 +668,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                 // yet listed.
                 ClearForm();
 
-                foreach (DatabaseServerCredentials databaseServersLoginReq in ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).StoredDatabasesServerCredentials)
+                foreach (DatabaseServerCredentials databaseServersLoginReq in ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).StoredDatabasesServerCredentials)
                 {
                     if (cboServer.Items.Count > 0)
                     {
@@ -703,7 +703,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
         {
             // The new entry takes the configuration's key material at construction, before the
             // password is encrypted.
-            DatabaseServerCredentials databaseServerCredentials = new DatabaseServerCredentials(((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).EncryptionKey, ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).EncryptionBytes, ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).EncryptionIV);
+            DatabaseServerCredentials databaseServerCredentials = new DatabaseServerCredentials(((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).EncryptionKey, ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).EncryptionBytes, ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).EncryptionIV);
             databaseServerCredentials.DatabaseType = databaseType;
             databaseServerCredentials.DataProviderType = dataProviderType;
             databaseServerCredentials.DatabaseServer = server;
@@ -718,21 +718,21 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
         /// </summary>
         void AddCredential(DatabaseServerCredentials databaseServerCredentials)
         {
-            ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).StoredDatabasesServerCredentials.Add(databaseServerCredentials);
+            ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).StoredDatabasesServerCredentials.Add(databaseServerCredentials);
         }
         void UpdateCredential(DatabaseType databaseType, DataProviderType dataProviderType, string server, string userName, string password, bool shouldStorePassword)
         {
-            if (((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).StoredDatabasesServerCredentials.Count > 0)
+            if (((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).StoredDatabasesServerCredentials.Count > 0)
             {
-                foreach (DatabaseServerCredentials databaseServersLoginReq in ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).StoredDatabasesServerCredentials)
+                foreach (DatabaseServerCredentials databaseServersLoginReq in ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).StoredDatabasesServerCredentials)
                 {
                     // Every matching entry is overwritten, and server and user name take the
                     // casing just typed.
                     if (string.Compare(server, databaseServersLoginReq.DatabaseServer, true) == 0 && string.Compare(userName, databaseServersLoginReq.DatabaseUserName, true) == 0)
                     {
-                        databaseServersLoginReq.EncryptionKey = ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).EncryptionKey;
-                        databaseServersLoginReq.EncryptionBytes = ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).EncryptionBytes;
-                        databaseServersLoginReq.EncryptionIV = ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).EncryptionIV;
+                        databaseServersLoginReq.EncryptionKey = ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).EncryptionKey;
+                        databaseServersLoginReq.EncryptionBytes = ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).EncryptionBytes;
+                        databaseServersLoginReq.EncryptionIV = ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).EncryptionIV;
                         databaseServersLoginReq.DatabaseType = databaseType;
                         databaseServersLoginReq.DataProviderType = dataProviderType;
                         databaseServersLoginReq.DatabaseServer = server;
@@ -751,18 +751,18 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
         {
             // Stays null when no entry matches, including on an empty list.
             DatabaseServerCredentials ret = null;
-            if (((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).StoredDatabasesServerCredentials.Count > 0)
+            if (((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).StoredDatabasesServerCredentials.Count > 0)
             {
-                foreach (DatabaseServerCredentials databaseServersLoginReq in ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).StoredDatabasesServerCredentials)
+                foreach (DatabaseServerCredentials databaseServersLoginReq in ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).StoredDatabasesServerCredentials)
                 {
                     // When several entries match, the last one wins. The returned entry also gets
                     // the configuration's key, bytes and IV written onto it.
                     if (string.Compare(server, databaseServersLoginReq.DatabaseServer, true) == 0 && string.Compare(userName, databaseServersLoginReq.DatabaseUserName, true) == 0)
                     {
                         ret = databaseServersLoginReq;
-                        ret.EncryptionKey = ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).EncryptionKey;
-                        ret.EncryptionBytes = ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).EncryptionBytes;
-                        ret.EncryptionIV = ((IServerChooserConfiguration)((IDatabaseChooserConfiguration)DatabaseChooserConfiguration)).EncryptionIV;
+                        ret.EncryptionKey = ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).EncryptionKey;
+                        ret.EncryptionBytes = ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).EncryptionBytes;
+                        ret.EncryptionIV = ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).EncryptionIV;
                     }
                 }
             }

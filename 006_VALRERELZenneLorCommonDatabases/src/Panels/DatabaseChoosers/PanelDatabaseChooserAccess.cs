@@ -22,8 +22,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
         #region Properties
         /// <summary>
         /// Typed as object, but the members below cast it to IDatabaseChooserConfiguration, to the
-        /// DatabaseChooserConfiguration class and to IServerChooserConfiguration; the assigned
-        /// object must support every one of these casts.
+        /// DatabaseChooserConfiguration class and to IDatabaseTableChooserConfiguration; the
+        /// assigned object must support every one of these casts.
         /// </summary>
         public object DatabaseChooserConfiguration { get; set; }
         public TraceSource MyTraceSource { get; set; }
@@ -118,7 +118,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
         {
             get
             {
-                IConnectionStringManager connectionStringManager = ConnectionStringManagerFactory.GetConnectionStringManager(((IServerChooserConfiguration)(IDatabaseTableChooserConfiguration)DatabaseChooserConfiguration).PathToDatabaseDLLs, DatabaseType, DatabaseDirectory, DatabaseName);
+                IConnectionStringManager connectionStringManager = ConnectionStringManagerFactory.GetConnectionStringManager(((IDatabaseTableChooserConfiguration)DatabaseChooserConfiguration).PathToDatabaseDLLs, DatabaseType, DatabaseDirectory, DatabaseName);
 
                 return connectionStringManager.GetConnectionString(DataProviderType);
             }

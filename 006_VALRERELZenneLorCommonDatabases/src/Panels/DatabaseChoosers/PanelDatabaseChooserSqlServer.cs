@@ -202,14 +202,12 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
         {
             get
             {
-                string ret = "";
                 // Built from the configuration alone, so it reflects the controls only after
                 // SetSelectedServer and SetSelectedDatabase have run. The configuration must
                 // implement IDatabaseTableChooserConfiguration, IDatabaseChooserConfiguration and
                 // IServerChooserConfiguration, or the casts throw.
                 IConnectionStringManager connectionManager = new ConnectionStringManager(((IDatabaseTableChooserConfiguration)DatabaseChooserConfiguration).PathToDatabaseDLLs, DatabaseType, ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseServer, ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseName, ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabaseUserName, ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).DatabasePassword);
-                ret = connectionManager.GetConnectionString(DataProviderType);
-                return ret;
+                return connectionManager.GetConnectionString(DataProviderType);
             }
         }
         public DataProviderType DataProviderType

@@ -37,11 +37,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableFieldChoosers
             get
             {
                 IDatabaseTableFieldChooserPanel retDatabasePanel = null;
-                foreach (IDatabaseTableFieldChooserPanel databasePanel in databasePanel.Controls)
+                foreach (IDatabaseTableFieldChooserPanel panel in databasePanel.Controls)
                 {
-                    if (((Form)databasePanel).Visible)
+                    if (((Form)panel).Visible)
                     {
-                        retDatabasePanel = databasePanel as IDatabaseTableFieldChooserPanel;
+                        retDatabasePanel = panel as IDatabaseTableFieldChooserPanel;
                     }
                 }
                 return retDatabasePanel;
@@ -69,12 +69,12 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableFieldChoosers
             databasePanels.Add(new PanelDatabaseFieldTableChooserSqlServer(DatabaseChooserConfiguration));
             databasePanels.Add(new PanelDatabaseFieldTableChooserTeradata(DatabaseChooserConfiguration));
             
-            foreach (IDatabaseTableFieldChooserPanel databasePanel in databasePanels)
+            foreach (IDatabaseTableFieldChooserPanel panel in databasePanels)
             {
-                ((Form)databasePanel).TopMost = false;
-                ((Form)databasePanel).Visible = false;
-                this.databasePanel.Controls.Add((Form)databasePanel);
-                databasePanel.BindToConfiguration();
+                ((Form)panel).TopMost = false;
+                ((Form)panel).Visible = false;
+                this.databasePanel.Controls.Add((Form)panel);
+                panel.BindToConfiguration();
             }
             databasePanels.Clear();
         }
@@ -95,9 +95,9 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableFieldChoosers
             databasePanels.Add(new PanelDatabaseFieldTableChooserSqlServer(DatabaseChooserConfiguration));
             databasePanels.Add(new PanelDatabaseFieldTableChooserTeradata(DatabaseChooserConfiguration));
             
-            foreach (IDatabaseTableFieldChooserPanel databasePanel in databasePanels)
+            foreach (IDatabaseTableFieldChooserPanel panel in databasePanels)
             {
-                this.cboDatabaseType.Items.Add(databasePanel.MyName);
+                this.cboDatabaseType.Items.Add(panel.MyName);
             }
             // Binding Text to the same property a second time throws ArgumentException, so this
             // runs only once per instance.
@@ -120,18 +120,18 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableFieldChoosers
             }
 
 
-            foreach (IDatabaseTableFieldChooserPanel databasePanel in databasePanel.Controls)
+            foreach (IDatabaseTableFieldChooserPanel panel in databasePanel.Controls)
             {
-                if (databasePanel.MyName == (String)this.cboDatabaseType.SelectedItem)
+                if (panel.MyName == (String)this.cboDatabaseType.SelectedItem)
                 {
-                    ((Form)databasePanel).Refresh();
-                    ((Form)databasePanel).Visible = true;
-                    ((Form)databasePanel).Dock = DockStyle.Fill;
-                    databasePanel.BindToConfiguration();
+                    ((Form)panel).Refresh();
+                    ((Form)panel).Visible = true;
+                    ((Form)panel).Dock = DockStyle.Fill;
+                    panel.BindToConfiguration();
                 }
                 else
                 {
-                    ((Form)databasePanel).Visible = false;
+                    ((Form)panel).Visible = false;
                 }
             }
 

@@ -41,7 +41,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableFieldChoosers
                 {
                     if (((Form)panel).Visible)
                     {
-                        retDatabasePanel = panel as IDatabaseTableFieldChooserPanel;
+                        retDatabasePanel = panel;
                     }
                 }
                 return retDatabasePanel;

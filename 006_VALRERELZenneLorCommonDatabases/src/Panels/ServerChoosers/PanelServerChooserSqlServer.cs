@@ -41,7 +41,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
             get 
             {
                 IConnectionStringManager connectionStringManager = new ConnectionStringManager(((IServerChooserConfiguration)ServerChooserConfiguration).PathToDatabaseDLLs, DatabaseType, ((IServerChooserConfiguration)ServerChooserConfiguration).DatabaseServer, "",
-                    ((IServerChooserConfiguration)ServerChooserConfiguration).DatabaseUserName, ((IServerChooserConfiguration)ServerChooserConfiguration).DatabasePassword, (string[])null);
+                    ((IServerChooserConfiguration)ServerChooserConfiguration).DatabaseUserName, ((IServerChooserConfiguration)ServerChooserConfiguration).DatabasePassword, null);
                 return connectionStringManager.GetConnectionString(DataProviderType);
             }
         }
@@ -234,7 +234,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
                     string userName = ((IServerChooserConfiguration)ServerChooserConfiguration).DatabaseUserName;
                     string password = ((IServerChooserConfiguration)ServerChooserConfiguration).DatabasePassword;
 
-                    IDataSourceManager dataSourceManager = new DataSourceManager(((IServerChooserConfiguration)ServerChooserConfiguration).PathToDatabaseDLLs, DataProviderType, server, "", userName, password, (string[])null);
+                    IDataSourceManager dataSourceManager = new DataSourceManager(((IServerChooserConfiguration)ServerChooserConfiguration).PathToDatabaseDLLs, DataProviderType, server, "", userName, password, null);
                     if (ret)
                     {
                         if (String.IsNullOrEmpty(((IServerChooserConfiguration)ServerChooserConfiguration).DatabaseServer))

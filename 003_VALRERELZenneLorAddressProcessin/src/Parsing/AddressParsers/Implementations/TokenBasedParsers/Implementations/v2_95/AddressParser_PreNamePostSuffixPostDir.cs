@@ -67,7 +67,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                
                     string preType = "";
                     string preArticle = "";
-                    string preDirectional = "";
+                    string streetName = "";
                     string preQualifier = "";
                     string postDirectional = "";
                     string postQualifier = "";
@@ -1629,8 +1629,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
 
                     preArticle = preArticle.Trim();
 
-                    // The name tokens are joined into the street name, which is built in the
-                    // variable preDirectional. After a one-character first piece, the next token
+                    // The name tokens are joined into the street name, which is built in
+                    // streetName. After a one-character first piece, the next token
                     // is joined without a space, so "N" followed by "MAIN" gives "NMAIN". Leading
                     // dashes are dropped when joining.
                     for (int i = 0; i < nameTokens.Count; i++)
@@ -1640,11 +1640,11 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         if (!String.IsNullOrEmpty(nameToken))
                         {
                             string toAdd = "";
-                            if (!String.IsNullOrEmpty(preDirectional))
+                            if (!String.IsNullOrEmpty(streetName))
                             {
                                 if (nameToken.StartsWith("-"))
                                 {
-                                    if (preDirectional.Length == 1)
+                                    if (streetName.Length == 1)
                                     {
                                         toAdd = nameToken.Substring(1).Trim();
                                     }
@@ -1654,11 +1654,11 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                     }
                                 }
                                 else
-                                    if (preDirectional.Length == 1)
+                                    if (streetName.Length == 1)
                                     {
                                         toAdd = nameToken.Trim();
                                     }
-                                    else if (NumberUtils.IsNumberWords(preDirectional))
+                                    else if (NumberUtils.IsNumberWords(streetName))
                                     {
                                         if (NumberUtils.IsNumberWords(nameToken))
                                         {
@@ -1684,12 +1684,12 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                     toAdd = nameToken;
                             }
 
-                            preDirectional += toAdd;
+                            streetName += toAdd;
 
                         }
                     }
 
-                    preDirectional = preDirectional.Trim();
+                    streetName = streetName.Trim();
 
                     for (int i = 0; i < suffixTokens.Count; i++)
                     {
@@ -1740,9 +1740,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                     add.PreType = preType;
                     add.PreQualifier = preQualifier;
                     add.PreArticle = preArticle;
-                    // StreetName receives the joined name tokens. Despite its name, the
-                    // preDirectional variable holds the street name.
-                    add.StreetName = preDirectional;
+                    add.StreetName = streetName;
                     add.Suffix = suffix;
                     add.PostDirectional = postDirectional;
                     add.PostQualifier = postQualifier;

@@ -399,8 +399,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                     //remaining token matching
                     for (int i = 0; i < arrStreetAddress.Length; i++)
                     {
-                        // isFirst is true for every token except index 0.
-                        bool isFirst = i > 0;
+                        bool hasPrevious = i > 0;
                         bool isNotLast = i < arrStreetAddress.Length - 1;
                         // post2Word is the token two places ahead. It stays "" for the last two
                         // tokens, so the look-ahead checks below see an empty word there.
@@ -414,7 +413,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
 
                         string post2Word = "";
 
-                        if (isFirst)
+                        if (hasPrevious)
                         {
                             previousWord = arrStreetAddress[i - 1];
                         }
@@ -446,11 +445,11 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
 
                             if (!beginningOfStreetnamecomplete)
                             {
-                                // After the first token, unit words, directionals and ordinal
+                                // For the first token, unit words, directionals and ordinal
                                 // numbers are recognised before the house-number rules. An ordinal
                                 // like "5TH" goes straight into the street name and closes the
                                 // name.
-                                if (!isFirst)
+                                if (!hasPrevious)
                                 {
                                     if (SecondaryAddressUnitDesignatorUtils.SYN_UNIT_SET.Contains(currentWord))
                                     {
@@ -882,7 +881,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                                 }
 
                                                 //make sure the streetname isnt just the streetsuffix
-                                                if (isFirst)
+                                                if (hasPrevious)
                                                 {
                                                     if (pStreetname.Count > 0)
                                                     {

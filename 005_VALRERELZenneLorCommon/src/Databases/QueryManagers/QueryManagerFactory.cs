@@ -61,8 +61,7 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 					return new SqlCommand();
 				case DataProviderType.Teradata:
 					System.Reflection.Assembly ass = System.Reflection.Assembly.Load("Teradata.Client.Provider");
-					IDbCommand factory = (IDbCommand)ass.CreateInstance("Teradata.Client.Provider.TdCommand");
-					return factory;
+					return (IDbCommand)ass.CreateInstance("Teradata.Client.Provider.TdCommand");
 				case DataProviderType.OleDb:
 					return new OleDbCommand();
 				case DataProviderType.Odbc:
@@ -70,8 +69,7 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 					return new OdbcCommand();
 				case DataProviderType.MySql:
 					System.Reflection.Assembly ass1 = System.Reflection.Assembly.Load("MySql.Data");
-					IDbCommand factory1 = (IDbCommand)ass1.CreateInstance("MySql.Data.MySqlClient.MySqlCommand");
-					return factory1;
+					return (IDbCommand)ass1.CreateInstance("MySql.Data.MySqlClient.MySqlCommand");
 				default:
 					return null;
 			}
@@ -85,8 +83,7 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 					return new SqlDataAdapter();
 				case DataProviderType.Teradata:
 					System.Reflection.Assembly ass = System.Reflection.Assembly.Load("Teradata.Client.Provider");
-					IDbDataAdapter factory = (IDbDataAdapter)ass.CreateInstance("Teradata.Client.Provider.TdDataAdapter");
-					return factory;
+					return (IDbDataAdapter)ass.CreateInstance("Teradata.Client.Provider.TdDataAdapter");
 				case DataProviderType.OleDb:
 					return new OleDbDataAdapter();
 				case DataProviderType.Odbc:
@@ -94,8 +91,7 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 					return new OdbcDataAdapter();
 				case DataProviderType.MySql:
 					System.Reflection.Assembly ass1 = System.Reflection.Assembly.Load("MySql.Data");
-					IDbDataAdapter factory1 = (IDbDataAdapter)ass1.CreateInstance("MySql.Data.MySqlClient.MySqlDataAdapter");
-					return factory1;
+					return (IDbDataAdapter)ass1.CreateInstance("MySql.Data.MySqlClient.MySqlDataAdapter");
 				default:
 					return null;
 			}
@@ -104,8 +100,7 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 		public static IDbTransaction GetTransaction(DataProviderType providerType)
 		{
 			IDbConnection conn = GetConnection(providerType);
-			IDbTransaction transaction = conn.BeginTransaction();
-			return transaction;
+			return conn.BeginTransaction();
 		}
 
 		public static IDbDataParameter[] GetParameters(DataProviderType providerType, int paramsCount)

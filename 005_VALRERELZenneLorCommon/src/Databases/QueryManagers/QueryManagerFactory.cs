@@ -29,8 +29,8 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 					break;
 				case DataProviderType.Teradata:
 
-					System.Reflection.Assembly ass = System.Reflection.Assembly.Load("Teradata.Client.Provider");
-					retval = (IDbConnection)ass.CreateInstance("Teradata.Client.Provider.TdConnection");
+					System.Reflection.Assembly teradataAssembly = System.Reflection.Assembly.Load("Teradata.Client.Provider");
+					retval = (IDbConnection)teradataAssembly.CreateInstance("Teradata.Client.Provider.TdConnection");
 					break;
 				case DataProviderType.OleDb:
 					retval = new OleDbConnection();
@@ -40,8 +40,8 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 					retval = new OdbcConnection();
 					break;
 				case DataProviderType.MySql:
-					System.Reflection.Assembly ass1 = System.Reflection.Assembly.Load("MySql.Data");
-					retval = (IDbConnection)ass1.CreateInstance("MySql.Data.MySqlClient.MySqlConnection");
+					System.Reflection.Assembly mySqlAssembly = System.Reflection.Assembly.Load("MySql.Data");
+					retval = (IDbConnection)mySqlAssembly.CreateInstance("MySql.Data.MySqlClient.MySqlConnection");
 					break;
 				case DataProviderType.Oracle:
 					break;
@@ -60,16 +60,16 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 				case DataProviderType.SqlServer:
 					return new SqlCommand();
 				case DataProviderType.Teradata:
-					System.Reflection.Assembly ass = System.Reflection.Assembly.Load("Teradata.Client.Provider");
-					return (IDbCommand)ass.CreateInstance("Teradata.Client.Provider.TdCommand");
+					System.Reflection.Assembly teradataAssembly = System.Reflection.Assembly.Load("Teradata.Client.Provider");
+					return (IDbCommand)teradataAssembly.CreateInstance("Teradata.Client.Provider.TdCommand");
 				case DataProviderType.OleDb:
 					return new OleDbCommand();
 				case DataProviderType.Odbc:
 				case DataProviderType.ESRI:
 					return new OdbcCommand();
 				case DataProviderType.MySql:
-					System.Reflection.Assembly ass1 = System.Reflection.Assembly.Load("MySql.Data");
-					return (IDbCommand)ass1.CreateInstance("MySql.Data.MySqlClient.MySqlCommand");
+					System.Reflection.Assembly mySqlAssembly = System.Reflection.Assembly.Load("MySql.Data");
+					return (IDbCommand)mySqlAssembly.CreateInstance("MySql.Data.MySqlClient.MySqlCommand");
 				default:
 					return null;
 			}
@@ -82,16 +82,16 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 				case DataProviderType.SqlServer:
 					return new SqlDataAdapter();
 				case DataProviderType.Teradata:
-					System.Reflection.Assembly ass = System.Reflection.Assembly.Load("Teradata.Client.Provider");
-					return (IDbDataAdapter)ass.CreateInstance("Teradata.Client.Provider.TdDataAdapter");
+					System.Reflection.Assembly teradataAssembly = System.Reflection.Assembly.Load("Teradata.Client.Provider");
+					return (IDbDataAdapter)teradataAssembly.CreateInstance("Teradata.Client.Provider.TdDataAdapter");
 				case DataProviderType.OleDb:
 					return new OleDbDataAdapter();
 				case DataProviderType.Odbc:
 				case DataProviderType.ESRI:
 					return new OdbcDataAdapter();
 				case DataProviderType.MySql:
-					System.Reflection.Assembly ass1 = System.Reflection.Assembly.Load("MySql.Data");
-					return (IDbDataAdapter)ass1.CreateInstance("MySql.Data.MySqlClient.MySqlDataAdapter");
+					System.Reflection.Assembly mySqlAssembly = System.Reflection.Assembly.Load("MySql.Data");
+					return (IDbDataAdapter)mySqlAssembly.CreateInstance("MySql.Data.MySqlClient.MySqlDataAdapter");
 				default:
 					return null;
 			}
@@ -124,8 +124,8 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 					retval = new SqlParameter();
 					break;
 				case DataProviderType.Teradata:
-					System.Reflection.Assembly ass = System.Reflection.Assembly.Load("Teradata.Client.Provider");
-					retval = (IDbDataParameter)ass.CreateInstance("Teradata.Client.Provider.TdParameter");
+					System.Reflection.Assembly teradataAssembly = System.Reflection.Assembly.Load("Teradata.Client.Provider");
+					retval = (IDbDataParameter)teradataAssembly.CreateInstance("Teradata.Client.Provider.TdParameter");
 					break;
 				case DataProviderType.OleDb:
 					retval = new OleDbParameter();
@@ -135,8 +135,8 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 					retval = new OdbcParameter();
 					break;
 				case DataProviderType.MySql:
-					System.Reflection.Assembly ass1 = System.Reflection.Assembly.Load("MySql.Data");
-					retval = (IDbDataParameter)ass1.CreateInstance("MySql.Data.MySqlClient.MySqlParameter");
+					System.Reflection.Assembly mySqlAssembly = System.Reflection.Assembly.Load("MySql.Data");
+					retval = (IDbDataParameter)mySqlAssembly.CreateInstance("MySql.Data.MySqlClient.MySqlParameter");
 					break;
 				case DataProviderType.Oracle:
 					break;

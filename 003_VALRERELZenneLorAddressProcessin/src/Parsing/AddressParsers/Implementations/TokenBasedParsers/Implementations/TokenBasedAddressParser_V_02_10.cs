@@ -74,7 +74,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                     bool passedStreetNames = false;
                     bool passedUnitDesignators = false;
 
-                    bool scratchOne = false;
+                    bool tokenTakenAsUnitType = false;
 
                     // Commas and periods become spaces, so "N. Main St., Apt 4" tokenizes the same
                     // way as "N Main St Apt 4".
@@ -173,10 +173,10 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         if (!string.IsNullOrEmpty(part))
                         {
 
-                            // scratchOne marks a token that was already consumed as a unit type
+                            // tokenTakenAsUnitType marks a token that was already consumed as a unit type
                             // within this iteration, so later branches in the same pass do not
                             // reuse it.
-                            scratchOne = false;
+                            tokenTakenAsUnitType = false;
 
                             if (!passedNumber)
                             {
@@ -249,7 +249,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                             if (passedNumber)
                             {
 
-                                if (!scratchOne)
+                                if (!tokenTakenAsUnitType)
                                 {
 
                                     // The first token after the number decides between a
@@ -358,7 +358,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                                     passedDirectionals = true;
                                                     passedStreetNames = true;
                                                     passedUnitDesignators = true;
-                                                    scratchOne = true;
+                                                    tokenTakenAsUnitType = true;
                                                 }
                                             }
 
@@ -582,7 +582,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                                 passedDirectionals = true;
 
                                             }
-                                            else if (!scratchOne)
+                                            else if (!tokenTakenAsUnitType)
                                             {
                                                 // Only the first unit type is kept. Extra unit words
                                                 // are dropped, and every other leftover token goes

@@ -17,7 +17,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardization.Implementatio
         public override StreetAddress StandardizeStreetAddress(StreetAddress streetAddress)
         {
 
-            StreetAddress ret = (StreetAddress)streetAddress.Clone();
+            StreetAddress ret = streetAddress.Clone();
 
             ret.AddressFormatType = base.AddressFormatType;
 

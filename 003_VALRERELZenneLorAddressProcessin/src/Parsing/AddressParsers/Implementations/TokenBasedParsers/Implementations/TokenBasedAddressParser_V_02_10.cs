@@ -568,7 +568,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                                     // the lookup not returning null for a stored
                                                     // abbreviation.
                                                     string temp = (string)stagedPostDirectionalList[0];
-                                                    string tempDirectional = (string)DirectionalUtils.getDirectionalFromstringOrNull(temp).PrimaryName;
+                                                    string tempDirectional = DirectionalUtils.getDirectionalFromstringOrNull(temp).PrimaryName;
 
                                                     stagedStreetNameList.Add(tempDirectional);
 

@@ -64,7 +64,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
 
             try
             {
-                ((AbstractStreetAddress)add.NonParsedOriginalStreetAddress).NonParsedStreetAddress = inputString;
+                add.NonParsedOriginalStreetAddress.NonParsedStreetAddress = inputString;
 
                 if (!string.IsNullOrEmpty(inputString))
                 {

@@ -120,8 +120,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Shapefiles
                     TableColumn tcShapeType = new TableColumn("shapeType", DatabaseSuperDataType.Text);
                     TableColumn tcShapeKML = new TableColumn("shapeKML", DatabaseSuperDataType.LongText);
 
-                    tableColumns = (TableColumn[])ArrayUtils.Add(tableColumns, tcShapeType);
-                    tableColumns = (TableColumn[])ArrayUtils.Add(tableColumns, tcShapeKML);
+                    tableColumns = ArrayUtils.Add(tableColumns, tcShapeType);
+                    tableColumns = ArrayUtils.Add(tableColumns, tcShapeKML);
 
                 }
 

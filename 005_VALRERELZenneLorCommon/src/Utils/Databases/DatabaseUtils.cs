@@ -752,7 +752,7 @@ namespace VALREREL.ZenneLor.Common.Utils.Databases
 
                 for (int i = 0; i < outputColumns.Length; i++)
                 {
-                    string outputColumn = (string)outputColumns[i];
+                    string outputColumn = outputColumns[i];
 
                     bool shouldAdd = true;
                     ArrayList fieldNames = GetFieldNames(database, tableName);

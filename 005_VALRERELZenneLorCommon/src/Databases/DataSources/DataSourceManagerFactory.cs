@@ -46,8 +46,8 @@ namespace VALREREL.ZenneLor.Common.Databases.DataSources
                 case DataProviderType.MySql:
                     // LoadFile takes the exact path, so the MySql assembly must sit directly in
                     // pathToDatabaseDLLs.
-                    System.Reflection.Assembly tempAssembly1 = System.Reflection.Assembly.LoadFile(Path.Combine(pathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
-                    ret = (IDataSourceManager)tempAssembly1.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager", false, BindingFlags.CreateInstance | BindingFlags.Instance | BindingFlags.Public, null, new object[] { location, defaultDatabase, userName, password, parameters }, null, null);
+                    System.Reflection.Assembly mySqlAssembly = System.Reflection.Assembly.LoadFile(Path.Combine(pathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.MySql.dll"));
+                    ret = (IDataSourceManager)mySqlAssembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.MySql.MySqlDataSourceManager", false, BindingFlags.CreateInstance | BindingFlags.Instance | BindingFlags.Public, null, new object[] { location, defaultDatabase, userName, password, parameters }, null, null);
                     break;
 
                 
@@ -56,8 +56,8 @@ namespace VALREREL.ZenneLor.Common.Databases.DataSources
                   
                     break;
                 case DataProviderType.Teradata:
-                    Assembly tempAssembly3 = Assembly.LoadFile(Path.Combine(pathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.TeraData.dll"));
-                    ret = (IDataSourceManager)tempAssembly3.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.TeraData.TeradataDataSourceManager", false, BindingFlags.CreateInstance | BindingFlags.Instance | BindingFlags.Public, null, new object[] { location, defaultDatabase, userName, password, parameters }, null, null);
+                    Assembly teradataAssembly = Assembly.LoadFile(Path.Combine(pathToDatabaseDLLs, "VALREREL.ZenneLor.Common.Utils.Databases.TeraData.dll"));
+                    ret = (IDataSourceManager)teradataAssembly.CreateInstance("VALREREL.ZenneLor.Common.Utils.Databases.TeraData.TeradataDataSourceManager", false, BindingFlags.CreateInstance | BindingFlags.Instance | BindingFlags.Public, null, new object[] { location, defaultDatabase, userName, password, parameters }, null, null);
                     break;
                 case DataProviderType.ESRI:
                     ret = new Databases.Shapefiles.ShapefileDataSourceManager(pathToDatabaseDLLs, location, defaultDatabase, userName, password, parameters);

@@ -16,7 +16,7 @@ namespace VALREREL.ZenneLor.Common.Databases.DataReaders
         public IDataReader FileDataReader { get; set; }
         public IDbConnection FileDataConnection { get; set; }
         public string FileName { get; set; }
-        public string TempDfbFile { get; set; }
+        public string TempDbfFile { get; set; }
         public DataTable SchemaTable { get; set; }
         public virtual object[] CurrentRow { get; set; }
         public bool IsClosed { get; set; }
@@ -52,11 +52,11 @@ namespace VALREREL.ZenneLor.Common.Databases.DataReaders
                     FileDataConnection.Close();
                 }
             }
-            if (File.Exists(TempDfbFile))
+            if (File.Exists(TempDbfFile))
             {
-                if (File.Exists(TempDfbFile))
+                if (File.Exists(TempDbfFile))
                 {
-                    File.Delete(TempDfbFile);
+                    File.Delete(TempDbfFile);
                 }
             }
             IsClosed = true;

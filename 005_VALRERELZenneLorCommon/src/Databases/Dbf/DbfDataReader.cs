@@ -77,12 +77,12 @@ namespace VALREREL.ZenneLor.Common.Databases.Dbf
                         // Every reader copies to the same temp.dbf in the current directory, and
                         // the connection points there, so the source folder is never queried
                         // directly.
-                        TempDfbFile = Directory.GetCurrentDirectory() + @"\temp.dbf";
+                        TempDbfFile = Directory.GetCurrentDirectory() + @"\temp.dbf";
                         // Clears a read-only attribute, otherwise the copy carries it over and the
                         // overwrite on a later call would fail.
                         File.SetAttributes(path, FileAttributes.Normal);
-                        File.Copy(path, TempDfbFile, true);
-                        File.SetAttributes(TempDfbFile, FileAttributes.Temporary);
+                        File.Copy(path, TempDbfFile, true);
+                        File.SetAttributes(TempDbfFile, FileAttributes.Temporary);
 
                         FileDataConnection = new OdbcConnection(string.Format("DBQ={0};Driver={{Microsoft dBase Driver (*.dbf)}}; DriverId=277;FIL=dBase4.0", System.IO.Directory.GetCurrentDirectory()));
                         FileDataConnection.Open();

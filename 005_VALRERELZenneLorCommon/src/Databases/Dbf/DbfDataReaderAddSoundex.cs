@@ -66,10 +66,10 @@ namespace VALREREL.ZenneLor.Common.Databases.Dbf
                         // The file is copied to temp.dbf in the current directory and read from
                         // there; concurrent readers in the same directory overwrite one another's
                         // copy.
-                        TempDfbFile = System.Environment.CurrentDirectory + "\\temp.dbf";
+                        TempDbfFile = System.Environment.CurrentDirectory + "\\temp.dbf";
                         File.SetAttributes(dbfFile, FileAttributes.Normal);
-                        System.IO.File.Copy(dbfFile, TempDfbFile, true);
-                        File.SetAttributes(TempDfbFile, FileAttributes.Temporary);
+                        System.IO.File.Copy(dbfFile, TempDbfFile, true);
+                        File.SetAttributes(TempDbfFile, FileAttributes.Temporary);
 
                         FileDataConnection = new OdbcConnection(string.Format("DBQ={0};Driver={{Microsoft dBase Driver (*.dbf)}}; DriverId=277;FIL=dBase4.0", System.Environment.CurrentDirectory));
 

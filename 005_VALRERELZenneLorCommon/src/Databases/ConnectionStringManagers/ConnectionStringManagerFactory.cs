@@ -100,9 +100,7 @@ namespace VALREREL.ZenneLor.Common.Databases.ConnectionStringManagers
         public static string GetConnectionString(DatabaseType databaseType, string location, string defaultDatabase, string userName, string password, string[] parameters, DataProviderType dataProviderType)
         {
             IConnectionStringManager connectionStringManager = GetConnectionStringManager(databaseType, location, defaultDatabase, userName, password, parameters);
-            string connectionString = connectionStringManager.GetConnectionString(dataProviderType);
-
-            return connectionString;
+            return connectionStringManager.GetConnectionString(dataProviderType);
         }
 
         /// <summary>
@@ -112,9 +110,7 @@ namespace VALREREL.ZenneLor.Common.Databases.ConnectionStringManagers
         public static string GetConnectionString(string databaseDLLPath, DatabaseType databaseType, string location, string defaultDatabase, string userName, string password, string[] parameters, DataProviderType dataProviderType)
         {
             IConnectionStringManager connectionStringManager = GetConnectionStringManager(databaseDLLPath, databaseType, location, defaultDatabase, userName, password, parameters);
-            string connectionString = connectionStringManager.GetConnectionString(dataProviderType);
-
-            return connectionString;
+            return connectionStringManager.GetConnectionString(dataProviderType);
         }
     }
 }

@@ -108,8 +108,7 @@ namespace VALREREL.ZenneLor.Common.Databases.DataSources
             // The connection string depends on ProviderType as well as databaseType, so both must
             // be set before this is called.
             string cstr = cstrManager.GetConnectionString(ProviderType);
-            ISchemaManager sm = SchemaManagers.SchemaManagerFactory.GetSchemaManager(PathToDatabaseDLLs, ProviderType, cstr);
-            return sm;
+            return SchemaManagers.SchemaManagerFactory.GetSchemaManager(PathToDatabaseDLLs, ProviderType, cstr);
         }
     }
 }

@@ -111,9 +111,7 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
 
         public static HighwayContractRoute GetHighwayContractRoute(string[] tokens)
         {
-            HighwayContractRoute ret = GetLongestHighwayContractRoute(tokens);
-
-            return ret;
+            return GetLongestHighwayContractRoute(tokens);
         }
 
         public static HighwayContractRoute GetHighwayContractRouteWithNumber(string s)

@@ -5,7 +5,7 @@ using VALREREL.ZenneLor.Common.Synonyms;
 namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.DeliveryAddressLines.PrimaryStreetAddresses
 {
     /// <summary>
-    /// Lookups over STREET_SUFFIX_SYNS (StreetSuffixUtils.2.cs), whose sets hold the USPS
+    /// Lookups over STREET_SUFFIX_SYNS (StreetSuffixUtils.SynonymSets.cs), whose sets hold the USPS
     /// Publication 28 official abbreviation at [0] and the full name at [1]. Lookups ignore case,
     /// surrounding blanks and a trailing period ("Ave.").
     /// </summary>

@@ -1077,14 +1077,14 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                             }
                                             else
                                             {
-                                                bool suiteNumberIf1 = false;
+                                                bool isSuiteNumber = false;
                                                 if (NumberUtils.isAnyTypeOfNumber(currentToken) || NumberUtils.ContainsNumeral(currentToken))
                                                 {
-                                                    suiteNumberIf1 = true;
+                                                    isSuiteNumber = true;
                                                 }
                                                 else if (currentToken.Length < 3)
                                                 {
-                                                    suiteNumberIf1 = true;
+                                                    isSuiteNumber = true;
                                                 }
 
                                                 if (canHavePrevious && streetNameTokens.Count > 0)
@@ -1097,12 +1097,12 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
 
                                                         if (string.Compare(lastStreetNameToken, sOfficialName, true) == 0)
                                                         {
-                                                            suiteNumberIf1 = false;
+                                                            isSuiteNumber = false;
                                                         }
                                                     }
                                                 }
 
-                                                if (suiteNumberIf1)
+                                                if (isSuiteNumber)
                                                 {
                                                     suiteNumberTokens.Add(currentToken);
 

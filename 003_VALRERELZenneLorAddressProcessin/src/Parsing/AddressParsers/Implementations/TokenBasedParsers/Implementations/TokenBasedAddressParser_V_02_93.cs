@@ -1535,18 +1535,18 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                             else if (currentFullStreetTokenCount == tokensReverse.Length - 1)
                                             {
                                                 // if for some reason represents a strretname, like "LANE   LN"
-                                                bool iAddress = false;
+                                                bool isSecondaryAddressValue = false;
                                                 if (NumberUtils.isAnyTypeOfNumber(c) || NumberUtils.ContainsNumeral(c))
                                                 {
-                                                    iAddress = true;
+                                                    isSecondaryAddressValue = true;
                                                 }
                                                 else if (c.Length < 3)
                                                 {
-                                                    iAddress = true;
+                                                    isSecondaryAddressValue = true;
                                                 }
                                                 if (addressStreetNameArrayList.Count == 1 && ((string)addressStreetNameArrayList[0]).Length == 1)
                                                 {
-                                                    iAddress = false;
+                                                    isSecondaryAddressValue = false;
                                                 }
 
                                                 if (prepreOk)
@@ -1559,14 +1559,14 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                                                             string preOfficialStreetSuffixName = StreetSuffixUtils.getStreetSuffixOfficialName(pre);
                                                             if (string.Compare(pre, preOfficialStreetSuffixName, true) == 0)
                                                             {
-                                                                iAddress = false;
+                                                                isSecondaryAddressValue = false;
                                                             }
                                                         }
                                                     }
 
                                                 }
 
-                                                if (iAddress)
+                                                if (isSecondaryAddressValue)
                                                 {
                                                     secondaryAddressValueArrayList.Add(c);
                                                     if (secondaryAddressTypeArrayList.Count == 0)

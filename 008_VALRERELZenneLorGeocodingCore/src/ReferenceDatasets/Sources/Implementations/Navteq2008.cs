@@ -155,15 +155,11 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                     nrf.SecondaryId = Convert.ToString(dr["featureSecondaryId"]);
                 }
 
-                // The local names are crossed on purpose: lFromAdd and lToAdd hold the row's
-                // right-side columns, and rFromAdd and rToAdd hold its left-side columns. As a
-                // result, isMatchLeft below tests the row's lFromAdd/lToAdd, and isMatchRight
-                // tests its rFromAdd/rToAdd.
-                string lFromAdd = Convert.ToString(dr["rFromAdd"]);
-                string rFromAdd = Convert.ToString(dr["lFromAdd"]);
+                string rFromAdd = Convert.ToString(dr["rFromAdd"]);
+                string lFromAdd = Convert.ToString(dr["lFromAdd"]);
 
-                string lToAdd = Convert.ToString(dr["rToAdd"]);
-                string rToAdd = Convert.ToString(dr["lToAdd"]);
+                string rToAdd = Convert.ToString(dr["rToAdd"]);
+                string lToAdd = Convert.ToString(dr["lToAdd"]);
 
                 bool isMatchLeft = false;
                 bool isMatchRight = false;
@@ -171,13 +167,13 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 // A side counts as matched only when both its from and to range strings are
                 // non-empty. The select clause for the opposite side fills those columns with '',
                 // so a row built from one side's clause normally matches only that side.
-                if (!string.IsNullOrEmpty(rFromAdd) && !string.IsNullOrEmpty(rToAdd))
+                if (!string.IsNullOrEmpty(lFromAdd) && !string.IsNullOrEmpty(lToAdd))
                 {
                     isMatchLeft = true;
 
                 }
 
-                if (!string.IsNullOrEmpty(lFromAdd) && !string.IsNullOrEmpty(lToAdd))
+                if (!string.IsNullOrEmpty(rFromAdd) && !string.IsNullOrEmpty(rToAdd))
                 {
                     isMatchRight = true;
                 }

@@ -333,10 +333,10 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 String lToAdd = Convert.ToString(dr["lToAdd"]);
                 String rToAdd = Convert.ToString(dr["rToAdd"]);
 
-                String lfromHnNumber = Convert.ToString(dr["rfromHN_Number"]);
-                String rfromHnNumber = Convert.ToString(dr["lfromHN_Number"]);
-                String ltoHnNumber = Convert.ToString(dr["rToHN_Number"]);
-                String rtoHnNumber = Convert.ToString(dr["lToHN_Number"]);
+                String rfromHnNumber = Convert.ToString(dr["rfromHN_Number"]);
+                String lfromHnNumber = Convert.ToString(dr["lfromHN_Number"]);
+                String rtoHnNumber = Convert.ToString(dr["rToHN_Number"]);
+                String ltoHnNumber = Convert.ToString(dr["lToHN_Number"]);
 
                 // Each query fills only one side's columns and returns '' for the other side, and
                 // Convert.ToString turns DBNull into "". So a usable row has exactly one side with
@@ -344,12 +344,12 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 bool isLeft = false;
                 bool isRight = false;
 
-                if (!string.IsNullOrEmpty(rfromHnNumber) && !string.IsNullOrEmpty(rtoHnNumber))
+                if (!string.IsNullOrEmpty(lfromHnNumber) && !string.IsNullOrEmpty(ltoHnNumber))
                 {
                     isLeft = true;
                 }
 
-                if (!string.IsNullOrEmpty(lfromHnNumber) && !string.IsNullOrEmpty(ltoHnNumber))
+                if (!string.IsNullOrEmpty(rfromHnNumber) && !string.IsNullOrEmpty(rtoHnNumber))
                 {
                     isRight = true;
                 }

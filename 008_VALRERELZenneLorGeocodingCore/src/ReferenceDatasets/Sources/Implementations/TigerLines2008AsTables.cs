@@ -943,9 +943,9 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 // 0, so the filter becomes fromHn_Number_Even = 1; for 125 it becomes
                 // fromHn_Number_Even = 0. This keeps candidates to the side of the street whose
                 // house numbers share the address's parity.
-                int lastDigit = validateableStreetAddress.NumberInt % 2;
-                bool isEven = Convert.ToBoolean(lastDigit);
-                bool isOdd = !isEven;
+                int remainder = validateableStreetAddress.NumberInt % 2;
+                bool isOdd = Convert.ToBoolean(remainder);
+                bool isEven = !isOdd;
 
                 String select = "";
                 String from = "";
@@ -1034,7 +1034,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
                 where += "\t\t)  ";
                 where += "\t    and  ";
-                where += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isOdd) + " ";
+                where += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isEven) + " ";
                 where += "\t\tand  ";
                 where += "\t\t( ";
                 where += "\t\t\t( fromHn_Number >=@param8 and toHn_Number <=@param9 ) ";
@@ -1139,9 +1139,9 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
             if (!String.IsNullOrEmpty(validateableStreetAddress.State))
             {
-                int lastDigit = validateableStreetAddress.NumberInt % 2;
-                bool isEven = Convert.ToBoolean(lastDigit);
-                bool isOdd = !isEven;
+                int remainder = validateableStreetAddress.NumberInt % 2;
+                bool isOdd = Convert.ToBoolean(remainder);
+                bool isEven = !isOdd;
 
                 String select = "";
                 String from = "";
@@ -1217,7 +1217,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 }
                 where += "\t\t)  ";
                 where += "\t    and  ";
-                where += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isOdd) + " ";
+                where += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isEven) + " ";
                 where += "\t\tand  ";
                 where += "\t\t( ";
                 where += "\t\t\t( fromHn_Number >= " + validateableStreetAddress.NumberInt + " and toHn_Number <= " + validateableStreetAddress.NumberInt + " ) ";
@@ -1265,9 +1265,9 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
             if (!String.IsNullOrEmpty(validateableStreetAddress.State))
             {
-                int lastDigit = validateableStreetAddress.NumberInt % 2;
-                bool isEven = Convert.ToBoolean(lastDigit);
-                bool isOdd = !isEven;
+                int remainder = validateableStreetAddress.NumberInt % 2;
+                bool isOdd = Convert.ToBoolean(remainder);
+                bool isEven = !isOdd;
 
                 String select = "";
                 String from = "";
@@ -1339,7 +1339,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 }
 
                 where += "\t    and  ";
-                where += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isOdd) + " ";
+                where += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isEven) + " ";
                 where += "\t    and  ";
                 where += "\t    (  ";
                 where += "\t\t\t fromHn_Number >= " + validateableStreetAddress.NumberInt + " and toHn_Number <= " + validateableStreetAddress.NumberInt + "  ";
@@ -1389,9 +1389,9 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
             if (!String.IsNullOrEmpty(validateableStreetAddress.State))
             {
-                int lastDigit = validateableStreetAddress.NumberInt % 2;
-                bool isEven = Convert.ToBoolean(lastDigit);
-                bool isOdd = !isEven;
+                int remainder = validateableStreetAddress.NumberInt % 2;
+                bool isOdd = Convert.ToBoolean(remainder);
+                bool isEven = !isOdd;
 
                 String select = "";
                 String from = "";
@@ -1462,7 +1462,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 }
 
                 where += "\t    and  ";
-                where += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isOdd) + " ";
+                where += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isEven) + " ";
                 where += "\t    and  ";
 
                 switch (streetNumberRangeType)
@@ -1518,9 +1518,9 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
             if (!String.IsNullOrEmpty(validateableStreetAddress.State))
             {
-                int lastDigit = validateableStreetAddress.NumberInt % 2;
-                bool isEven = Convert.ToBoolean(lastDigit);
-                bool isOdd = !isEven;
+                int remainder = validateableStreetAddress.NumberInt % 2;
+                bool isOdd = Convert.ToBoolean(remainder);
+                bool isEven = !isOdd;
 
                 String select = "";
                 String from = "";
@@ -1543,7 +1543,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
                 where += "  where ";
 
-                where += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isOdd) + " ";
+                where += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isEven) + " ";
                 where += "\t\tand  ";
                 where += "\t\t( ";
                 where += "\t\t\t( fromHn_Number >= " + validateableStreetAddress.NumberInt + " and toHn_Number <= " + validateableStreetAddress.NumberInt + " ) ";

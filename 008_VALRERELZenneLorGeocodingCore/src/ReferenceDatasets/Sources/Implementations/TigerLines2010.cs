@@ -1067,12 +1067,12 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
             {
 
 
-                // For 123: hnmr is 1, isHouseNumberEven is true, isFromHouseNumberEven is false,
+                // For 123: remainder is 1, isHouseNumberOdd is true, isFromHouseNumberEven is false,
                 // and the filter is fromHn_Number_Even = 0. For 124 the filter is
                 // fromHn_Number_Even = 1.
-                int hnmr = address.NumberInt % 2;
-                bool isHouseNumberEven = Convert.ToBoolean(hnmr);
-                bool isFromHouseNumberEven = !isHouseNumberEven;
+                int remainder = address.NumberInt % 2;
+                bool isHouseNumberOdd = Convert.ToBoolean(remainder);
+                bool isFromHouseNumberEven = !isHouseNumberOdd;
 
 
                 string whereClause1 = "";
@@ -1282,9 +1282,9 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
             {
 
 
-                int hnmr = address.NumberInt % 2;
-                bool isHouseNumberEven = Convert.ToBoolean(hnmr);
-                bool isFromHouseNumberEven = !isHouseNumberEven;
+                int remainder = address.NumberInt % 2;
+                bool isHouseNumberOdd = Convert.ToBoolean(remainder);
+                bool isFromHouseNumberEven = !isHouseNumberOdd;
 
 
 
@@ -1435,9 +1435,9 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
             ValidateableStreetAddress address = ValidateableStreetAddress.FromStreetAddress(parameterSet.StreetAddress); 
             if (!string.IsNullOrEmpty(address.State))
             {
-                int hnmr = address.NumberInt % 2; 
-                bool isHouseNumberEven = Convert.ToBoolean(hnmr);
-                bool isFromHouseNumberEven = !isHouseNumberEven;
+                int remainder = address.NumberInt % 2; 
+                bool isHouseNumberOdd = Convert.ToBoolean(remainder);
+                bool isFromHouseNumberEven = !isHouseNumberOdd;
 
 
                 string whereClause1 = "";
@@ -1563,9 +1563,9 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
             ValidateableStreetAddress address = ValidateableStreetAddress.FromStreetAddress(parameterSet.StreetAddress); 
             if (!string.IsNullOrEmpty(address.State))
             {
-                int hnmr = address.NumberInt % 2; 
-                bool isHouseNumberEven = Convert.ToBoolean(hnmr);
-                bool isFromHouseNumberEven = !isHouseNumberEven;
+                int remainder = address.NumberInt % 2; 
+                bool isHouseNumberOdd = Convert.ToBoolean(remainder);
+                bool isFromHouseNumberEven = !isHouseNumberOdd;
 
 
                 string whereClause1 = "";
@@ -1703,9 +1703,9 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
             ValidateableStreetAddress address = ValidateableStreetAddress.FromStreetAddress(parameterSet.StreetAddress); 
             if (!string.IsNullOrEmpty(address.State))
             {
-                int hnmr = address.NumberInt % 2; 
-                bool isHouseNumberEven = Convert.ToBoolean(hnmr);
-                bool isFromHouseNumberEven = !isHouseNumberEven;
+                int remainder = address.NumberInt % 2; 
+                bool isHouseNumberOdd = Convert.ToBoolean(remainder);
+                bool isFromHouseNumberEven = !isHouseNumberOdd;
 
 
                 string whereClause1 = "";

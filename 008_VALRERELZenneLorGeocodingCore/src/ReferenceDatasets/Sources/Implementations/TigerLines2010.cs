@@ -881,95 +881,95 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
             // text but still gets parameters.
             if (!string.IsNullOrEmpty(address.State))
             {
-                string whereClause1 = "";
-                string whereClause2 = "";
-                string whereClause3 = "";
+                string select = "";
+                string from = "";
+                string where = "";
 
 
 
 
 
 
-                whereClause1 += baseSelectClause;
+                select += baseSelectClause;
                 if (string.Compare(side, "left", true) == 0)
                 {
-                    whereClause1 += baseSelectLeftClause;
+                    select += baseSelectLeftClause;
                 }
                 if (string.Compare(side, "right", true) == 0)
                 {
-                    whereClause1 += baseSelectRightClause;
+                    select += baseSelectRightClause;
                 }
 
-                whereClause2 += "  from ";
+                from += "  from ";
                 // The table name is "<db>.dbo.<State>_<side>". A "]" in the state is doubled so it
                 // stays inside the bracketed identifier. The side string is placed as given, so
                 // callers pass "Left" or "Right".
-                whereClause2 += "[" + QueryManager.Connection.Database + "].[dbo].[" + address.State.Replace("]", "]]") + "_" + side + "] ";
+                from += "[" + QueryManager.Connection.Database + "].[dbo].[" + address.State.Replace("]", "]]") + "_" + side + "] ";
 
-                whereClause3 += "  where ";
+                where += "  where ";
 
-                whereClause3 += "\t\t\t( ";
-                whereClause3 += "\t\t\tName_Soundex=@param1 ";
+                where += "\t\t\t( ";
+                where += "\t\t\tName_Soundex=@param1 ";
 
                 // Only one branch adds alternate names. A pre-type takes precedence over the
                 // number forms. Each added @param12 or @param13 must match a parameter added in
                 // the same branch order further down.
                 if (!string.IsNullOrEmpty(parameterSet.StreetAddress.PreType))
                 {
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex=@param12 ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex=@param12 ";
                 }
                 else if (parameterSet.StreetAddress.NameIsNumericAbbreviation)
                 {
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex=@param12 ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex=@param12 ";
                 }
                 else if (parameterSet.StreetAddress.NameIsNumberWords)
                 {
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex=@param13 ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex=@param13 ";
                 }
                 else if (parameterSet.StreetAddress.NameIsNumber)
                 {
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex=@param12 ";
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex=@param13 ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex=@param12 ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex=@param13 ";
                 }
-                whereClause3 += "\t\t\t) ";
+                where += "\t\t\t) ";
 
 
-                whereClause3 += "\t\tand  ";
+                where += "\t\tand  ";
 
-                whereClause3 += "\t\t(  ";
+                where += "\t\t(  ";
 
                 // The ZIP and city groups share one parenthesised OR list. The OR between them is
                 // added only when both exist. With neither, the SQL ends with an empty "( )".
                 if (!string.IsNullOrEmpty(address.ZIP))
                 {
-                    whereClause3 += "\t\t    zip like @param2" ;
+                    where += "\t\t    zip like @param2" ;
                     if (!string.IsNullOrEmpty(address.City))
                     {
-                        whereClause3 += "\t\t    OR ";
+                        where += "\t\t    OR ";
                     }
                 }
                 if (!string.IsNullOrEmpty(address.City))
                 {
-                    whereClause3 += "\t\t    placeName10_Soundex=@param3 ";
-                    whereClause3 += "          OR ";
-                    whereClause3 += "\t\t    conCtyName10_Soundex=@param4 ";
-                    whereClause3 += "          OR ";
-                    whereClause3 += "\t\t    subMcdName10_Soundex=@param5 ";
-                    whereClause3 += "          OR ";
-                    whereClause3 += "\t\t    couSubName10_Soundex=@param6 ";
-                    whereClause3 += "          OR ";
-                    whereClause3 += "\t\t    countyName10_Soundex=@param7 ";
+                    where += "\t\t    placeName10_Soundex=@param3 ";
+                    where += "          OR ";
+                    where += "\t\t    conCtyName10_Soundex=@param4 ";
+                    where += "          OR ";
+                    where += "\t\t    subMcdName10_Soundex=@param5 ";
+                    where += "          OR ";
+                    where += "\t\t    couSubName10_Soundex=@param6 ";
+                    where += "          OR ";
+                    where += "\t\t    countyName10_Soundex=@param7 ";
                 }
 
-                whereClause3 += "\t\t)  ";
+                where += "\t\t)  ";
 
 
-                baseSql = whereClause1 + whereClause2 + whereClause3;
+                baseSql = select + from + where;
                 baseSql = baseSql.Replace("\t", " ");
                 baseSql = baseSql.Replace("\n", " ");
             }
@@ -1075,114 +1075,114 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 bool isFromHouseNumberEven = !isHouseNumberOdd;
 
 
-                string whereClause1 = "";
-                string whereClause2 = "";
-                string whereClause3 = "";
+                string select = "";
+                string from = "";
+                string where = "";
 
 
 
 
 
 
-                whereClause1 += baseSelectClause;
+                select += baseSelectClause;
                 if (string.Compare(side, "left", true) == 0)
                 {
-                    whereClause1 += baseSelectLeftClause;
+                    select += baseSelectLeftClause;
                 }
                 if (string.Compare(side, "right", true) == 0)
                 {
-                    whereClause1 += baseSelectRightClause;
+                    select += baseSelectRightClause;
                 }
 
-                whereClause2 += "  from ";
-                whereClause2 += "[" + QueryManager.Connection.Database + "].[dbo].[" + address.State.Replace("]", "]]") + "_" + side + "] ";
+                from += "  from ";
+                from += "[" + QueryManager.Connection.Database + "].[dbo].[" + address.State.Replace("]", "]]") + "_" + side + "] ";
 
-                whereClause3 += "  where ";
+                where += "  where ";
 
-                whereClause3 += "\t\t\t( ";
-                whereClause3 += "\t\t\tName_Soundex=@param1 ";
+                where += "\t\t\t( ";
+                where += "\t\t\tName_Soundex=@param1 ";
 
                 if (!string.IsNullOrEmpty(parameterSet.StreetAddress.PreType))
                 {
                     
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex=@param12 ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex=@param12 ";
                 }
                 else if (parameterSet.StreetAddress.StreetName.ToUpper().StartsWith("SAINT"))
                 {
                     
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex=@param12 ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex=@param12 ";
                 }
                 else if (parameterSet.StreetAddress.NameIsNumericAbbreviation)
                 {
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex=@param12 ";
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex=@param13 ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex=@param12 ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex=@param13 ";
                 }
                 else if (parameterSet.StreetAddress.NameIsNumberWords)
                 {
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex=@param13 ";
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex=@param14 ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex=@param13 ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex=@param14 ";
                 }
                 else if (parameterSet.StreetAddress.NameIsNumber)
                 {
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex=@param12 ";
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex=@param13 ";
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex=@param14 ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex=@param12 ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex=@param13 ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex=@param14 ";
                 }
-                whereClause3 += "\t\t\t) ";
+                where += "\t\t\t) ";
 
 
-                whereClause3 += "\t\tand  ";
+                where += "\t\tand  ";
 
-                whereClause3 += "\t\t(  ";
+                where += "\t\t(  ";
 
                 if (!string.IsNullOrEmpty(address.ZIP))
                 {
-                    whereClause3 += "\t\t    zip=@param2" ;
+                    where += "\t\t    zip=@param2" ;
                     if (!string.IsNullOrEmpty(address.City))
                     {
-                        whereClause3 += "\t\t    OR ";
+                        where += "\t\t    OR ";
                     }
                 }
                 if (!string.IsNullOrEmpty(address.City))
                 {
-                    whereClause3 += "\t\t    placeName10_Soundex=@param3 ";
-                    whereClause3 += "          OR ";
-                    whereClause3 += "\t\t    conCtyName10_Soundex=@param4 ";
-                    whereClause3 += "          OR ";
-                    whereClause3 += "\t\t    subMcdName10_Soundex=@param5 ";
-                    whereClause3 += "          OR ";
-                    whereClause3 += "\t\t    couSubName10_Soundex=@param6 ";
-                    whereClause3 += "          OR ";
-                    whereClause3 += "\t\t    countyName10_Soundex=@param7 ";
+                    where += "\t\t    placeName10_Soundex=@param3 ";
+                    where += "          OR ";
+                    where += "\t\t    conCtyName10_Soundex=@param4 ";
+                    where += "          OR ";
+                    where += "\t\t    subMcdName10_Soundex=@param5 ";
+                    where += "          OR ";
+                    where += "\t\t    couSubName10_Soundex=@param6 ";
+                    where += "          OR ";
+                    where += "\t\t    countyName10_Soundex=@param7 ";
                 }
 
-                whereClause3 += "\t\t)  ";
+                where += "\t\t)  ";
 
 
-                whereClause3 += "\t    and  ";
-                whereClause3 += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isFromHouseNumberEven) + " ";
-                whereClause3 += "\t\tand  ";
+                where += "\t    and  ";
+                where += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isFromHouseNumberEven) + " ";
+                where += "\t\tand  ";
 
                 // The first test accepts descending ranges and the second accepts ascending ones.
                 // For 150, a range of 100 to 198 passes the second test and 198 to 100 passes the
                 // first.
-                whereClause3 += "\t\t( ";
-                whereClause3 += "\t\t\t( fromHn_Number >=@param8 and toHn_Number <=@param9 ) ";
-                whereClause3 += "\t\t\tor  ";
-                whereClause3 += "\t\t\t( fromHn_Number <=@param10 and toHn_Number >=@param11 ) ";
-                whereClause3 += "\t\t) ";
+                where += "\t\t( ";
+                where += "\t\t\t( fromHn_Number >=@param8 and toHn_Number <=@param9 ) ";
+                where += "\t\t\tor  ";
+                where += "\t\t\t( fromHn_Number <=@param10 and toHn_Number >=@param11 ) ";
+                where += "\t\t) ";
 
 
-                baseSql = whereClause1 + whereClause2 + whereClause3;
+                baseSql = select + from + where;
                 baseSql = baseSql.Replace("\t", " ");
                 baseSql = baseSql.Replace("\n", " ");
             }
@@ -1288,108 +1288,108 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
 
 
-                string whereClause1 = "";
-                string whereClause2 = "";
-                string whereClause3 = "";
+                string select = "";
+                string from = "";
+                string where = "";
 
 
 
 
 
 
-                whereClause1 += baseSelectClause;
+                select += baseSelectClause;
                 if (string.Compare(side, "left", true) == 0)
                 {
-                    whereClause1 += baseSelectLeftClause;
+                    select += baseSelectLeftClause;
                 }
                 if (string.Compare(side, "right", true) == 0)
                 {
-                    whereClause1 += baseSelectRightClause;
+                    select += baseSelectRightClause;
                 }
 
-                whereClause2 += "  from ";
-                whereClause2 += "[" + QueryManager.Connection.Database + "].[dbo].[" + address.State.Replace("]", "]]") + "_" + side + "] ";
+                from += "  from ";
+                from += "[" + QueryManager.Connection.Database + "].[dbo].[" + address.State.Replace("]", "]]") + "_" + side + "] ";
 
-                whereClause3 += "  where ";
+                where += "  where ";
 
 
                 if (parameterSet.StreetAddress.NameIsNumericAbbreviation || parameterSet.StreetAddress.NameIsNumberWords)
                 {
-                    whereClause3 += "\t\t\t( ";
+                    where += "\t\t\t( ";
                     // Encoded values are inserted between single quotes with no escaping. The text
                     // relies on Soundex output containing no quote characters.
-                    whereClause3 += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName) + "' ";
+                    where += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName) + "' ";
                     if (parameterSet.StreetAddress.NameIsNumericAbbreviation)
                     {
-                        whereClause3 += "\t\t\tOR ";
-                        whereClause3 += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName, true)) + "' ";
+                        where += "\t\t\tOR ";
+                        where += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName, true)) + "' ";
                     }
                     else if (parameterSet.StreetAddress.NameIsNumberWords)
                     {
-                        whereClause3 += "\t\t\tOR ";
-                        whereClause3 += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.WordsToNumericAbbreviation(parameterSet.StreetAddress.StreetName)) + "' ";
+                        where += "\t\t\tOR ";
+                        where += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.WordsToNumericAbbreviation(parameterSet.StreetAddress.StreetName)) + "' ";
                     }
-                    whereClause3 += "\t\t\t) ";
+                    where += "\t\t\t) ";
                 }
                 else
                 {
-                    whereClause3 += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName) + "' ";
+                    where += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName) + "' ";
                 }
 
 
-                whereClause3 += "\t\tand  ";
+                where += "\t\tand  ";
 
-                whereClause3 += "\t\t(  ";
+                where += "\t\t(  ";
 
                 // The ZIP test is always present here, so @param2 must be bound. It is bound on
                 // every call below even when the ZIP is empty.
-                whereClause3 += "\t\tzip = @param2 ";
-                whereClause3 += "\t\tOR ";
+                where += "\t\tzip = @param2 ";
+                where += "\t\tOR ";
 
                 switch (placeType)
                 {
 
                     case PlaceTypes.City:
-                        whereClause3 += "\t\tplaceName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "\t\tplaceName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
                         break;
                     case PlaceTypes.ConsolidatedCity:
                     case PlaceTypes.County:
                     case PlaceTypes.MinorCivilDivision:
                     case PlaceTypes.CountySubregion:
-                        whereClause3 += "      ( ";
-                        whereClause3 += "\t\tconCtyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
-                        whereClause3 += "      OR ";
-                        whereClause3 += "\t\tsubMcdName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
-                        whereClause3 += "      OR ";
-                        whereClause3 += "\t\tcouSubName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
-                        whereClause3 += "      OR ";
-                        whereClause3 += "\t\tcountyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
-                        whereClause3 += "      ) ";
+                        where += "      ( ";
+                        where += "\t\tconCtyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "      OR ";
+                        where += "\t\tsubMcdName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "      OR ";
+                        where += "\t\tcouSubName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "      OR ";
+                        where += "\t\tcountyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "      ) ";
                         break;
                     default:
                         throw new Exception("Unexpected or unimplemented place type: " + placeType);
 
                 }
-                whereClause3 += "\t\t)  ";
+                where += "\t\t)  ";
 
 
                 
                 
 
-                whereClause3 += "\t    and  ";
-                whereClause3 += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isFromHouseNumberEven) + " ";
-                whereClause3 += "\t\tand  ";
+                where += "\t    and  ";
+                where += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isFromHouseNumberEven) + " ";
+                where += "\t\tand  ";
 
-                whereClause3 += "\t\t( ";
+                where += "\t\t( ";
                 // The house number is written as an integer literal, so it can only hold digits
                 // and a sign.
-                whereClause3 += "\t\t\t( fromHn_Number >= " + address.NumberInt + " and toHn_Number <= " + address.NumberInt + " ) ";
-                whereClause3 += "\t\t\tor  ";
-                whereClause3 += "\t\t\t( fromHn_Number <= " + address.NumberInt + " and toHn_Number >= " + address.NumberInt + " ) ";
-                whereClause3 += "\t\t) ";
+                where += "\t\t\t( fromHn_Number >= " + address.NumberInt + " and toHn_Number <= " + address.NumberInt + " ) ";
+                where += "\t\t\tor  ";
+                where += "\t\t\t( fromHn_Number <= " + address.NumberInt + " and toHn_Number >= " + address.NumberInt + " ) ";
+                where += "\t\t) ";
 
 
-                baseSql = whereClause1 + whereClause2 + whereClause3;
+                baseSql = select + from + where;
                 baseSql = baseSql.Replace("\t", " ");
                 baseSql = baseSql.Replace("\n", " ");
             }
@@ -1440,87 +1440,87 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 bool isFromHouseNumberEven = !isHouseNumberOdd;
 
 
-                string whereClause1 = "";
-                string whereClause2 = "";
-                string whereClause3 = "";
+                string select = "";
+                string from = "";
+                string where = "";
 
 
 
 
 
 
-                whereClause1 += baseSelectClause;
+                select += baseSelectClause;
                 if (string.Compare(side, "left", true) == 0)
                 {
-                    whereClause1 += baseSelectLeftClause;
+                    select += baseSelectLeftClause;
                 }
                 if (string.Compare(side, "right", true) == 0)
                 {
-                    whereClause1 += baseSelectRightClause;
+                    select += baseSelectRightClause;
                 }
 
-                whereClause2 += "  from ";
+                from += "  from ";
 
-                whereClause2 += "[" + QueryManager.Connection.Database + "].[dbo].[" + address.State.Replace("]", "]]") + "_" + side + "] ";
+                from += "[" + QueryManager.Connection.Database + "].[dbo].[" + address.State.Replace("]", "]]") + "_" + side + "] ";
 
 
-                whereClause3 += "  where ";
+                where += "  where ";
 
                 switch(placeType)
                 {
                     case PlaceTypes.City:
-                        whereClause3 += "\t\tplaceName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "\t\tplaceName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
                         break;
                     case PlaceTypes.ConsolidatedCity:
-                        whereClause3 += "\t\tconCtyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "\t\tconCtyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
                         break;
                     case PlaceTypes.County:
-                        whereClause3 += "\t\tcountyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "\t\tcountyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
                         break;
                     case PlaceTypes.CountySubregion:
-                        whereClause3 += "\t\tcouSubName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "\t\tcouSubName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
                         break;
                     case PlaceTypes.MinorCivilDivision:
-                        whereClause3 += "\t\tsubMcdName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "\t\tsubMcdName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
                         break;
                     case PlaceTypes.Zip:
-                        whereClause3 += "\t\tzip = @param2 ";
+                        where += "\t\tzip = @param2 ";
                         break;
                 }
                
-                whereClause3 += "\t    and  ";
+                where += "\t    and  ";
                 if (parameterSet.StreetAddress.NameIsNumericAbbreviation || parameterSet.StreetAddress.NameIsNumberWords)
                 {
-                    whereClause3 += "\t\t\t( ";
-                    whereClause3 += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName) + "' ";
+                    where += "\t\t\t( ";
+                    where += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName) + "' ";
                     if (parameterSet.StreetAddress.NameIsNumericAbbreviation)
                     {
-                        whereClause3 += "\t\t\tOR ";
-                        whereClause3 += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName, true)) + "' ";
+                        where += "\t\t\tOR ";
+                        where += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName, true)) + "' ";
                     }
                     else if (parameterSet.StreetAddress.NameIsNumberWords)
                     {
-                        whereClause3 += "\t\t\tOR ";
-                        whereClause3 += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.WordsToNumericAbbreviation(parameterSet.StreetAddress.StreetName)) + "' ";
+                        where += "\t\t\tOR ";
+                        where += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.WordsToNumericAbbreviation(parameterSet.StreetAddress.StreetName)) + "' ";
                     }
-                    whereClause3 += "\t\t\t) ";
+                    where += "\t\t\t) ";
                 }
                 else
                 {
-                    whereClause3 += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName) + "' ";
+                    where += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName) + "' ";
                 }
-                whereClause3 += "\t    and  ";
-                whereClause3 += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isFromHouseNumberEven) + " ";
-                whereClause3 += "\t    and  ";
-                whereClause3 += "\t    (  ";
-                whereClause3 += "\t\t\t fromHn_Number >= " + address.NumberInt + " and toHn_Number <= " + address.NumberInt + "  ";
-                whereClause3 += "\t    OR  ";
-                whereClause3 += "\t\t\t fromHn_Number <= " + address.NumberInt + " and toHn_Number >= " + address.NumberInt + "  ";
-                whereClause3 += "\t    )  ";
+                where += "\t    and  ";
+                where += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isFromHouseNumberEven) + " ";
+                where += "\t    and  ";
+                where += "\t    (  ";
+                where += "\t\t\t fromHn_Number >= " + address.NumberInt + " and toHn_Number <= " + address.NumberInt + "  ";
+                where += "\t    OR  ";
+                where += "\t\t\t fromHn_Number <= " + address.NumberInt + " and toHn_Number >= " + address.NumberInt + "  ";
+                where += "\t    )  ";
 
 
 
-                baseSql = whereClause1 + whereClause2 + whereClause3;
+                baseSql = select + from + where;
                 baseSql = baseSql.Replace("\t", " ");
                 baseSql = baseSql.Replace("\n", " ");
             }
@@ -1568,77 +1568,77 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 bool isFromHouseNumberEven = !isHouseNumberOdd;
 
 
-                string whereClause1 = "";
-                string whereClause2 = "";
-                string whereClause3 = "";
+                string select = "";
+                string from = "";
+                string where = "";
 
 
 
 
 
 
-                whereClause1 += baseSelectClause;
+                select += baseSelectClause;
                 if (string.Compare(side, "left", true) == 0)
                 {
-                    whereClause1 += baseSelectLeftClause;
+                    select += baseSelectLeftClause;
                 }
                 if (string.Compare(side, "right", true) == 0)
                 {
-                    whereClause1 += baseSelectRightClause;
+                    select += baseSelectRightClause;
                 }
 
-                whereClause2 += "  from ";
+                from += "  from ";
 
-                whereClause2 += "[" + QueryManager.Connection.Database + "].[dbo].[" + address.State.Replace("]", "]]") + "_" + side + "] ";
+                from += "[" + QueryManager.Connection.Database + "].[dbo].[" + address.State.Replace("]", "]]") + "_" + side + "] ";
 
 
-                whereClause3 += "  where ";
+                where += "  where ";
 
                 switch (placeType)
                 {
                     case PlaceTypes.City:
-                        whereClause3 += "\t\tplaceName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "\t\tplaceName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
                         break;
                     case PlaceTypes.ConsolidatedCity:
-                        whereClause3 += "\t\tconCtyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "\t\tconCtyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
                         break;
                     case PlaceTypes.County:
-                        whereClause3 += "\t\tcountyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "\t\tcountyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
                         break;
                     case PlaceTypes.CountySubregion:
-                        whereClause3 += "\t\tcouSubName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "\t\tcouSubName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
                         break;
                     case PlaceTypes.MinorCivilDivision:
-                        whereClause3 += "\t\tsubMcdName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "\t\tsubMcdName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
                         break;
                     case PlaceTypes.Zip:
-                        whereClause3 += "\t\tzip = @param2 ";
+                        where += "\t\tzip = @param2 ";
                         break;
                 }
-                whereClause3 += "\t    and  ";
+                where += "\t    and  ";
                 if (parameterSet.StreetAddress.NameIsNumericAbbreviation || parameterSet.StreetAddress.NameIsNumberWords)
                 {
-                    whereClause3 += "\t\t\t( ";
-                    whereClause3 += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName) + "' ";
+                    where += "\t\t\t( ";
+                    where += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName) + "' ";
                     if (parameterSet.StreetAddress.NameIsNumericAbbreviation)
                     {
-                        whereClause3 += "\t\t\tOR ";
-                        whereClause3 += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName, true)) + "' ";
+                        where += "\t\t\tOR ";
+                        where += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName, true)) + "' ";
                     }
                     else if (parameterSet.StreetAddress.NameIsNumberWords)
                     {
-                        whereClause3 += "\t\t\tOR ";
-                        whereClause3 += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.WordsToNumericAbbreviation(parameterSet.StreetAddress.StreetName)) + "' ";
+                        where += "\t\t\tOR ";
+                        where += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.WordsToNumericAbbreviation(parameterSet.StreetAddress.StreetName)) + "' ";
                     }
-                    whereClause3 += "\t\t\t) ";
+                    where += "\t\t\t) ";
                 }
                 else
                 {
-                    whereClause3 += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName) + "' ";
+                    where += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName) + "' ";
                 }
-                whereClause3 += "\t    and  ";
-                whereClause3 += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isFromHouseNumberEven) + " ";
-                whereClause3 += "\t    and  ";
+                where += "\t    and  ";
+                where += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isFromHouseNumberEven) + " ";
+                where += "\t    and  ";
 
 
                 switch (streetNumberRangeType)
@@ -1646,16 +1646,16 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                     // For FromLessThanTo this test keeps rows where from >= number >= to. For 150
                     // it matches a range of 198 to 100, not 100 to 198.
                     case StreetNumberRangeOrderType.FromLessThanTo:
-                        whereClause3 += "\t\t\t fromHn_Number >= " + address.NumberInt + " and toHn_Number <= " + address.NumberInt + "  ";
+                        where += "\t\t\t fromHn_Number >= " + address.NumberInt + " and toHn_Number <= " + address.NumberInt + "  ";
                         break;
                     case StreetNumberRangeOrderType.FromGreaterThanTo:
-                        whereClause3 += "\t\t\t fromHn_Number <= " + address.NumberInt + " and toHn_Number >= " + address.NumberInt + "  ";
+                        where += "\t\t\t fromHn_Number <= " + address.NumberInt + " and toHn_Number >= " + address.NumberInt + "  ";
                         break;
                 }
 
 
 
-                baseSql = whereClause1 + whereClause2 + whereClause3;
+                baseSql = select + from + where;
                 baseSql = baseSql.Replace("\t", " ");
                 baseSql = baseSql.Replace("\n", " ");
             }
@@ -1708,55 +1708,55 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 bool isFromHouseNumberEven = !isHouseNumberOdd;
 
 
-                string whereClause1 = "";
-                string whereClause2 = "";
-                string whereClause3 = "";
+                string select = "";
+                string from = "";
+                string where = "";
 
 
 
 
 
 
-                whereClause1 += baseSelectClause;
+                select += baseSelectClause;
                 if (string.Compare(side, "left", true) == 0)
                 {
-                    whereClause1 += baseSelectLeftClause;
+                    select += baseSelectLeftClause;
                 }
                 if (string.Compare(side, "right", true) == 0)
                 {
-                    whereClause1 += baseSelectRightClause;
+                    select += baseSelectRightClause;
                 }
 
-                whereClause2 += "  from ";
+                from += "  from ";
 
-                whereClause2 += "[" + QueryManager.Connection.Database + "].[dbo].[" + address.State.Replace("]", "]]") + "_" + side + "] ";
+                from += "[" + QueryManager.Connection.Database + "].[dbo].[" + address.State.Replace("]", "]]") + "_" + side + "] ";
 
 
-                whereClause3 += "  where ";
+                where += "  where ";
              
 
-                whereClause3 += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isFromHouseNumberEven) + " ";
-                whereClause3 += "\t\tand  ";
-                whereClause3 += "\t\t( ";
-                whereClause3 += "\t\t\t( fromHn_Number >= " + address.NumberInt + " and toHn_Number <= " + address.NumberInt + " ) ";
-                whereClause3 += "\t\t\tor  ";
-                whereClause3 += "\t\t\t( fromHn_Number <= " + address.NumberInt + " and toHn_Number >= " + address.NumberInt + " ) ";
-                whereClause3 += "\t\t) ";
+                where += "\t\tfromHn_Number_Even = " + Convert.ToInt32(isFromHouseNumberEven) + " ";
+                where += "\t\tand  ";
+                where += "\t\t( ";
+                where += "\t\t\t( fromHn_Number >= " + address.NumberInt + " and toHn_Number <= " + address.NumberInt + " ) ";
+                where += "\t\t\tor  ";
+                where += "\t\t\t( fromHn_Number <= " + address.NumberInt + " and toHn_Number >= " + address.NumberInt + " ) ";
+                where += "\t\t) ";
 
-                whereClause3 += "\t    and  ";
-                whereClause3 += "\t\t\t( ";
-                whereClause3 += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName) + "' ";
+                where += "\t    and  ";
+                where += "\t\t\t( ";
+                where += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName) + "' ";
                 if (parameterSet.StreetAddress.NameIsNumericAbbreviation)
                 {
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName, true)) + "' ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.IntegerToWords(parameterSet.StreetAddress.StreetName, true)) + "' ";
                 }
                 else if (parameterSet.StreetAddress.NameIsNumberWords)
                 {
-                    whereClause3 += "\t\t\tOR ";
-                    whereClause3 += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.WordsToNumericAbbreviation(parameterSet.StreetAddress.StreetName)) + "' ";
+                    where += "\t\t\tOR ";
+                    where += "\t\t\tName_Soundex = '" + SoundexEncoder.ComputeEncodingOld(NumberUtils.WordsToNumericAbbreviation(parameterSet.StreetAddress.StreetName)) + "' ";
                 }
-                whereClause3 += "\t\t\t) ";
+                where += "\t\t\t) ";
 
 
 
@@ -1765,25 +1765,25 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 // Both present means either a ZIP match or a place-name match is enough.
                 if (!string.IsNullOrEmpty(address.ZIP) && !string.IsNullOrEmpty(address.City))
                 {
-                    whereClause3 += "\t\tand  ";
-                    whereClause3 += "\t\t(  ";
+                    where += "\t\tand  ";
+                    where += "\t\t(  ";
                     
-                    whereClause3 += "\t\tzip = @param2 ";
-                    whereClause3 += "\t\tOR ";
-                    whereClause3 += "      ( ";
+                    where += "\t\tzip = @param2 ";
+                    where += "\t\tOR ";
+                    where += "      ( ";
 
-                    whereClause3 += "\t\tplaceName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
-                    whereClause3 += "      OR ";
-                    whereClause3 += "\t\tconCtyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
-                    whereClause3 += "      OR ";
-                    whereClause3 += "\t\tsubMcdName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
-                    whereClause3 += "      OR ";
-                    whereClause3 += "\t\tcouSubName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
-                    whereClause3 += "      OR ";
-                    whereClause3 += "\t\tcountyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
-                    whereClause3 += "      ) ";
+                    where += "\t\tplaceName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                    where += "      OR ";
+                    where += "\t\tconCtyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                    where += "      OR ";
+                    where += "\t\tsubMcdName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                    where += "      OR ";
+                    where += "\t\tcouSubName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                    where += "      OR ";
+                    where += "\t\tcountyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                    where += "      ) ";
 
-                    whereClause3 += "\t\t)  ";
+                    where += "\t\t)  ";
 
 
                 }
@@ -1791,30 +1791,30 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 {
                     if (!string.IsNullOrEmpty(address.ZIP))
                     {
-                        whereClause3 += "\t\tand  ";
-                        whereClause3 += "\t\tzip = @param2 ";
+                        where += "\t\tand  ";
+                        where += "\t\tzip = @param2 ";
                     }
                     if (!string.IsNullOrEmpty(address.City))
                     {
-                        whereClause3 += "\t\tand ";
-                        whereClause3 += "      ( ";
-                        whereClause3 += "\t\tplaceName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
-                        whereClause3 += "      OR ";
-                        whereClause3 += "\t\tconCtyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
-                        whereClause3 += "      OR ";
-                        whereClause3 += "\t\tsubMcdName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
-                        whereClause3 += "      OR ";
-                        whereClause3 += "\t\tcouSubName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
-                        whereClause3 += "      OR ";
-                        whereClause3 += "\t\tcountyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
-                        whereClause3 += "      ) ";
+                        where += "\t\tand ";
+                        where += "      ( ";
+                        where += "\t\tplaceName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "      OR ";
+                        where += "\t\tconCtyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "      OR ";
+                        where += "\t\tsubMcdName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "      OR ";
+                        where += "\t\tcouSubName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "      OR ";
+                        where += "\t\tcountyName10_Soundex = '" + SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.City) + "' ";
+                        where += "      ) ";
 
                     }
                 }
 
 
 
-                baseSql = whereClause1 + whereClause2 + whereClause3;
+                baseSql = select + from + where;
                 baseSql = baseSql.Replace("\t", " ");
                 baseSql = baseSql.Replace("\n", " ");
             }

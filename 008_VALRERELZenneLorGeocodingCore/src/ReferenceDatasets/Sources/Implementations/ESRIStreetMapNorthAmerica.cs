@@ -828,16 +828,16 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 // Only the first two ZIP digits are used, as a LIKE prefix. For example "90210"
                 // becomes "90%". A one- or two-character ZIP is used whole, and an empty ZIP gives
                 // "%", which matches any non-null postal code.
-                string zip1 = "";
+                string zipPattern = "";
                 if (!String.IsNullOrEmpty(streetAddress.ZIP))
                 {
                     if (streetAddress.ZIP.Length > 2)
                     {
-                        zip1 = streetAddress.ZIP.Substring(0, 2);
+                        zipPattern = streetAddress.ZIP.Substring(0, 2);
                     }
                     else
                     {
-                        zip1 = streetAddress.ZIP;
+                        zipPattern = streetAddress.ZIP;
                     }
                 }
 
@@ -858,8 +858,8 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param4", SqlDbType.VarChar, soundexedStreetName));
                 sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param5", SqlDbType.VarChar, soundexedStreetName));
                 sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param6", SqlDbType.VarChar, soundexedStreetName));
-                sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param7", SqlDbType.VarChar, zip1 + "%"));
-                sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param8", SqlDbType.VarChar, zip1 + "%"));
+                sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param7", SqlDbType.VarChar, zipPattern + "%"));
+                sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param8", SqlDbType.VarChar, zipPattern + "%"));
                 sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param9", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(streetAddress.City)));
                 sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param10", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(streetAddress.City)));
 
@@ -1192,16 +1192,16 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
             // ZIP prefix rule: "90210" becomes "90%", a short ZIP is used whole, and an empty ZIP
             // gives "%".
-            string zip1_2 = "";
+            string zipPattern = "";
             if (!String.IsNullOrEmpty(streetAddress.ZIP))
             {
                 if (streetAddress.ZIP.Length > 2)
                 {
-                    zip1_2 = streetAddress.ZIP.Substring(0, 2);
+                    zipPattern = streetAddress.ZIP.Substring(0, 2);
                 }
                 else
                 {
-                    zip1_2 = streetAddress.ZIP;
+                    zipPattern = streetAddress.ZIP;
                 }
             }
 
@@ -1218,8 +1218,8 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
             sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param4", SqlDbType.VarChar, soundexedStreetName));
             sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param5", SqlDbType.VarChar, soundexedStreetName));
             sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param6", SqlDbType.VarChar, soundexedStreetName));
-            sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param7", SqlDbType.VarChar, zip1_2 + "%"));
-            sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param8", SqlDbType.VarChar, zip1_2 + "%"));
+            sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param7", SqlDbType.VarChar, zipPattern + "%"));
+            sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param8", SqlDbType.VarChar, zipPattern + "%"));
             sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param9", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(streetAddress.City)));
             sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param10", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(streetAddress.City)));
 
@@ -1430,16 +1430,16 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
             // Two-digit ZIP prefix: "90210" becomes "90%", a short ZIP is used whole, and an empty
             // ZIP gives "%".
-            string zip1_2 = "";
+            string zipPattern = "";
             if (!String.IsNullOrEmpty(streetAddress.ZIP))
             {
                 if (streetAddress.ZIP.Length > 2)
                 {
-                    zip1_2 = streetAddress.ZIP.Substring(0, 2);
+                    zipPattern = streetAddress.ZIP.Substring(0, 2);
                 }
                 else
                 {
-                    zip1_2 = streetAddress.ZIP;
+                    zipPattern = streetAddress.ZIP;
                 }
             }
 
@@ -1451,8 +1451,8 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
             sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param4", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName)));
             sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param5", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName)));
             sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param6", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName)));
-            sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param7", SqlDbType.VarChar, zip1_2 + "%"));
-            sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param8", SqlDbType.VarChar, zip1_2 + "%"));
+            sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param7", SqlDbType.VarChar, zipPattern + "%"));
+            sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param8", SqlDbType.VarChar, zipPattern + "%"));
             sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param9", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(streetAddress.City)));
             sqlCommand.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param10", SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(streetAddress.City)));
 

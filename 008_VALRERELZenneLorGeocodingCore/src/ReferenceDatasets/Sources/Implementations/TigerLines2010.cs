@@ -977,23 +977,23 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
             // Keeps only the first three characters for the LIKE prefix. "90089" becomes "900%".
             // Values of three characters or fewer are used whole.
-            string zip5 = "";
+            string zipPattern = "";
             if (!string.IsNullOrEmpty(address.ZIP))
             {
                 if (address.ZIP.Length > 3)
                 {
-                    zip5 = address.ZIP.Substring(0, 3);
+                    zipPattern = address.ZIP.Substring(0, 3);
                 }
                 else
                 {
-                    zip5 = address.ZIP;
+                    zipPattern = address.ZIP;
                 }
             }
             SqlCommand command = new SqlCommand(baseSql);
             command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param1", System.Data.SqlDbType.VarChar, SoundexEncoder.ComputeEncodingOld(parameterSet.StreetAddress.StreetName)));
             if (!string.IsNullOrEmpty(address.ZIP))
             {
-                command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param2", System.Data.SqlDbType.VarChar, zip5 + "%"));
+                command.Parameters.Add(SqlParameterUtils.BuildSqlParameter("param2", System.Data.SqlDbType.VarChar, zipPattern + "%"));
             }
             if (!string.IsNullOrEmpty(address.City))
             {

@@ -367,22 +367,22 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 string rToAdd = Convert.ToString(dr["rToAdd"]);
                 string lToAdd = Convert.ToString(dr["lToAdd"]);
 
-                string rNumber = Convert.ToString(dr["rfromHN_Number"]);
-                string lNumber = Convert.ToString(dr["lfromHN_Number"]);
-                string rNumber2 = Convert.ToString(dr["rToHN_Number"]);
-                string lNumber2 = Convert.ToString(dr["lToHN_Number"]);
+                string rFromNumber = Convert.ToString(dr["rfromHN_Number"]);
+                string lFromNumber = Convert.ToString(dr["lfromHN_Number"]);
+                string rToNumber = Convert.ToString(dr["rToHN_Number"]);
+                string lToNumber = Convert.ToString(dr["lToHN_Number"]);
 
                 // A side counts only when both its start and end numbers are non-empty. A row with
                 // only one end filled counts as neither side and ends in the exception below.
                 bool isLeft = false;
                 bool isRight = false;
 
-                if (!string.IsNullOrEmpty(lNumber))
-                    if (!string.IsNullOrEmpty(lNumber2))
+                if (!string.IsNullOrEmpty(lFromNumber))
+                    if (!string.IsNullOrEmpty(lToNumber))
                         isLeft = true;
 
-                if (!string.IsNullOrEmpty(rNumber))
-                    if (!string.IsNullOrEmpty(rNumber2))
+                if (!string.IsNullOrEmpty(rFromNumber))
+                    if (!string.IsNullOrEmpty(rToNumber))
                         isRight = true;
 
                 IStreetAddressableGeographicFeature f = null;

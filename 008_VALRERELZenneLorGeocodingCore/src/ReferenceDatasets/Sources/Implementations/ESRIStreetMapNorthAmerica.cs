@@ -211,7 +211,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                     // that side, so a row can yield no features at all.
                     if (addressRange.Size > 1)
                     {
-                        bool addedPrimary = true;
+                        bool shouldAddAlternates = true;
                         if (!String.IsNullOrEmpty(name))
                         {
                             NickleReferenceFeature nickleFeature = new NickleReferenceFeature();
@@ -235,17 +235,15 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                             // primary name as it exists in the tiger row unaltered from tiger. 
                             IStreetAddressableGeographicFeature feature = GetSingleSidedFeatureFromRawDataRow(address, dr, StreetSide.Left, 0);
                             // A case-insensitive match on street name, pre-directional,
-                            // post-directional and suffix against name slot 0 clears addedPrimary.
-                            // Despite its name, addedPrimary being true means the alternates
-                            // NAME1..NAME5 are still emitted for this side. Once the address
-                            // matches the main name exactly, only that candidate comes from the
-                            // left side and the alternates are skipped.
+                            // post-directional and suffix against name slot 0 clears shouldAddAlternates.
+                            // Once the address matches the main name exactly, only that candidate
+                            // comes from the left side and the alternates NAME1..NAME5 are skipped.
                             if (String.Compare(address.StreetName, feature.StreetName, true) == 0
                                 && String.Compare(address.PreDirectional, feature.PreDirectional, true) == 0
                                 && String.Compare(address.PostDirectional, feature.PostDirectional, true) == 0
                                 && String.Compare(address.Suffix, feature.Suffix, true) == 0)
                             {
-                                addedPrimary = false;
+                                shouldAddAlternates = false;
                             }
 
 
@@ -269,7 +267,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                         // Alternates are emitted only when the main name is empty or did not match
                         // the input exactly. Each non-empty NAMEn yields its own candidate with
                         // the same ids and geometry but a different name.
-                        if (addedPrimary)
+                        if (shouldAddAlternates)
                         {
 
                             #region Primary / Alt0
@@ -395,7 +393,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                     {
 
                         #region Primary / Alt0
-                        bool addedPrimary = true;
+                        bool shouldAddAlternates = true;
                         if (!String.IsNullOrEmpty(name))
                         {
                             NickleReferenceFeature nickleFeature = new NickleReferenceFeature();
@@ -418,7 +416,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                                 && String.Compare(address.PostDirectional, feature.PostDirectional, true) == 0
                                 && String.Compare(address.Suffix, feature.Suffix, true) == 0)
                             {
-                                addedPrimary = false;
+                                shouldAddAlternates = false;
                             }
 
                             nickleFeature.StreetAddressableGeographicFeature = feature;
@@ -433,7 +431,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                         }
                         // The alternates for the right side follow the same rule. One row can
                         // yield up to six right-side candidates, one per non-empty name slot.
-                        if (addedPrimary)
+                        if (shouldAddAlternates)
                         {
 
                             if (!String.IsNullOrEmpty(name1))

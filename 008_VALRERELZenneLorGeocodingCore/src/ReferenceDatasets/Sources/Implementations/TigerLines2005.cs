@@ -863,10 +863,10 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
 						int id = Convert.ToInt32(dr[4]);
 
-						string rad = Convert.ToString(dr[5]).Trim();
-						string rat = Convert.ToString(dr[6]).Trim();
-						string lad = Convert.ToString(dr[7]).Trim();
-						string lat3 = Convert.ToString(dr[8]).Trim();
+						string rFromAdd = Convert.ToString(dr[5]).Trim();
+						string rToAdd = Convert.ToString(dr[6]).Trim();
+						string lFromAdd = Convert.ToString(dr[7]).Trim();
+						string lToAdd = Convert.ToString(dr[8]).Trim();
 						string lpc = Convert.ToString(dr[9]);
 						string rpc = Convert.ToString(dr[10]);
 						string name = Convert.ToString(dr[11]).Trim();
@@ -897,10 +897,10 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 						l.Id = id.ToString();
 						l.Source = "tiger2000";
 
-						l.FromAddressHouseNumberMajorLeftStr = lad;
-						l.ToAddressHouseNumberMajorLeftStr = lat3;
-						l.FromAddressHouseNumberMajorRightStr = rad;
-						l.ToAddressHouseNumberMajorRightStr = rat;
+						l.FromAddressHouseNumberMajorLeftStr = lFromAdd;
+						l.ToAddressHouseNumberMajorLeftStr = lToAdd;
+						l.FromAddressHouseNumberMajorRightStr = rFromAdd;
+						l.ToAddressHouseNumberMajorRightStr = rToAdd;
 
 						l.ZIPLeft = lpc;
 						l.ZIPRight = rpc;

@@ -159,7 +159,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
         }
 
         /// <summary>
-        /// OtherParams must hold a UIDMatcherTable at index 0 and an int local ID at index 1.
+        /// OtherParams must hold a UIDMatcherTable at index 0 and an int file ID at index 1.
         /// Fields mapped to several columns are parsed first, then BasicPopulate sets the rest.
         /// </summary>
         public override void Populate(object[] records, ReferenceDataMappingTable mapping, object[] OtherParams)
@@ -167,7 +167,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
             address = new NickleStreet();
             LocalID = "-1";
             UIDMatcherTable UidMatcherTable = (UIDMatcherTable)OtherParams[0];
-            int aLocalID = (int)OtherParams[1];
+            int fileID = (int)OtherParams[1];
 
             int index = 0;
             for (index = 0; index < mapping.FieldList.Count; index++)
@@ -210,7 +210,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
                 // Replaces the source key with the global database ID of the main row, so the
                 // alternative insert refers to that row. It needs UIDFieldIndex to be valid; a
                 // negative index throws here and the error is wrapped.
-                LocalID = UidMatcherTable.Get(aLocalID, records[mapping.UIDFieldIndex].ToString()).ToString();
+                LocalID = UidMatcherTable.Get(fileID, records[mapping.UIDFieldIndex].ToString()).ToString();
             }
             catch (Exception e)
             {

@@ -125,7 +125,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
         }
 
         /// <summary>
-        /// OtherParams must hold a UIDMatcherTable at index 0 and an int local ID at index 1.
+        /// OtherParams must hold a UIDMatcherTable at index 0 and an int file ID at index 1.
         /// Fields mapped to several columns are parsed into the address before the single-column
         /// mapping runs.
         /// </summary>
@@ -134,7 +134,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
             address = new StreetAddress();
             LocalID = "-1";
             UIDMatcherTable UidMatcherTable = (UIDMatcherTable)OtherParams[0];
-            int aLocalID = (int)OtherParams[1];
+            int fileID = (int)OtherParams[1];
 
             int index = 0;
             for (index = 0; index < mapping.FieldList.Count; index++)
@@ -168,7 +168,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
             {
                 // Uses the raw source key to look up the global ID of the main row, and needs a
                 // valid UIDFieldIndex; any failure is rethrown with the original error inside.
-                LocalID = UidMatcherTable.Get(aLocalID, records[mapping.UIDFieldIndex].ToString()).ToString();
+                LocalID = UidMatcherTable.Get(fileID, records[mapping.UIDFieldIndex].ToString()).ToString();
             }
             catch(Exception e)
             {

@@ -186,11 +186,11 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
                 // an address parser; null, DBNull and empty values are skipped.
                 if ((mapping.FieldList[i].MappedColumns.Count > 1) && records[i] != null && !(records[i] is DBNull) && records[i].ToString() != string.Empty)
                 {
-                    AddressComponents o1 = AddressParserConfiguration.BuildAddressComponentsFromStringList(mapping.FieldList[i].MappedColumns);
-                    if (o1 != AddressComponents.Unknown)
+                    AddressComponents addressComponents = AddressParserConfiguration.BuildAddressComponentsFromStringList(mapping.FieldList[i].MappedColumns);
+                    if (addressComponents != AddressComponents.Unknown)
                     {
                         IAddressParserManager manager = AddressParserManagerFactory.GetAddressParserManager(AddressParserType.Default);
-                        IAddressParser asp = manager.GetAddressParser(o1);
+                        IAddressParser asp = manager.GetAddressParser(addressComponents);
 
                         asp.Parse(address, records[i].ToString());
 

@@ -265,8 +265,8 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
             addressL.StreetSide = StreetSide.Left;
             addressR.StreetSide = StreetSide.Right;
 
-            // The country default and number-word conversion apply only to the right side; the
-            // left side keeps the values as mapped.
+            // BasicPopulate already applied the country default and number-word conversion to
+            // Address, which is addressL; here the right side gets them too.
             if (string.IsNullOrEmpty(addressR.Country))
             {
                 addressR.Country = "USA";

@@ -345,7 +345,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
         public override string[] GetColumnNamesAsCSV()
         {
            
-            string[] ret = new string[] {
+            return new string[] {
 				"City", 
                 "Country", 
                 "County", 
@@ -374,14 +374,11 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
                 "Soundex_City",
                 "Soundex_StreetName"
 			};
-
-            return ret;
-
         }
 
         public override string[] GetAsCSV()
         {
-            string[] ret = new string[] {
+            return new string[] {
 				address.City,
 				address.Country,
 				address.County,
@@ -410,8 +407,6 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
                 SoundexEncoder.ComputeEncoding(address.City),
                 SoundexEncoder.ComputeEncoding(address.StreetName)
             };
-            return ret;
-          
         }
 
 		/// <summary>

@@ -96,7 +96,7 @@ namespace VALREREL.ZenneLor.Tests.Geocoder
         {
             GeocoderConfiguration configuration = new GeocoderConfiguration();
             configuration.SetDefaults();
-            BatchNonParsed options = new BatchNonParsed
+            return new BatchNonParsed
             {
                 GeocoderConfiguration = configuration,
                 Version = configuration.Version,
@@ -118,7 +118,6 @@ namespace VALREREL.ZenneLor.Tests.Geocoder
                 OutputParsedAddressFieldMappings = Mappings(new List<DatabaseFieldMapping>(), "", false),
                 OutputReferenceFeatureFieldMappings = Mappings(new List<DatabaseFieldMapping>(), "", false),
             };
-            return options;
         }
 
         private static LocalGeocoder PlacesGeocoder(BatchNonParsed options, TestPlaces places)

@@ -68,7 +68,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 {
                     // Standardization works on a clone so the caller's ParameterSet keeps the raw
                     // input address.
-                    ParameterSet clone = (ParameterSet)parameterSet.Clone();
+                    ParameterSet clone = parameterSet.Clone();
                     clone.StreetAddress = AddressStandardConverter.Convert(parameterSet.StreetAddress, AddressFormatType);
 
                     ReferenceSourceQuery[] queries = BuildExactQueries(clone);

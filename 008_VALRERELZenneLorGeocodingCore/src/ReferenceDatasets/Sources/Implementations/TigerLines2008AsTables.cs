@@ -620,7 +620,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 feature.CensusTract = Convert.ToString(dr[sidePrefix + "tractCe00"]);
 
                 //finally feature type
-                double numberOfLanes = Lanes.FromTIGERRoadClass(((NickleStreet)feature).LaneCategoryStr);
+                double numberOfLanes = Lanes.FromTIGERRoadClass(feature.LaneCategoryStr);
 
                 if (numberOfLanes > 0)
                 {

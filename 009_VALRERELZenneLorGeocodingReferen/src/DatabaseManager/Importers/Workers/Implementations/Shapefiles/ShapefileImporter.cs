@@ -126,7 +126,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DatabaseManager.Importers.Wo
             myCommand.CommandText = "SELECT * FROM [" + Path.GetFileNameWithoutExtension(fileToread) + "]";
             myCommand.Connection = this.Conn;
             this.Conn.Open();
-            return (OdbcDataReader)myCommand.ExecuteReader();
+            return myCommand.ExecuteReader();
         }
 
         /// <summary>

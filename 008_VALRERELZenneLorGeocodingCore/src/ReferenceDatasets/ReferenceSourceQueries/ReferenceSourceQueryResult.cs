@@ -525,8 +525,8 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.ReferenceSourceQuer
                                     // The name is lowered so lookups in GetAverageBlockSize, which
                                     // also lowers, ignore case; the ZIP is used as it stands and
                                     // must match exactly.
-                                    string normalizedName = ((Common.Core.Addresses.Interfaces.IStreetAddressBase)matchedFeature.MatchedReferenceFeature.StreetAddressableGeographicFeature).StreetName.ToLower();
-                                    string zip = ((Common.Core.Addresses.Interfaces.IStreetAddressBase)matchedFeature.MatchedReferenceFeature.StreetAddressableGeographicFeature).ZIP;
+                                    string normalizedName = matchedFeature.MatchedReferenceFeature.StreetAddressableGeographicFeature.StreetName.ToLower();
+                                    string zip = matchedFeature.MatchedReferenceFeature.StreetAddressableGeographicFeature.ZIP;
 
                                     int houseNumberRange = blockrange.Size;
 

@@ -10,7 +10,6 @@ using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParserManagers.Fac
 using VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAddresses.Lines.LastLines;
 using VALREREL.ZenneLor.Common.Addresses;
 using VALREREL.ZenneLor.Common.Census;
-using VALREREL.ZenneLor.Common.Core.Addresses.Interfaces;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Core.Geographics.Features.Interfaces;
 using VALREREL.ZenneLor.Common.Core.TextEncodings.Soundex;
@@ -278,14 +277,14 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 {
                     // The numeric-name rule applies only when both names are numeric. If only one
                     // side is numeric, the candidate keeps its validity.
-                    if (NumericStringManager.IsSomeFormOfNumericValue(address.StreetName) || NumericStringManager.IsSomeFormOfNumericValue(((IStreetAddressBase)streetAddableFeature).StreetName))
+                    if (NumericStringManager.IsSomeFormOfNumericValue(address.StreetName) || NumericStringManager.IsSomeFormOfNumericValue(streetAddableFeature.StreetName))
                     {
-                        if (NumericStringManager.IsSomeFormOfNumericValue(address.StreetName) && NumericStringManager.IsSomeFormOfNumericValue(((IStreetAddressBase)streetAddableFeature).StreetName))
+                        if (NumericStringManager.IsSomeFormOfNumericValue(address.StreetName) && NumericStringManager.IsSomeFormOfNumericValue(streetAddableFeature.StreetName))
                         {
                             // For example, a "5TH" input against a "FIFTH" segment stays valid if
                             // the two count as equivalent numbers, and "5TH" against "6TH" is
                             // dropped.
-                            if (!NumericStringManager.AreEquivalentNumericValues(address.StreetName, ((IStreetAddressBase)streetAddableFeature).StreetName))
+                            if (!NumericStringManager.AreEquivalentNumericValues(address.StreetName, streetAddableFeature.StreetName))
                             {
                                 rf.IsValidCandidate = false;
                             }
@@ -302,25 +301,25 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                         // The alias is parsed by appending it to the full input address and
                         // normalising the whole string. Only the parsed street parts are copied
                         // back as alias fields.
-                        if (!string.IsNullOrEmpty(((IStreetAddressBase)rf.StreetAddressableGeographicFeature).AliasFullName))
+                        if (!string.IsNullOrEmpty(rf.StreetAddressableGeographicFeature.AliasFullName))
                         {
                             StreetAddress parsedSideAddress = null;
                             AddressNormalizer addressNormalizer = new AddressNormalizer(AddressParserType.Default, parameterSet.GeocoderConfiguration.Version, AddressFormatType);
                             string tempAlias = "";
-                            tempAlias = address + " " + ((IStreetAddressBase)rf.StreetAddressableGeographicFeature).AliasFullName;
+                            tempAlias = address + " " + rf.StreetAddressableGeographicFeature.AliasFullName;
                             parsedSideAddress = addressNormalizer.NormalizeStreetAddress(tempAlias);
 
-                            ((IStreetAddressBase)rf.StreetAddressableGeographicFeature).AliasName = parsedSideAddress.StreetName;
-                            ((IStreetAddressBase)rf.StreetAddressableGeographicFeature).AliasPostArticle = parsedSideAddress.PostArticle;
-                            ((IStreetAddressBase)rf.StreetAddressableGeographicFeature).AliasPostDirectional = parsedSideAddress.PostDirectional;
-                            ((IStreetAddressBase)rf.StreetAddressableGeographicFeature).AliasPostQualifier = parsedSideAddress.PostQualifier;
-                            ((IStreetAddressBase)rf.StreetAddressableGeographicFeature).AliasPreArticle = parsedSideAddress.PreArticle;
-                            ((IStreetAddressBase)rf.StreetAddressableGeographicFeature).AliasPreDirectional = parsedSideAddress.PreDirectional;
-                            ((IStreetAddressBase)rf.StreetAddressableGeographicFeature).AliasPreQualifier = parsedSideAddress.PreQualifier;
-                            ((IStreetAddressBase)rf.StreetAddressableGeographicFeature).AliasPreType = parsedSideAddress.PreType;
-                            ((IStreetAddressBase)rf.StreetAddressableGeographicFeature).AliasSuffix = parsedSideAddress.Suffix;
-                            ((IStreetAddressBase)rf.StreetAddressableGeographicFeature).AliasSuiteType = parsedSideAddress.SuiteType;
-                            ((IStreetAddressBase)rf.StreetAddressableGeographicFeature).AliasSuiteNumber = parsedSideAddress.SuiteNumber;
+                            rf.StreetAddressableGeographicFeature.AliasName = parsedSideAddress.StreetName;
+                            rf.StreetAddressableGeographicFeature.AliasPostArticle = parsedSideAddress.PostArticle;
+                            rf.StreetAddressableGeographicFeature.AliasPostDirectional = parsedSideAddress.PostDirectional;
+                            rf.StreetAddressableGeographicFeature.AliasPostQualifier = parsedSideAddress.PostQualifier;
+                            rf.StreetAddressableGeographicFeature.AliasPreArticle = parsedSideAddress.PreArticle;
+                            rf.StreetAddressableGeographicFeature.AliasPreDirectional = parsedSideAddress.PreDirectional;
+                            rf.StreetAddressableGeographicFeature.AliasPreQualifier = parsedSideAddress.PreQualifier;
+                            rf.StreetAddressableGeographicFeature.AliasPreType = parsedSideAddress.PreType;
+                            rf.StreetAddressableGeographicFeature.AliasSuffix = parsedSideAddress.Suffix;
+                            rf.StreetAddressableGeographicFeature.AliasSuiteType = parsedSideAddress.SuiteType;
+                            rf.StreetAddressableGeographicFeature.AliasSuiteNumber = parsedSideAddress.SuiteNumber;
                         }
                     }
                 }

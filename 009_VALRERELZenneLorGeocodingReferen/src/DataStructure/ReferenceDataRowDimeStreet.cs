@@ -129,7 +129,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
 
                 // Only the left side is exposed here; setting Address replaces addressL and leaves
                 // addressR untouched.
-                return (IStreetAddressBase)addressL;
+                return addressL;
             }
             set
             {

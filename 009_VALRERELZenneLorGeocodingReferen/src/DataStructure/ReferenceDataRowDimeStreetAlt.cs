@@ -113,7 +113,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
             get
             {
 
-                return (IStreetAddressBase)addressL;
+                return addressL;
             }
             set
             {

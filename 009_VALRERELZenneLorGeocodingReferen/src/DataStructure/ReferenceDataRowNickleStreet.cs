@@ -67,7 +67,7 @@ namespace VALREREL.ZenneLor.Geocoding.ReferenceData.DataStructure
             get { return new ReferenceDataRowNickleStreetAlt(); }
         }
 
-        public override IStreetAddressBase Address { get { return (IStreetAddressBase)address; } set { address = (NickleStreet)value; } }
+        public override IStreetAddressBase Address { get { return address; } set { address = (NickleStreet)value; } }
         public NickleStreet address;
 
         /// <summary>

@@ -113,8 +113,8 @@ namespace VALREREL.ZenneLor.Tests.GeocodingCore
             object[] segment = { "featurePrimaryId", "1001", "tlid", "1001", "fromLon", -118.30, "fromLat", 34.02, "toLon", -118.29, "toLat", 34.02,
                 "name", "MAIN", "sufTypAbrv", "ST", "lFromAdd_Number", "101", "lToAdd_Number", "199", "lfromHN_Number", "101", "ltoHN_Number", "199",
                 "lZip", "90089", "lplaceName10", "LOS ANGELES", "edges_fullname", "N BROADWAY AVE" };
-            object[] evenSide = segment.Select(v => (object)(v as string == "1001" ? "1002" : v as string == "101" ? "100" : v as string == "199" ? "198" : v)).ToArray();
-            object[] pastRange = segment.Select(v => (object)(v as string == "1001" ? "1003" : v as string == "101" ? "201" : v as string == "199" ? "299" : v)).ToArray();
+            object[] evenSide = segment.Select(v => v as string == "1001" ? "1002" : v as string == "101" ? "100" : v as string == "199" ? "198" : v).ToArray();
+            object[] pastRange = segment.Select(v => v as string == "1001" ? "1003" : v as string == "101" ? "201" : v as string == "199" ? "299" : v).ToArray();
             ReferenceSourceQueryResult result = Read(source, parameters, queries[0], Rows(queries[0].Sql, pastRange, evenSide, segment));
 
             AssertExactAlongTheSegment(source, result);

@@ -47,7 +47,7 @@ namespace VALREREL.ZenneLor.Tests.Map
             browser.Capabilities = new System.Collections.Hashtable { { "w3cdomversion", "1.0" }, { "ecmascriptversion", "3.0" }, { "supportsCallback", "true" }, { "browser", "Test" }, { "tagwriter", typeof(HtmlTextWriter).FullName } };
             request.Browser = browser;
             HttpContext context = new HttpContext(request, new HttpResponse(output));
-            ((IHttpHandler)this).ProcessRequest(context);
+            ProcessRequest(context);
             return output.ToString();
         }
 

@@ -241,7 +241,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Runners.Databases
 
                                 if (options.Version >= 2.95)
                                 {
-                                    AddressComponents normalizeStreetAddressComponents = (AddressComponents)3678076;
+                                    AddressComponents normalizeStreetAddressComponents = AddressComponents.StreetLine | AddressComponents.SubBuilding;
                                     AddressComponents cityComponent = AddressComponents.City;
                                     AddressComponents stateComponent = AddressComponents.State;
                                     AddressComponents zipComponent = AddressComponents.Zip | AddressComponents.ZipPlus4;

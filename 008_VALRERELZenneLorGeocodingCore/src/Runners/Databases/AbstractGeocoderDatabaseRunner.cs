@@ -9,6 +9,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Runners.Databases
 
     using VALREREL.ZenneLor.AddressProcessing.Core.AddressNormalization.Implementations;
     using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParserManagers.Factories;
+    using VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implementations.TokenBasedParsers;
     using VALREREL.ZenneLor.Common.Addresses;
     using VALREREL.ZenneLor.Common.Census.OutputData.CensusRecords;
     using VALREREL.ZenneLor.Common.Core.Data.DataReaders;
@@ -193,7 +194,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Runners.Databases
                                 address = new StreetAddress();
 
 
-                                if (options.Version >= 2.95)
+                                if (options.Version >= TokenBasedAddressParserManager.ComponentParsersVersion)
                                 {
                                     AddressComponents cityComponent = AddressComponents.City;
                                     AddressComponents stateComponent = AddressComponents.State;
@@ -239,7 +240,7 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Runners.Databases
                                     other = Convert.ToString(dataReader[FIELD_NAME_OTHER]);
                                 }
 
-                                if (options.Version >= 2.95)
+                                if (options.Version >= TokenBasedAddressParserManager.ComponentParsersVersion)
                                 {
                                     AddressComponents normalizeStreetAddressComponents = AddressComponents.StreetLine | AddressComponents.SubBuilding;
                                     AddressComponents cityComponent = AddressComponents.City;

@@ -604,12 +604,12 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                     throw new Exception("Street is neither a left or right side: " + side);
                 }
 
-                // Despite the variable names, both range ends come from the requested side. For
-                // Left this is L_F_ADD to L_T_ADD, and for Right it is R_F_ADD to R_T_ADD.
-                String raddRangeString = Convert.ToString(dr[laddrLetter + "_F_ADD"]);
-                String laddRangeString = Convert.ToString(dr[laddrLetter + "_T_ADD"]);
+                // Both range ends come from the requested side. For Left this is L_F_ADD to
+                // L_T_ADD, and for Right it is R_F_ADD to R_T_ADD.
+                String fromAddRangeString = Convert.ToString(dr[laddrLetter + "_F_ADD"]);
+                String toAddRangeString = Convert.ToString(dr[laddrLetter + "_T_ADD"]);
 
-                ret.AddressRangeMajor = new AddressRange(raddRangeString, laddRangeString);
+                ret.AddressRangeMajor = new AddressRange(fromAddRangeString, toAddRangeString);
                 // This reads the raw ObjectID column, which baseSelectClause selects alongside the
                 // featurePrimaryId alias.
                 ret.StreetId = Convert.ToString(dr["ObjectID"]);

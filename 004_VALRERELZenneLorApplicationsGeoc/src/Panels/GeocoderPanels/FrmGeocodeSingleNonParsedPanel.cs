@@ -170,16 +170,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
             }
             catch (Exception ex)
             {
-                string msg = "An exception occurred during btnGeocodeOneNonParsed_Click: " + ex.Message + " " + ex.StackTrace;
-
-                if (TraceSource != null)
-                {
-                    TraceSource.TraceEvent(TraceEventType.Error, 0, msg);
-                }
-
-                MessageBox.Show(this, msg, "Geocoding Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                // The worker was not started, so nothing else will re-enable the button.
-                btnGeocodeOneNonParsed.Enabled = true;
+                ShowClickError("btnGeocodeOneNonParsed_Click", ex);
             }
         }
 
@@ -238,15 +229,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
             }
             catch (Exception ex)
             {
-                string msg = "An exception occurred during btnGoogleGeocode_Click: " + ex.Message + " " + ex.StackTrace;
-
-                if (TraceSource != null)
-                {
-                    TraceSource.TraceEvent(TraceEventType.Error, 0, msg);
-                }
-
-                MessageBox.Show(this, msg, "Geocoding Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                btnGeocodeOneNonParsed.Enabled = true;
+                ShowClickError("btnGoogleGeocode_Click", ex);
             }
         }
 
@@ -297,15 +280,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
             }
             catch (Exception ex)
             {
-                string msg = "An exception occurred during btnYahooGeocoder_Click: " + ex.Message + " " + ex.StackTrace;
-
-                if (TraceSource != null)
-                {
-                    TraceSource.TraceEvent(TraceEventType.Error, 0, msg);
-                }
-
-                MessageBox.Show(this, msg, "Geocoding Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                btnGeocodeOneNonParsed.Enabled = true;
+                ShowClickError("btnYahooGeocoder_Click", ex);
             }
 
         }
@@ -359,15 +334,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
             }
             catch (Exception ex)
             {
-                string msg = "An exception occurred during btnYahooSearchApiGeocoder_Click: " + ex.Message + " " + ex.StackTrace;
-
-                if (TraceSource != null)
-                {
-                    TraceSource.TraceEvent(TraceEventType.Error, 0, msg);
-                }
-
-                MessageBox.Show(this, msg, "Geocoding Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                btnGeocodeOneNonParsed.Enabled = true;
+                ShowClickError("btnYahooSearchApiGeocoder_Click", ex);
             }
         }
 
@@ -419,15 +386,7 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
             }
             catch (Exception ex)
             {
-                string msg = "An exception occurred during btnBingGeocode_Click: " + ex.Message + " " + ex.StackTrace;
-
-                if (TraceSource != null)
-                {
-                    TraceSource.TraceEvent(TraceEventType.Error, 0, msg);
-                }
-
-                MessageBox.Show(this, msg, "Geocoding Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                btnGeocodeOneNonParsed.Enabled = true;
+                ShowClickError("btnBingGeocode_Click", ex);
             }
         }
 
@@ -478,16 +437,25 @@ namespace VALREREL.ZenneLor.Applications.Geocoding.BatchGeocoder.Panels.Geocoder
             }
             catch (Exception ex)
             {
-                string msg = "An exception occurred during btnMapquestSearchApiGeocoder_Click: " + ex.Message + " " + ex.StackTrace;
-
-                if (TraceSource != null)
-                {
-                    TraceSource.TraceEvent(TraceEventType.Error, 0, msg);
-                }
-
-                MessageBox.Show(this, msg, "Geocoding Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                btnGeocodeOneNonParsed.Enabled = true;
+                ShowClickError("btnMapquestSearchApiGeocoder_Click", ex);
             }
+        }
+
+        /// <summary>
+        /// Traces and shows an exception of a geocode button's click. The worker was not started,
+        /// so nothing else will re-enable the button.
+        /// </summary>
+        private void ShowClickError(string handlerName, Exception ex)
+        {
+            string msg = "An exception occurred during " + handlerName + ": " + ex.Message + " " + ex.StackTrace;
+
+            if (TraceSource != null)
+            {
+                TraceSource.TraceEvent(TraceEventType.Error, 0, msg);
+            }
+
+            MessageBox.Show(this, msg, "Geocoding Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            btnGeocodeOneNonParsed.Enabled = true;
         }
 
         private void backgroundWorker1_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)

@@ -93,6 +93,23 @@ namespace VALREREL.ZenneLor.Common.Databases.Configurations
             }
         }
 
+        /// <summary>
+        /// Stores the password encrypted where it is to be remembered, and no password where it
+        /// is not. RememberPassword also decides whether a chooser fills it back in later.
+        /// </summary>
+        public void SetRememberedPassword(string password, bool shouldStorePassword)
+        {
+            if (shouldStorePassword)
+            {
+                SetEncryptedPassword(password);
+            }
+            else
+            {
+                EncryptedPassword = null;
+            }
+            RememberPassword = shouldStorePassword;
+        }
+
         
         public string GetConnectionString()
         {

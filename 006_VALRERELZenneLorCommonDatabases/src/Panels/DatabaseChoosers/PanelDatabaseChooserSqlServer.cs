@@ -409,11 +409,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                 // to file before connecting.
                 if (!CredentialIsStored(cboServer.Text, cboUserName.Text))
                 {
-                    AddCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
+                    AddCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
                 }
                 else
                 {
-                    UpdateCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
+                    UpdateCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
 
                 }
                 ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).SaveToFile();
@@ -706,8 +706,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
             databaseServerCredentials.DataProviderType = dataProviderType;
             databaseServerCredentials.DatabaseServer = server;
             databaseServerCredentials.DatabaseUserName = userName;
-            databaseServerCredentials.SetEncryptedPassword(password);
-            databaseServerCredentials.RememberPassword = shouldStorePassword;
+            databaseServerCredentials.SetRememberedPassword(password, shouldStorePassword);
 
             AddCredential(databaseServerCredentials);
         }
@@ -735,12 +734,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                         databaseServersLoginReq.DataProviderType = dataProviderType;
                         databaseServersLoginReq.DatabaseServer = server;
                         databaseServersLoginReq.DatabaseUserName = userName;
-                        if (!shouldStorePassword)
-                        {
-                            databaseServersLoginReq.EncryptedPassword = null;
-                        }
-                        databaseServersLoginReq.SetEncryptedPassword(password);
-                        databaseServersLoginReq.RememberPassword = shouldStorePassword;
+                        databaseServersLoginReq.SetRememberedPassword(password, shouldStorePassword);
                     }
                 }
             }

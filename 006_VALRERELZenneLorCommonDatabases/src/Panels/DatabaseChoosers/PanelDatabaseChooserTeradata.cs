@@ -244,12 +244,12 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                 if (!CredentialIsStored(cboServer.Text, cboUserName.Text))
                 {
 
-                    AddCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
+                    AddCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
 
                 }
                 else
                 {
-                    UpdateCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
+                    UpdateCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
                 }
 
                 ((IDatabaseChooserConfiguration)DatabaseChooserConfiguration).SaveToFile();
@@ -618,8 +618,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
             sc.DataProviderType = dataProviderType;
             sc.DatabaseServer = server;
             sc.DatabaseUserName = userName;
-            sc.SetEncryptedPassword(password);
-            sc.RememberPassword = shouldStorePassword;
+            sc.SetRememberedPassword(password, shouldStorePassword);
 
             AddCredential(sc);
         }
@@ -655,12 +654,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseChoosers
                         sc.DataProviderType = dataProviderType;
                         sc.DatabaseServer = server;
                         sc.DatabaseUserName = userName;
-                        if (!shouldStorePassword)
-                        {
-                            sc.EncryptedPassword = null;
-                        }
-                        sc.SetEncryptedPassword(password);
-                        sc.RememberPassword = shouldStorePassword;
+                        sc.SetRememberedPassword(password, shouldStorePassword);
 
                     }
                 }

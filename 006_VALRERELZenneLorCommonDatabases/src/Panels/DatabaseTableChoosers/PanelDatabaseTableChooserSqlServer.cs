@@ -253,11 +253,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
 
                 if (!CredentialIsStored(cboServer.Text, cboUserName.Text))
                 {
-                    AddCredential(this.DatabaseType, this.DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
+                    AddCredential(this.DatabaseType, this.DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
                 }
                 else
                 {
-                    UpdateCredential(this.DatabaseType, this.DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
+                    UpdateCredential(this.DatabaseType, this.DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
                 }
 
                 ((IDatabaseTableChooserConfiguration)DatabaseChooserConfiguration).SaveToFile();
@@ -620,10 +620,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
             databaseServerCredentials.DataProviderType = dataProviderType;
             databaseServerCredentials.DatabaseServer = server;
             databaseServerCredentials.DatabaseUserName = userName;
-            databaseServerCredentials.SetEncryptedPassword(password);
-            // The caller passes the password only when it is to be remembered. RememberPassword
-            // also decides whether cboUserName_SelectedIndexChanged restores it later.
-            databaseServerCredentials.RememberPassword = shouldStorePassword;
+            databaseServerCredentials.SetRememberedPassword(password, shouldStorePassword);
 
             AddCredential(databaseServerCredentials);
         }
@@ -651,12 +648,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
                         databaseServerCredentials.DataProviderType = dataProviderType;
                         databaseServerCredentials.DatabaseServer = server;
                         databaseServerCredentials.DatabaseUserName = userName;
-                        if (!shouldStorePassword)
-                        {
-                            databaseServerCredentials.EncryptedPassword = null;
-                        }
-                        databaseServerCredentials.SetEncryptedPassword(password);
-                        databaseServerCredentials.RememberPassword = shouldStorePassword;
+                        databaseServerCredentials.SetRememberedPassword(password, shouldStorePassword);
                     }
                 }
             }

@@ -298,11 +298,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
                 // is checked. Values that fail to log in are still stored.
                 if (!CredentialIsStored(cboServer.Text, cboUserName.Text))
                 {
-                    AddCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
+                    AddCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
                 }
                 else
                 {
-                    UpdateCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
+                    UpdateCredential(DatabaseType, DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
                 }
 
                 DatabaseChooserConfiguration.SaveToFile();
@@ -726,10 +726,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
             databaseServerCredentials.DataProviderType = dataProviderType;
             databaseServerCredentials.DatabaseServer = server;
             databaseServerCredentials.DatabaseUserName = userName;
-            // The password is encrypted with the configuration's key material; the caller passes
-            // it only when it is to be remembered.
-            databaseServerCredentials.SetEncryptedPassword(password);
-            databaseServerCredentials.RememberPassword = shouldStorePassword;
+            databaseServerCredentials.SetRememberedPassword(password, shouldStorePassword);
 
             AddCredential(databaseServerCredentials);
         }
@@ -762,12 +759,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.DatabaseTableChoosers
                             serverCredentials.DataProviderType = dataProviderType;
                             serverCredentials.DatabaseServer = server;
                             serverCredentials.DatabaseUserName = userName;
-                            if (!shouldStorePassword)
-                            {
-                                serverCredentials.EncryptedPassword = null;
-                            }
-                            serverCredentials.SetEncryptedPassword(password);
-                            serverCredentials.RememberPassword = shouldStorePassword;
+                            serverCredentials.SetRememberedPassword(password, shouldStorePassword);
                         }
                     }
                 }

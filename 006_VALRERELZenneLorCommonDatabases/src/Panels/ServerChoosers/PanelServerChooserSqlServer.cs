@@ -330,9 +330,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
 
 
         /// <summary>
-        /// The key material goes to the constructor because SetEncryptedPassword needs it. The
-        /// caller passes the password only when shouldStorePassword is true; RememberPassword
-        /// also decides whether it is restored on selection.
+        /// The key material goes to the constructor because SetEncryptedPassword needs it.
         /// </summary>
         private void AddCredential(DatabaseType databaseType, DataProviderType dataProviderType, string server, string userName, string password, bool shouldStorePassword)
         {
@@ -344,8 +342,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
             databaseServerCredentials.DataProviderType = dataProviderType;
             databaseServerCredentials.DatabaseServer = server;
             databaseServerCredentials.DatabaseUserName = userName;
-            databaseServerCredentials.SetEncryptedPassword(password);
-            databaseServerCredentials.RememberPassword = shouldStorePassword;
+            databaseServerCredentials.SetRememberedPassword(password, shouldStorePassword);
 
             AddCredential(databaseServerCredentials);
         }
@@ -374,12 +371,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
                         databaseServerCredentials.DataProviderType = dataProviderType;
                         databaseServerCredentials.DatabaseServer = server;
                         databaseServerCredentials.DatabaseUserName = userName;
-                        if (!shouldStorePassword)
-                        {
-                            databaseServerCredentials.EncryptedPassword = null;
-                        }
-                        databaseServerCredentials.SetEncryptedPassword(password);
-                        databaseServerCredentials.RememberPassword = shouldStorePassword;
+                        databaseServerCredentials.SetRememberedPassword(password, shouldStorePassword);
                     }
                 }
             }
@@ -427,11 +419,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
                 SetSelectedServer();
                 if (!CredentialIsStored(this.cboServer.Text, this.cboUserName.Text))
                 {
-                    AddCredential(DatabaseType, DataProviderType, this.cboServer.Text, this.cboUserName.Text, this.chkRememberPassword.Checked ? this.txtPassword.Text : "", this.chkRememberPassword.Checked);
+                    AddCredential(DatabaseType, DataProviderType, this.cboServer.Text, this.cboUserName.Text, this.txtPassword.Text, this.chkRememberPassword.Checked);
                 }
                 else
                 {
-                    UpdateCredential(DatabaseType, DataProviderType, this.cboServer.Text, this.cboUserName.Text, this.chkRememberPassword.Checked ? this.txtPassword.Text : "", this.chkRememberPassword.Checked);
+                    UpdateCredential(DatabaseType, DataProviderType, this.cboServer.Text, this.cboUserName.Text, this.txtPassword.Text, this.chkRememberPassword.Checked);
                 }
 
                 ((IServerChooserConfiguration)ServerChooserConfiguration).SaveToFile();

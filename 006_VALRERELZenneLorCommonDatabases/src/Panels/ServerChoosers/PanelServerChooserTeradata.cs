@@ -361,8 +361,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
         }
 
         /// <summary>
-        /// The caller passes the password only when shouldStorePassword is true. RememberPassword
-        /// also decides whether it is filled back in when the user is selected.
+        /// RememberPassword also decides whether the password is filled back in when the user
+        /// is selected.
         /// </summary>
         private void AddCredential(DatabaseType databaseType, DataProviderType dataProviderType, string server, string userName, string password, bool shouldStorePassword)
         {
@@ -371,8 +371,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
             databaseServerCredentials.DataProviderType = dataProviderType;
             databaseServerCredentials.DatabaseServer = server;
             databaseServerCredentials.DatabaseUserName = userName;
-            databaseServerCredentials.SetEncryptedPassword(password);
-            databaseServerCredentials.RememberPassword = shouldStorePassword;
+            databaseServerCredentials.SetRememberedPassword(password, shouldStorePassword);
 
             AddCredential(databaseServerCredentials);
         }
@@ -404,12 +403,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
                         databaseServerCredentials.DataProviderType = dataProviderType;
                         databaseServerCredentials.DatabaseServer = server;
                         databaseServerCredentials.DatabaseUserName = userName;
-                        if (!shouldStorePassword)
-                        {
-                            databaseServerCredentials.EncryptedPassword = null;
-                        }
-                        databaseServerCredentials.SetEncryptedPassword(password);
-                        databaseServerCredentials.RememberPassword = shouldStorePassword;
+                        databaseServerCredentials.SetRememberedPassword(password, shouldStorePassword);
                     }
                 }
             }
@@ -464,11 +458,11 @@ namespace VALREREL.ZenneLor.Common.Databases.Panels.ServerChoosers
                 SetSelectedServer();
                 if (!(CredentialIsStored(cboServer.Text, cboUserName.Text)))
                 {
-                    AddCredential(this.DatabaseType, this.DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
+                    AddCredential(this.DatabaseType, this.DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
                 }
                 else
                 {
-                    UpdateCredential(this.DatabaseType, this.DataProviderType, cboServer.Text, cboUserName.Text, chkRememberPassword.Checked ? txtPassword.Text : "", chkRememberPassword.Checked);
+                    UpdateCredential(this.DatabaseType, this.DataProviderType, cboServer.Text, cboUserName.Text, txtPassword.Text, chkRememberPassword.Checked);
                 }
 
                 ((IServerChooserConfiguration)ServerChooserConfiguration).SaveToFile();

@@ -83,5 +83,29 @@ namespace VALREREL.ZenneLor.Tests.Common
 
             Assert.Equal(new[] { " INSERT INTO [people] (id,name) VALUES (@id,@name)", " INSERT INTO [people] (id,name) VALUES (@id,@name)" }, statements);
         }
+
+        [Fact]
+        public void OdbcBulkCopyWritesAgainAfterAWriteThatClosedItsOpenConnection()
+        {
+            int inserts = 0;
+            IDbConnection open = new Fake<IDbConnection>((member, args) => member == "get_State" ? (object)ConnectionState.Open : null).Instance;
+            OdbcBulkCopy copy = new OdbcBulkCopy(DatabaseType.SqlServer, new OdbcConnection("Driver={SQL Server};Server=srv"));
+            copy.QueryManager = new Fake<IQueryManager>((member, args) =>
+            {
+                if (member == "ExecuteNonQuery")
+                {
+                    inserts++;
+                    return 1;
+                }
+                return member == "get_Connection" ? open : null;
+            }).Instance;
+            copy.DestinationTableName = "people";
+
+            copy.WriteToServer(People());
+            copy.WriteToServer(People().CreateDataReader());
+            copy.WriteToServer(People());
+
+            Assert.Equal(6, inserts);
+        }
     }
 }

@@ -127,8 +127,6 @@ namespace VALREREL.ZenneLor.Common.Core.Databases.OleDb
 					if (QueryManager.Connection.State != ConnectionState.Closed)
 					{
 						QueryManager.Close();
-						QueryManager.Dispose();
-						QueryManager = null;
 					}
 				}
 				// The original exception is kept as InnerException.
@@ -136,15 +134,13 @@ namespace VALREREL.ZenneLor.Common.Core.Databases.OleDb
 			}
 			finally
 			{
-				// The catch block sets QueryManager to null after closing it, so this block does
-				// not close or dispose it a second time.
+				// The query manager is only closed, not disposed, so a later write opens it again;
+				// Close and Dispose of this bulk copy release it.
 				if (QueryManager != null)
 				{
 					if (QueryManager.Connection.State != ConnectionState.Closed)
 					{
 						QueryManager.Close();
-						QueryManager.Dispose();
-						QueryManager = null;
 					}
 				}
 			}
@@ -226,8 +222,6 @@ namespace VALREREL.ZenneLor.Common.Core.Databases.OleDb
 					if (QueryManager.Connection.State != ConnectionState.Closed)
 					{
 						QueryManager.Close();
-						QueryManager.Dispose();
-						QueryManager = null;
 					}
 				}
 				throw new Exception("An exception occurred in WriteToServer: " + exc.Message, exc);
@@ -239,8 +233,6 @@ namespace VALREREL.ZenneLor.Common.Core.Databases.OleDb
 					if (QueryManager.Connection.State != ConnectionState.Closed)
 					{
 						QueryManager.Close();
-						QueryManager.Dispose();
-						QueryManager = null;
 					}
 				}
 			}

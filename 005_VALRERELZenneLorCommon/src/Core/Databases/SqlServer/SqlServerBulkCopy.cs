@@ -120,8 +120,8 @@ namespace VALREREL.ZenneLor.Common.Core.Databases.SqlServer
             try
             {
                 Connection.Open();
-                // Each write reapplies the settings and adds another SqlRowsCopied handler. After
-                // three writes, every notification is raised three times.
+                // Each write reapplies the settings; the SqlRowsCopied handler is taken off before
+                // it is added, so each notification is raised once however many writes ran.
                 InitSqlBulkCopy();
                 SqlBulkCopy.WriteToServer(rows);
             }
@@ -207,6 +207,7 @@ namespace VALREREL.ZenneLor.Common.Core.Databases.SqlServer
             SqlBulkCopy.DestinationTableName = "[dbo]." + DatabaseUtils.AsDbTableName(DestinationTableName, true, false);
             // NotifyAfter of 0 disables the SqlRowsCopied event in SqlBulkCopy.
             SqlBulkCopy.NotifyAfter = NotifyAfter;
+            SqlBulkCopy.SqlRowsCopied -= new SqlRowsCopiedEventHandler(sqlBulkCopy_SqlRowsCopied);
             SqlBulkCopy.SqlRowsCopied += new SqlRowsCopiedEventHandler(sqlBulkCopy_SqlRowsCopied);
         }
 

@@ -6,6 +6,7 @@ using System.IO;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Core.Databases.Odbc;
 using VALREREL.ZenneLor.Common.Core.Databases.Text;
+using VALREREL.ZenneLor.Common.Databases.Text;
 using VALREREL.ZenneLor.Common.Databases.QueryManagers;
 using Xunit;
 
@@ -58,6 +59,17 @@ namespace VALREREL.ZenneLor.Tests.Common
             copy.WriteToServer(table, DataRowState.Added);
 
             Assert.Equal(new[] { "\"id\",\"name\"", "3,\"Cy\"" }, File.ReadAllLines(copy.DestinationFilePath));
+        }
+
+        [Fact]
+        public void TextUtilsDoublesTheQuoteInsideAQuotedCell()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("id", typeof(int));
+            table.Columns.Add("name", typeof(string));
+            table.Rows.Add(1, "O'Neil, Pat");
+
+            Assert.Equal("id,name" + Environment.NewLine + "1,'O''Neil, Pat'" + Environment.NewLine, TextUtils.GetCSVFromDataTable(table));
         }
 
         [Fact]

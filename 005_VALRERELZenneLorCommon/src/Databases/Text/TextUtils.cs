@@ -20,8 +20,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Text
                 for (int i = 0; i < elements.Length; i++)
                 {
                     elements[i] = data.Columns[i].ColumnName;
-                    // Only string and DateTime columns get single quotes. Quote characters or
-                    // commas inside a value are not escaped.
+                    // Only string and DateTime columns get single quotes. A single quote inside a
+                    // value is doubled, so its commas and line breaks stay within the quotes.
                     quoteElements[i] = data.Columns[i].DataType.Equals(typeof(string)) || data.Columns[i].DataType.Equals(typeof(DateTime));
                 }
                 result = String.Join(",", elements) + System.Environment.NewLine;
@@ -34,7 +34,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Text
                         {
                             // DBNull turns into an empty value, so a null text cell is written as
                             // ''.
-                            elements[i] = "'" + data.Rows[k].ItemArray[i].ToString() + "'";
+                            elements[i] = "'" + data.Rows[k].ItemArray[i].ToString().Replace("'", "''") + "'";
                         }
                         else
                         {

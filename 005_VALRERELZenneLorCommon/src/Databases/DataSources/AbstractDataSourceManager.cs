@@ -20,7 +20,7 @@ namespace VALREREL.ZenneLor.Common.Databases.DataSources
         public abstract void CreateDatabase(DatabaseType databaseType, string databaseName);
         public abstract bool Validate(DatabaseType databaseType, string databaseName);
 
-        public string PathToDatabaseDLLs { get; set; }
+        public string PathToDatabaseDLLs { get; set; } = System.AppDomain.CurrentDomain.BaseDirectory;
 
         public string DefaultDatabase
         {
@@ -82,8 +82,8 @@ namespace VALREREL.ZenneLor.Common.Databases.DataSources
 
         }
         /// <summary>
-        /// This is the only constructor that sets PathToDatabaseDLLs; the others leave it null, and
-        /// GetSchemaManager passes that null on to both factories.
+        /// This is the only constructor that sets PathToDatabaseDLLs; the others leave it at the
+        /// application's base folder, as DataSourceManagerFactory does when given no folder.
         /// </summary>
         public AbstractDataSourceManager(string pathToDatabaseDLLs, DataProviderType providerType, string location, string defaultDatabase, string userName, string password, string[] parameters)
         {

@@ -33,8 +33,8 @@ namespace VALREREL.ZenneLor.Common.Databases.Odbc
         }
 
         /// <summary>
-        /// PathToDatabaseDLLs is set only by this constructor. Access or MySQL calls made through
-        /// the other constructors have no folder to load the handler from.
+        /// PathToDatabaseDLLs is set only by this constructor. The other constructors load the
+        /// Access or MySQL handler from the application's base folder.
         /// </summary>
         public OdbcDataSourceManager(string pathToDatbaseDLLs, string location, string defualtDatabase, string userName, string password, string[] parameters)
         {

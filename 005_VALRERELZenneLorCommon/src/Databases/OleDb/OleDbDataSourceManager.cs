@@ -26,8 +26,8 @@ namespace VALREREL.ZenneLor.Common.Databases.OleDb
         }
 
         /// <summary>
-        /// PathToDatabaseDLLs stays unset here, so this instance can serve only the SqlServer case.
-        /// Path.Combine throws on a null path.
+        /// PathToDatabaseDLLs stays at the application's base folder here, so the Access and MySql
+        /// assemblies are loaded from there.
         /// </summary>
         public OleDbDataSourceManager(string location, string defualtDatabase, string userName, string password, string[] parameters)
         {
@@ -40,8 +40,8 @@ namespace VALREREL.ZenneLor.Common.Databases.OleDb
         }
 
         /// <summary>
-        /// Use this overload when Access or MySql databases are needed, since their assemblies are
-        /// resolved under pathToDatabaseDLLs.
+        /// Use this overload when the Access or MySql assemblies sit in another folder, since they
+        /// are resolved under pathToDatabaseDLLs.
         /// </summary>
         public OleDbDataSourceManager(string pathToDatabaseDLLs, string location, string defualtDatabase, string userName, string password, string[] parameters)
         {

@@ -64,6 +64,19 @@ namespace VALREREL.ZenneLor.Tests.Common
             }
         }
 
+        /// <summary>
+        /// Against the MariaDB that .ci/mariadb-start runs on 127.0.0.1:33061.
+        /// </summary>
+        [Fact]
+        public void ATransactionComesOnAnOpenConnection()
+        {
+            IDbTransaction transaction = QueryManagerFactory.GetTransaction(DataProviderType.MySql, ConnectionStringManagerFactory.GetConnectionString(AppDomain.CurrentDomain.BaseDirectory, DatabaseType.MySql, "127.0.0.1:33061", null, "zenne", "zenne", null, DataProviderType.MySql));
+
+            Assert.Equal(ConnectionState.Open, transaction.Connection.State);
+            transaction.Rollback();
+            transaction.Connection.Close();
+        }
+
         [Fact]
         public void TheParametersOfAFailedCallCanGoOnTheNext()
         {

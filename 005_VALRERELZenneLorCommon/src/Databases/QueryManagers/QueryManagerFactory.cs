@@ -97,9 +97,11 @@ namespace VALREREL.ZenneLor.Common.Databases.QueryManagers
 			}
 		}
 
-		public static IDbTransaction GetTransaction(DataProviderType providerType)
+		public static IDbTransaction GetTransaction(DataProviderType providerType, string connectionString)
 		{
 			IDbConnection conn = GetConnection(providerType);
+			conn.ConnectionString = connectionString;
+			conn.Open();
 			return conn.BeginTransaction();
 		}
 

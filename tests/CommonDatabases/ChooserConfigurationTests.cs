@@ -44,6 +44,20 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
         }
 
         [Fact]
+        public void StoredCredentialsConnectionStringCarriesTheEncryptedPassword()
+        {
+            DatabaseServerCredentials credentials = new DatabaseServerCredentials("a key");
+            credentials.DatabaseType = DatabaseType.SqlServer;
+            credentials.DataProviderType = DataProviderType.SqlServer;
+            credentials.DatabaseServer = "srv";
+            credentials.DatabaseName = "geo";
+            credentials.DatabaseUserName = "user";
+            credentials.SetEncryptedPassword("s3cret!");
+
+            Assert.Contains("pwd=s3cret!", credentials.GetConnectionString());
+        }
+
+        [Fact]
         public void MissingFileGivesDefaultsOrThrows()
         {
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");

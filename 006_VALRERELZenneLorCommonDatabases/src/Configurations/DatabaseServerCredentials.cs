@@ -113,7 +113,7 @@ namespace VALREREL.ZenneLor.Common.Databases.Configurations
         
         public string GetConnectionString()
         {
-            IConnectionStringManager csm = ConnectionStringManagerFactory.GetConnectionStringManager(DatabaseType, DatabaseServer, DatabaseName, DatabaseUserName, DatabasePassword, null);
+            IConnectionStringManager csm = ConnectionStringManagerFactory.GetConnectionStringManager(DatabaseType, DatabaseServer, DatabaseName, DatabaseUserName, GetDecryptedPassword(), null);
 
             return csm.GetConnectionString(DataProviderType);
         }

@@ -53,6 +53,15 @@ namespace VALREREL.ZenneLor.Tests.AddressProcessing
         }
 
         [Fact]
+        public void NonDirectionalStreetNameParserClearsTheFlagsOfARuralRouteNotAtTheStart()
+        {
+            StreetAddress a = new AddressParser_PreNamePostSuffix_NonDirectional().Parse("Main St RR 2 Box 5");
+
+            Assert.False(a.HasRuralRoute || a.HasRuralRouteBox);
+            Assert.True(new AddressParser_PreNamePostSuffix_NonDirectional().Parse("RR 2 Box 5").HasRuralRouteBox);
+        }
+
+        [Fact]
         public void CityStateAndZipParsersStandardizeTheirPart()
         {
             IAddressParser city = new AddressParser_City(), state = new AddressParser_State(), zip = new AddressParser_ZIP();

@@ -483,7 +483,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                             }
                             else
                             {
-                                add.HasPostOfficeBox = false;
+                                add.HasRuralRoute = false;
+                                add.HasRuralRouteBox = false;
                                 add.RuralRouteType = "";
                                 add.RuralRouteNumber = "";
                                 add.RuralRouteBoxType = "";
@@ -495,7 +496,8 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Parsing.AddressParsers.Implem
                         }
                         else
                         {
-                            add.HasPostOfficeBox = false;
+                            add.HasRuralRoute = false;
+                            add.HasRuralRouteBox = false;
                             add.RuralRouteType = "";
                             add.RuralRouteNumber = "";
                             add.RuralRouteBoxType = "";

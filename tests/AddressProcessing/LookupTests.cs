@@ -80,6 +80,15 @@ namespace VALREREL.ZenneLor.Tests.AddressProcessing
         }
 
         [Fact]
+        public void ASecondaryUnitTakesOnlyItsNumberFromTheLine()
+        {
+            Assert.Equal("4", new SecondaryStreetAddress("123 MAIN ST APT 4").SecondaryAddressUnit.SecondaryAddressUnitNumber.Value);
+            Assert.Equal("12", new SecondaryAddressUnit("123 MAIN ST #12").SecondaryAddressUnitNumber.Value);
+            Assert.Equal("100", new SecondaryAddressUnit("STE 100").SecondaryAddressUnitNumber.Value);
+            Assert.Null(new SecondaryAddressUnit("123 MAIN ST REAR").SecondaryAddressUnitNumber.Value);
+        }
+
+        [Fact]
         public void NumberWordsAndNumeralsConvertBothWays()
         {
             Assert.Equal("21ST", NumberUtils.WordsToNumericAbbreviation("TWENTY FIRST"));

@@ -27,13 +27,21 @@ namespace VALREREL.ZenneLor.AddressProcessing.Core.Standardizing.StandardizedAdd
         }
 
         /// <summary>
-        /// The whole line goes to both parsers, each of which picks out its own part; the
-        /// designator is set before the number.
+        /// The designator is picked out of the whole line; the number is the rest of a "#12" word
+        /// or the word after the designator in the line's secondary part, and null when there is
+        /// no designator or no word after it.
         /// </summary>
         public SecondaryAddressUnit(string completeAddressLine)
         {
             SecondaryAddressUnitDesignator = SecondaryAddressUnitDesignatorUtils.createSecondaryAddressUnitDesignator(completeAddressLine);
-            SecondaryAddressUnitNumber = new SecondaryAddressUnitNumber(completeAddressLine);
+            string[] parts = SecondaryAddressUnitDesignatorUtils.splitPrimaryAndSecondayAddress(completeAddressLine);
+            string[] unitWords = parts[parts.Length - 1].Split(' ');
+            string number = null;
+            if (SecondaryAddressUnitDesignator != null)
+            {
+                number = unitWords[0].Length > 1 && unitWords[0].StartsWith("#") ? unitWords[0].Substring(1) : (unitWords.Length > 1 ? unitWords[1] : null);
+            }
+            SecondaryAddressUnitNumber = new SecondaryAddressUnitNumber(number);
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Microsoft.SqlServer.Types;
 using VALREREL.ZenneLor.Common.Addresses;
+using VALREREL.ZenneLor.Common.Census;
 using VALREREL.ZenneLor.Common.Core.Databases;
 using VALREREL.ZenneLor.Common.Core.Geocoders.FeatureMatching;
 using VALREREL.ZenneLor.Common.GeographicFeatures.Streets;
@@ -235,6 +236,21 @@ namespace VALREREL.ZenneLor.Tests.GeocodingCore
 
                 AssertExactAlongTheSegment(source, result);
             }
+        }
+
+        [Fact]
+        public void RangeOrderQueriesKeepAscendingRangesForFromLessThanTo()
+        {
+            ParameterSet parameters = Parameters("150", "MAIN");
+            ReferenceSourceQuery[] ascending = {
+                new TigerLines2010(DataProviderType.SqlServer, DatabaseType.SqlServer, ConnectionString).BuildExactSoundexQueryByPlaceAndAddressRangeOrder(parameters, "Left", PlaceTypes.Zip, StreetNumberRangeOrderType.FromLessThanTo),
+                new TigerLines2008AsTables(DataProviderType.SqlServer, DatabaseType.SqlServer, ConnectionString).BuildExactSoundexQueryByPlaceAndAddressRangeOrder(parameters, "Left", PlaceTypes.Zip, StreetNumberRangeOrderType.ToFrom),
+                new Navteq2008(DataProviderType.SqlServer, DatabaseType.SqlServer, ConnectionString).BuildExactSoundexQueryByPlaceAndAddressRangeOrder(parameters, "Left", PlaceTypes.Zip, StreetNumberRangeOrderType.Ascending),
+                new Navteq2012(DataProviderType.SqlServer, DatabaseType.SqlServer, ConnectionString).BuildExactSoundexQueryByPlaceAndAddressRangeOrder(parameters, "Left", PlaceTypes.Zip, StreetNumberRangeOrderType.High) };
+            // A 100 to 198 segment holds 150 when from <= 150 <= to.
+            Assert.All(ascending, q => Assert.Contains("fromHn_Number <= 150 and toHn_Number >= 150", q.Sql));
+            Assert.Contains("fromHn_Number >= 150 and toHn_Number <= 150", new TigerLines2010(DataProviderType.SqlServer, DatabaseType.SqlServer, ConnectionString)
+                .BuildExactSoundexQueryByPlaceAndAddressRangeOrder(parameters, "Left", PlaceTypes.Zip, StreetNumberRangeOrderType.FromGreaterThanTo).Sql);
         }
 
         [Fact]

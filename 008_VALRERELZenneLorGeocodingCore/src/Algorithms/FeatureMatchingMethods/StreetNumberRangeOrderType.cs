@@ -8,13 +8,13 @@ namespace VALREREL.ZenneLor.Geocoding.Core.Algorithms.FeatureMatchingMethods
     public enum StreetNumberRangeOrderType
     {
         FromTo,
-        Ascending = FromTo,
+        Descending = FromTo,
         Low = FromTo,
-        FromLessThanTo = FromTo,
+        FromGreaterThanTo = FromTo,
 
         ToFrom,
-        Descending = ToFrom,
+        Ascending = ToFrom,
         High = ToFrom,
-        FromGreaterThanTo = ToFrom,
+        FromLessThanTo = ToFrom,
     }
 }

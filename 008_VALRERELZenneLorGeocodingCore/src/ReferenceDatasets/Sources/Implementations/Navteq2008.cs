@@ -1178,8 +1178,8 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
         }
 
         /// <summary>
-        /// Same as the by-place query, but only one range direction is tested. Ascending keeps rows
-        /// with from &gt;= n and to &lt;= n, and Descending the reverse, so a caller wanting both
+        /// Same as the by-place query, but only one range direction is tested. Descending keeps rows
+        /// with from &gt;= n and to &lt;= n, and Ascending the reverse, so a caller wanting both
         /// must run both.
         /// </summary>
         public ReferenceSourceQuery BuildExactSoundexQueryByPlaceAndAddressRangeOrder(ParameterSet parameterSet, string side, PlaceTypes placeType, StreetNumberRangeOrderType streetNumberRangeType)
@@ -1265,10 +1265,10 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 // incomplete.
                 switch (streetNumberRangeType)
                 {
-                    case StreetNumberRangeOrderType.Ascending:
+                    case StreetNumberRangeOrderType.Descending:
                         where += "\t\t\t fromHn_Number >= " + a.NumberInt + " and toHn_Number <= " + a.NumberInt + "  ";
                         break;
-                    case StreetNumberRangeOrderType.Descending:
+                    case StreetNumberRangeOrderType.Ascending:
                         where += "\t\t\t fromHn_Number <= " + a.NumberInt + " and toHn_Number >= " + a.NumberInt + "  ";
                         break;
                 }

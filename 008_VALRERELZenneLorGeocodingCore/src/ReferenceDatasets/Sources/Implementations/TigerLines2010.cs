@@ -1643,12 +1643,12 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
 
                 switch (streetNumberRangeType)
                 {
-                    // For FromLessThanTo this test keeps rows where from >= number >= to. For 150
+                    // For FromGreaterThanTo this test keeps rows where from >= number >= to. For 150
                     // it matches a range of 198 to 100, not 100 to 198.
-                    case StreetNumberRangeOrderType.FromLessThanTo:
+                    case StreetNumberRangeOrderType.FromGreaterThanTo:
                         where += "\t\t\t fromHn_Number >= " + address.NumberInt + " and toHn_Number <= " + address.NumberInt + "  ";
                         break;
-                    case StreetNumberRangeOrderType.FromGreaterThanTo:
+                    case StreetNumberRangeOrderType.FromLessThanTo:
                         where += "\t\t\t fromHn_Number <= " + address.NumberInt + " and toHn_Number >= " + address.NumberInt + "  ";
                         break;
                 }

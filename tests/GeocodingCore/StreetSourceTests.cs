@@ -180,7 +180,7 @@ namespace VALREREL.ZenneLor.Tests.GeocodingCore
         }
 
         [Fact]
-        public void TigerLines2005QueriesItsStateTableAndReadsTheSideWithNumbers()
+        public void TigerLines2005QueriesItsStateTableAndReadsTheSideWithTheNumbersParity()
         {
             TigerLines2005 source = new TigerLines2005(DataProviderType.SqlServer, DatabaseType.SqlServer, ConnectionString);
             ParameterSet parameters = Parameters("123", "MAIN");
@@ -194,10 +194,10 @@ namespace VALREREL.ZenneLor.Tests.GeocodingCore
             // A numbered street is also searched by its name in words, soundexed once.
             Assert.Equal("F130", source.BuildExactSoundexQueries(Parameters("123", "5TH"))[1].SqlCommand.Parameters["param9"].Value);
 
-            // Coordinates in millionths of a degree; only the left side has a range.
+            // Coordinates in millionths of a degree; the left side has the odd range of 123, the right an even one.
             ReferenceSourceQueryResult result = Read(source, parameters, queries[0], Rows(queries[0].Sql, new object[] {
                 "featurePrimaryId", "3001", "tlid", "3001", "frlat", 34020000, "frlong", -118300000, "tolat", 34020000, "tolong", -118290000,
-                "fraddl", "101", "toaddl", "199", "zipl", "90089", "fename", "MAIN", "fetype", "ST", "cfcc", "A41",
+                "fraddl", "101", "toaddl", "199", "zipl", "90089", "fraddr", "100", "toaddr", "198", "zipr", "90007", "fename", "MAIN", "fetype", "ST", "cfcc", "A41",
                 "PLACELNAME", "LOS ANGELES city", "TRACTL", "207400" }));
 
             AssertExactAlongTheSegment(source, result);

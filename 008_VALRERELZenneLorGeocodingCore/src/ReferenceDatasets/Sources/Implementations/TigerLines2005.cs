@@ -365,9 +365,10 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 referenceFeatureGeometry.NumberOfLanes = 1;
             }
 
-            // The left side is used only when both ends of its range parse as integers. Ranges
+            // The left side is used only when both ends of its range parse as integers and its
+            // from number has the parity of the input's number, as the left query asks. Ranges
             // such as hyphenated numbers leave the side unset.
-            if (StringUtils.StringIsInt(referenceFeatureGeometry.FromAddressHouseNumberMajorLeftStr) && StringUtils.StringIsInt(referenceFeatureGeometry.ToAddressHouseNumberMajorLeftStr))
+            if (StringUtils.StringIsInt(referenceFeatureGeometry.FromAddressHouseNumberMajorLeftStr) && StringUtils.StringIsInt(referenceFeatureGeometry.ToAddressHouseNumberMajorLeftStr) && StringUtils.ToInt(referenceFeatureGeometry.FromAddressHouseNumberMajorLeftStr) % 2 == validateableAddress.NumberInt % 2)
             {
                 int l1 = StringUtils.ToInt(referenceFeatureGeometry.ToAddressHouseNumberMajorLeftStr);
                 int rem = l1 % 2;
@@ -385,9 +386,10 @@ namespace VALREREL.ZenneLor.Geocoding.Core.ReferenceDatasets.Sources.Implementat
                 referenceFeatureGeometry.County = string.IsNullOrEmpty(referenceFeatureGeometry.FIPSCountyLeft.Name) ? "" : referenceFeatureGeometry.FIPSCountyLeft.Name;
 
             }
-            // This block runs after the left one. When both sides have integer ranges, the right
-            // side's side, range, ZIP and place values are the ones kept.
-            if (StringUtils.StringIsInt(referenceFeatureGeometry.FromAddressHouseNumberMajorRightStr) && StringUtils.StringIsInt(referenceFeatureGeometry.ToAddressHouseNumberMajorRightStr))
+            // This block runs after the left one, under the same parity test as the right query.
+            // When both sides have integer ranges of the input's parity, the right side's side,
+            // range, ZIP and place values are the ones kept.
+            if (StringUtils.StringIsInt(referenceFeatureGeometry.FromAddressHouseNumberMajorRightStr) && StringUtils.StringIsInt(referenceFeatureGeometry.ToAddressHouseNumberMajorRightStr) && StringUtils.ToInt(referenceFeatureGeometry.FromAddressHouseNumberMajorRightStr) % 2 == validateableAddress.NumberInt % 2)
             {
                 int r1 = StringUtils.ToInt(referenceFeatureGeometry.ToAddressHouseNumberMajorRightStr);
                 int rem = r1 % 2;

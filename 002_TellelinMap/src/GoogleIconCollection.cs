@@ -66,15 +66,15 @@ namespace Tellelin.Map
                 {
                     this.lstIcons.Add(Icon);
                     this.boolStateChanged = true;
+                    if (this.IconAdded != null)
+                    {
+                        this.IconAdded(Icon);
+                    }
                 }
                 else
                 {
                     this.Remove(Icon.ID);
                     this.Add(Icon);
-                    if (this.IconAdded != null)
-                    {
-                        this.IconAdded(Icon);
-                    }
                 }
             }
             else

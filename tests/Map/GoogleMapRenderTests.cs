@@ -134,6 +134,19 @@ namespace VALREREL.ZenneLor.Tests.Map
             Assert.Equal("after", ((MapHolder)holderXml.Deserialize(new System.IO.StringReader(written.ToString()))).After);
         }
 
+        [Fact]
+        public void IconAddedIsRaisedOnceForANewIconAndOnceForAReplacedOne()
+        {
+            GoogleIconCollection icons = new GoogleIconCollection();
+            List<string> added = new List<string>();
+            icons.IconAdded += delegate(GoogleIcon icon) { added.Add(icon.ID); };
+
+            icons.Add(new GoogleIcon { ID = "pin", Image = "pin.png" });
+            icons.Add(new GoogleIcon { ID = "pin", Image = "other.png" });
+
+            Assert.Equal(new[] { "pin", "pin" }, added.ToArray());
+        }
+
         private static T RoundTrip<T>(T value)
         {
             return (T)Tellelin.Map.Accessories.MapUtils.DeSerialize(Tellelin.Map.Accessories.MapUtils.Serialize(value, typeof(T)), typeof(T));

@@ -1265,7 +1265,7 @@ namespace Tellelin.Map
                 writer.WriteEndElement();
 
             }
-            if (intBorWidth != 3)
+            if (intBorWidth != 0)
             {
                 writer.WriteStartElement("BorderWidth");
                 writer.WriteValue(intBorWidth);

@@ -135,6 +135,16 @@ namespace VALREREL.ZenneLor.Tests.Map
         }
 
         [Fact]
+        public void SettingsAtOtherThanTheirDefaultsComeBackFromTheirXml()
+        {
+            GooglePolygon shape = new GooglePolygon("g", new List<GoogleLatLng> { new GoogleLatLng(0, 0), new GoogleLatLng(0, 1), new GoogleLatLng(1, 1) });
+            shape.BorderWidth = 3;
+
+            Assert.Equal(3, RoundTrip(shape).BorderWidth);
+            Assert.Equal(0, RoundTrip(new GooglePolygon("g")).BorderWidth);
+        }
+
+        [Fact]
         public void IconAddedIsRaisedOnceForANewIconAndOnceForAReplacedOne()
         {
             GoogleIconCollection icons = new GoogleIconCollection();

@@ -450,7 +450,7 @@ namespace Tellelin.Map
                 if (reader.IsStartElement())
                 {
                     // Nested elements, such as the contents of a serialized map type, are skipped
-                    // one node at a time. The map type is never read back into the map field.
+                    // one node at a time. The map type itself is read back by its Type attribute.
                     if (reader.Depth == 1)
                     {
                         if (!reader.IsEmptyElement)
@@ -491,6 +491,13 @@ namespace Tellelin.Map
                                     boolNoClose = reader.ReadElementContentAsBoolean();
                                     break;
                                 default:
+                                    // The map type is written under its own class's element
+                                    // name, with a Type attribute naming that class.
+                                    Type type = string.IsNullOrEmpty(reader["Type"]) ? null : Type.GetType(reader["Type"]);
+                                    if (type != null && typeof(GoogleMapType).IsAssignableFrom(type))
+                                    {
+                                        map = (GoogleMapType)new XmlSerializer(type).Deserialize(reader.ReadSubtree());
+                                    }
                                     // Unknown elements are stepped into, not skipped as a whole.
                                     // Their children sit deeper than depth 1, so they are passed
                                     // over without being read.

@@ -142,6 +142,9 @@ namespace VALREREL.ZenneLor.Tests.Map
 
             Assert.Equal(3, RoundTrip(shape).BorderWidth);
             Assert.Equal(0, RoundTrip(new GooglePolygon("g")).BorderWidth);
+            GoogleInfoWindowOptions options = RoundTrip(new GoogleInfoWindowOptions(new GoogleSatelliteMap(), 5));
+            Assert.IsType<GoogleSatelliteMap>(options.MapType);
+            Assert.Equal(5, options.ZoomLevel);
         }
 
         [Fact]

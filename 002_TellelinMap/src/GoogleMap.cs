@@ -1955,7 +1955,7 @@ namespace Tellelin.Map
 
 			if (AjaxScriptLoading)
 			{
-				b.AppendFormat("function {0}loadMaps() {{ google.load(\"maps\", \"{1}\", {{ \"callback\" : {0}RenderMap }}); }}", this.ClientID, GetCodeVersion());
+				b.AppendFormat("function {0}loadMaps() {{ google.load(\"maps\", \"2{1}\", {{ \"callback\" : {0}RenderMap }}); }}", this.ClientID, GetCodeVersion());
 			}
 
 			b.AppendFormat("var boolShowLoading = {0}; ", this.Options.ShowLoaderImage.ToString().ToLowerInvariant());

@@ -12,7 +12,7 @@
         if (window.GMap2) { if (opts && opts.callback) opts.callback(); return; }
         var script = document.createElement("script");
         script.type = "text/javascript";
-        script.src = base + "/maps?file=api&v=2" + (version ? "." + version : "");
+        script.src = base + "/maps?file=api&v=" + version;
         script.onload = function () { if (opts && opts.callback) opts.callback(); };
         document.getElementsByTagName("head")[0].appendChild(script);
     };

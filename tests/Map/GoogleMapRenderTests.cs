@@ -52,6 +52,21 @@ namespace VALREREL.ZenneLor.Tests.Map
         }
 
         [Fact]
+        public void AjaxLoadingAsksTheLoaderForVersion2()
+        {
+            GoogleMap map = new GoogleMap("key");
+            map.ID = "map";
+            GoogleMap current = new GoogleMap("key");
+            current.ID = "current";
+            current.Options.Version = CodeVersion.Current;
+
+            string html = new MapPage(map, current).Get();
+
+            Assert.Contains("function maploadMaps() { google.load(\"maps\", \"2\", { \"callback\" : mapRenderMap }); }", html);
+            Assert.Contains("function currentloadMaps() { google.load(\"maps\", \"2.x\", { \"callback\" : currentRenderMap }); }", html);
+        }
+
+        [Fact]
         public void CustomMapTypeRendersItsTileLayersAndCopyrights()
         {
             GoogleMap map = new GoogleMap("key");

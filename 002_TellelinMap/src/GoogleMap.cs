@@ -1802,7 +1802,7 @@ namespace Tellelin.Map
 			{
 				var str_scriptPageHandler = string.Format("http://www.google.com/jsapi?key={1}&callback={0}loadMaps",
 					this.ClientID, this.GoogleKey);
-				Page.ClientScript.RegisterStartupScript(typeof(GoogleMap), "Rendering", string.Format("setTimeout('tellelin.map.initLoader(\"{2}\")', {1}); ",
+				Page.ClientScript.RegisterStartupScript(typeof(GoogleMap), this.ClientID + "Rendering", string.Format("setTimeout('tellelin.map.initLoader(\"{2}\")', {1}); ",
 					this.ClientID, this.RenderDelay.ToString(), str_scriptPageHandler), true);
 			}
 			else

@@ -52,7 +52,7 @@ namespace VALREREL.ZenneLor.Tests.Map
         }
 
         [Fact]
-        public void AjaxLoadingAsksTheLoaderForVersion2()
+        public void AjaxLoadingStartsTheLoaderForEveryMapAndAsksForVersion2()
         {
             GoogleMap map = new GoogleMap("key");
             map.ID = "map";
@@ -64,6 +64,8 @@ namespace VALREREL.ZenneLor.Tests.Map
 
             Assert.Contains("function maploadMaps() { google.load(\"maps\", \"2\", { \"callback\" : mapRenderMap }); }", html);
             Assert.Contains("function currentloadMaps() { google.load(\"maps\", \"2.x\", { \"callback\" : currentRenderMap }); }", html);
+            Assert.Contains("tellelin.map.initLoader(\"http://www.google.com/jsapi?key=key&callback=maploadMaps\")", html);
+            Assert.Contains("tellelin.map.initLoader(\"http://www.google.com/jsapi?key=key&callback=currentloadMaps\")", html);
         }
 
         [Fact]

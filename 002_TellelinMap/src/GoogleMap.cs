@@ -2379,7 +2379,7 @@ namespace Tellelin.Map
 				case "14":
 					if (this.ExternalCallback != null)
 					{
-						string str_Arg = (string.IsNullOrEmpty(dataCarrier[1])) ? string.Empty : string.Concat(dataCarrier[1]);
+						string str_Arg = string.Join("|", dataCarrier, 1, dataCarrier.Length - 1);
 						string str_Ret = string.Empty;
 						this.ExternalCallback(str_Arg, ref str_Ret);
 						retBuf.Append(str_Ret);

@@ -108,6 +108,8 @@ namespace VALREREL.ZenneLor.Tests.Map
             map.ExternalCallback += delegate(string argument, ref string result) { result = "got " + argument; };
 
             Assert.Equal("got hello", Callback(map, "14|hello"));
+            Assert.Equal("got a|b|", Callback(map, "14|a|b|"));
+            Assert.Equal("got |b", Callback(map, "14||b"));
             Assert.Equal("1", Callback(map, "99"));
         }
 

@@ -44,7 +44,7 @@ namespace VALREREL.ZenneLor.Tests.CommonDatabases
         }
 
         [Fact]
-        public void StoredCredentialsConnectionStringCarriesTheEncryptedPassword()
+        public void StoredCredentialsConnectionStringCarriesTheDecryptedPassword()
         {
             DatabaseServerCredentials credentials = new DatabaseServerCredentials("a key");
             credentials.DatabaseType = DatabaseType.SqlServer;

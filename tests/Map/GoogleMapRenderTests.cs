@@ -132,6 +132,11 @@ namespace VALREREL.ZenneLor.Tests.Map
             public string After;
         }
 
+        public class FlatProjection : MercatorProjection
+        {
+            public override string ToString() { return "FlatProjection()"; }
+        }
+
         [Fact]
         public void MapTypesAndIconsComeBackFromTheirXml()
         {
@@ -162,6 +167,8 @@ namespace VALREREL.ZenneLor.Tests.Map
             GoogleInfoWindowOptions options = RoundTrip(new GoogleInfoWindowOptions(new GoogleSatelliteMap(), 5));
             Assert.IsType<GoogleSatelliteMap>(options.MapType);
             Assert.Equal(5, options.ZoomLevel);
+            CustomMapType type = new CustomMapType("mine", new List<GoogleTileLayer>(), new FlatProjection { NumZoomLevels = 5 }, "Mine", new GoogleMapTypeOptions());
+            Assert.Equal(5, Assert.IsType<FlatProjection>(RoundTrip(type).Projection).NumZoomLevels);
         }
 
         [Fact]

@@ -131,8 +131,8 @@ namespace Tellelin.Map.CustomMaps
 							if(!string.IsNullOrEmpty(reader["Type"]))
 							{
 								Type type=ResolveType(reader["Type"],typeof(MercatorProjection));
-								// Only the element name MercatorProjection is recognised; other
-								// projection types written by WriteXml are skipped when read back.
+								// Another projection type is written under its own class's element
+								// name and is read back by its Type attribute below.
 								this.projProjection = (MercatorProjection)(new XmlSerializer(type).Deserialize(reader.ReadSubtree()));
 							}
 							else reader.Read();
@@ -159,7 +159,10 @@ namespace Tellelin.Map.CustomMaps
 							layerReader.Close();
 							break;
                         default:
-							reader.Read();
+							Type projectionType=string.IsNullOrEmpty(reader["Type"]) ? null : Type.GetType(reader["Type"]);
+							if(projectionType!=null && typeof(IProjection).IsAssignableFrom(projectionType))
+								this.projProjection = (IProjection)(new XmlSerializer(projectionType).Deserialize(reader.ReadSubtree()));
+							else reader.Read();
 							break;
 					}
 				}
